@@ -1,0 +1,24 @@
+using UnityEngine;
+
+// It's here to manage pausing/unpausing lobby sound behaviour
+public class LobbySoundManager : MonoBehaviour
+{
+	public static LobbyState state;
+	public AudioSource[] lobbyZombie;
+
+	void Update()
+	{
+		foreach(var zombie in lobbyZombie){
+			// Re-evaluated every frame, so a state change takes effect on the next Update without
+			// an event.
+			zombie.enabled = state == LobbyState.LOBBY;
+		}
+	}
+
+	public static void stateChange(int i){
+		// Any int casts without validation; values outside LobbyState simply leave sounds
+		// disabled.
+		state = (LobbyState)i;
+		Debug.Log((LobbyState)i == LobbyState.LOBBY);
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SetHaveGun : MonoBehaviour {
+
+    /// <summary>
+    /// Inspector-assigned gun objects; this script only holds the array.
+    /// </summary>
+    public GameObject[] GunList;
+}
