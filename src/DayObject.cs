@@ -133,3 +133,10 @@ public class DayObject : MonoBehaviour
         PlayerPrefs.Save();
     }
 }
+
+public enum RewardType
+{
+    Item = 0,
+    Dollar,
+    GoldBar,
+}

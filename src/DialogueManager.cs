@@ -104,3 +104,23 @@ public class DialogueManager : Singleton<DialogueManager>
         }
     }
 }
+
+/// <summary>
+/// The key of a DialogueSet. DialogueStop stops the set that is playing.
+/// </summary>
+public enum DialogueCode
+{
+    DialogueStop = 0,
+}
+
+/// <summary>
+/// One line of a dialogue set: waits delay seconds, then plays dialogueAudio with its subtitle.
+/// </summary>
+[Serializable]
+public class Dialogue
+{
+    public float delay;
+    public AudioClip dialogueAudio;
+    public string subtitle;
+    public bool isEnd;
+}

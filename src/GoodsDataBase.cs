@@ -20,3 +20,23 @@ public class GoodsDataBase : ScriptableObject {
 		return new GoodsDatas();
 	}
 }
+
+/// <summary>
+/// The store tab an entry is listed under: Equipment entries go to the equipment grid, Jewel
+/// entries to the jewel grid.
+/// </summary>
+public enum GoodsType
+{
+	Equipment = 0,
+	Jewel,
+}
+
+/// <summary>
+/// One store entry; StoreManager instantiates one goods prefab per entry under the grid of its
+/// goodsType.
+/// </summary>
+[System.Serializable]
+public class GoodsDatas
+{
+	public GoodsType goodsType;
+}

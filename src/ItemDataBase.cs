@@ -46,3 +46,15 @@ public class ItemDatas
 	public bool isKnuckBack = true;
 	public EffectType effectType = EffectType.None;
 }
+
+/// <summary>
+/// No ability kind is named in the code; each item's effect comes from its own fields.
+/// </summary>
+public enum AbilityType
+{
+}
+
+public enum EffectType
+{
+	None = 0,
+}

@@ -22,3 +22,12 @@ public class LobbySoundManager : MonoBehaviour
 		Debug.Log((LobbyState)i == LobbyState.LOBBY);
 	}
 }
+
+/// <summary>
+/// LOBBY is 0, the state the static field starts in, so the lobby sounds play until stateChange
+/// is called.
+/// </summary>
+public enum LobbyState
+{
+	LOBBY = 0,
+}

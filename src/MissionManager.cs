@@ -231,3 +231,29 @@ public class MissionManager : MonoBehaviour {
         Debug.Log("asdfasdf" + totalKill + " " + PlayerPrefs.GetInt("CTK"));
     }
 }
+
+/// <summary>
+/// The daily missions, in the order GetNewMission hands them out: mission i is (MissionType)i.
+/// Saved as an int in PlayerPrefs.
+/// </summary>
+public enum MissionType
+{
+    HeadShot = 0,
+    CollectArm,
+    CollectLeg,
+    KillCount,
+    GetSurvivor,
+    GetWeapon,
+}
+
+/// <summary>
+/// One daily mission: reach count to get reward in priceType.
+/// </summary>
+[System.Serializable]
+public class Mission
+{
+    public MissionType missionType;
+    public int count;
+    public PriceType priceType;
+    public int reward;
+}

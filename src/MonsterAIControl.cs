@@ -1576,3 +1576,25 @@ public class MonsterAIControl : MonoBehaviour
 	{
 	}
 }
+
+/// <summary>
+/// A destroyable part of the monster and its share of the monster's health in percent.
+/// </summary>
+[System.Serializable]
+public class MonsterParts
+{
+	public MonsterDestroyParts destroyParts;
+	public float hpPercentage;
+}
+
+/// <summary>
+/// An armor piece; a class, because SetArmor switches isActive on the entries Array.FindAll
+/// returns.
+/// </summary>
+[System.Serializable]
+public class ArmorParts
+{
+	public ArmorPartsType partsType;
+	public bool isActive;
+	public MonsterArmor armor;
+}

@@ -174,3 +174,11 @@ public class MonsterAIVigilance : MonoBehaviour
         return transform.position + agent.velocity;
     }
 }
+
+/// <summary>
+/// What the monster looks at and measures its distance to: Player is the main camera.
+/// </summary>
+public enum RotationMode
+{
+    Player = 0,
+}

@@ -34,3 +34,58 @@ public class MonsterDataBase : ScriptableObject {
 		return Array.Find(monsterHealthDataList, x=>x.monsterType == monType).healthAmountList[levelIndex];
 	}
 }
+
+/// <summary>
+/// One monster kind's base values. Speeds are in units per second, angles in degrees.
+/// </summary>
+[Serializable]
+public class Monster
+{
+	public MONSTERTYPE monsterType;
+	public float maxHealth;
+	public float moveSpeed;
+	public float rotationSpeed;
+	public float fallSpeed;
+	public float standSpeed;
+	public float attackDistance;
+	public float attackAngle;
+	public float eysSightDistance;
+	public float eysSightAngle;
+	public float behaviorEyeSightAngle;
+	public int gold;
+	public int exp;
+	public MonsterAttackData normalAttackData = new MonsterAttackData();
+}
+
+/// <summary>
+/// One attack: attackPower is the base power, damage what a hit takes from the player's health,
+/// colliderDelay the seconds before the attack sound.
+/// </summary>
+[Serializable]
+public class MonsterAttackData
+{
+	public float attackPower;
+	public float damage;
+	public float colliderDelay;
+}
+
+/// <summary>
+/// The health of one monster kind, indexed by (int)MonsterLevel.
+/// </summary>
+[Serializable]
+public class MonsterHealthData
+{
+	public MONSTERTYPE monsterType;
+	public int[] healthAmountList;
+}
+
+/// <summary>
+/// The level-scaled values of a spawned monster.
+/// </summary>
+[Serializable]
+public struct IncreaseLevelSet
+{
+	public float incHP;
+	public float incSpeed;
+	public float incAttackPower;
+}

@@ -279,3 +279,11 @@ public class ScriptManager : Singleton<ScriptManager>
         }
     }
 }
+
+/// <summary>
+/// The picture shown with a line; (int)imageType indexes ScriptManager.ScriptsImage. No picture
+/// is named in the code.
+/// </summary>
+public enum ScriptsImageType
+{
+}

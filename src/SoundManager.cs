@@ -31,6 +31,10 @@ public enum BGMType
 public enum UISoundType
 {
     /// <summary>
+    /// No sound (TouchObject plays nothing for it)
+    /// </summary>
+    None,
+    /// <summary>
     /// Normal Window Open
     /// </summary>
     NormalWindow,

@@ -47,3 +47,20 @@ public class SurvivorDatas
 		return survivorDatasList[survivorLevel];
 	}
 }
+
+/// <summary>
+/// The bonuses of one survivor level, as fractions (0.25 fills the shop bar), plus the gold and
+/// parts the next upgrade needs.
+/// </summary>
+[Serializable]
+public class SurvivorDatasIndex
+{
+	public int upgradePrice;
+	public int upgradePiece;
+	public float increaseHP;
+	public float increaseDamage;
+	public float increaseMagazine;
+	public float decreaseReloadSpeed;
+	public float decreaseFireRate;
+	public float chanceOfItemDrop;
+}

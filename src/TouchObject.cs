@@ -316,3 +316,22 @@ public class TouchObject : MonoBehaviour {
 		}
 	}
 }
+
+public enum TouchedObjectType
+{
+	HiddenObject = 0,
+	Door,
+	FindObject,
+	UnlimitedBox,
+}
+
+/// <summary>
+/// The rewards of an unlimited box, exactly 0 to 3: TouchObject draws (GetItemType)Random.Range(0,4).
+/// </summary>
+public enum GetItemType
+{
+	Bullet = 0,
+	Dollar,
+	GoldBar,
+	Health,
+}

@@ -48,3 +48,19 @@ public class WeaponDatas
 	//obj element
 	public float gun_durability = 1.0f;
 }
+
+/// <summary>
+/// The stats of one upgrade level. rateofFire and rateofReload are delays in seconds;
+/// upgradeGold is the price of this level's upgrade and bulletsGold the price of one magazine
+/// refill.
+/// </summary>
+[Serializable]
+public class WeaponDatasIndex
+{
+	public float damage;
+	public float rateofFire;
+	public float rateofReload;
+	public int magazineBullet;
+	public int upgradeGold;
+	public int bulletsGold;
+}

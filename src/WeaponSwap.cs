@@ -10,7 +10,7 @@ public class WeaponSwap : MonoBehaviour {
 	void Start ()
     {
         takeWeaponList = new List<WeaponType>();
-        for (int i = 0; i < InventoryManager.GetInstance.inventoryData.weapon.Length; i++)
+        for (int i = 0; i < InventoryManager.GetInstance.inventoryData.weapon.Count; i++)
         {
             if (InventoryManager.GetInstance.inventoryData.weapon[i].isTake)
                 takeWeaponList.Add(InventoryManager.GetInstance.inventoryData.weapon[i].Type);

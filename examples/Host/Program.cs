@@ -1,0 +1,217 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The Unity player's part: registers the scenes, loads the first one and runs the frame loop,
+/// one command from standard input at a time. What the game logs goes to the console.
+/// </summary>
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		Scenes.Register();
+		SceneManager.LoadScene("_1LobbyScene");
+		EngineLoop.Step();
+
+		string line;
+		while (!EngineLoop.quitRequested && (line = Console.ReadLine()) != null)
+		{
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#"))
+				continue;
+			int space = line.IndexOf(' ');
+			string command = space < 0 ? line : line.Substring(0, space);
+			string arg = space < 0 ? "" : line.Substring(space + 1).Trim();
+			if (command == "quit")
+				break;
+			try
+			{
+				Run(command, arg);
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("host: " + command + " " + arg + ": " + e);
+			}
+		}
+		return 0;
+	}
+
+	static void Run(string command, string arg)
+	{
+		switch (command)
+		{
+			case "frames":
+				Frames(int.Parse(arg, CultureInfo.InvariantCulture));
+				break;
+			case "wait":
+				Wait(float.Parse(arg, CultureInfo.InvariantCulture));
+				break;
+			case "click":
+				if (!UICamera.Click(Need(arg, IsClickable)))
+					Console.WriteLine("host: " + arg + " cannot be touched");
+				Frames(1);
+				break;
+			case "press":
+				if (!UICamera.Press(Need(arg, IsClickable), true))
+					Console.WriteLine("host: " + arg + " cannot be touched");
+				Frames(1);
+				break;
+			case "release":
+				UICamera.Press(Need(arg, IsClickable), false);
+				Frames(1);
+				break;
+			case "tap":
+				Tap(Need(arg, IsTappable));
+				break;
+			case "aim":
+				Aim(Need(arg, null));
+				break;
+			case "key":
+				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), arg, true);
+				Input.SetKeyDown(key);
+				Frames(1);
+				Input.SetKeyUp(key);
+				Frames(1);
+				break;
+			case "show":
+				Show();
+				break;
+			default:
+				Console.WriteLine("host: unknown command " + command);
+				break;
+		}
+	}
+
+	static void Frames(int n)
+	{
+		for (int i = 0; i < n && !EngineLoop.quitRequested; i++)
+			EngineLoop.Step();
+	}
+
+	/// <summary>Runs until S seconds of game time have passed (at most S*600 frames, so a paused game does not hang).</summary>
+	static void Wait(float seconds)
+	{
+		float end = Time.time + seconds;
+		int limit = (int)Math.Ceiling(seconds * 600);
+		for (int i = 0; i < limit && Time.time < end && !EngineLoop.quitRequested; i++)
+			EngineLoop.Step();
+	}
+
+	/// <summary>A finger down and up at the main camera's screen point of the object, as the touch screen gives it.</summary>
+	static void Tap(GameObject go)
+	{
+		Camera cam = Camera.main;
+		Vector3 screen = cam.WorldToScreenPoint(go.transform.position);
+		Vector2 pos = new Vector2(screen.x, screen.y);
+		Touch touch = new Touch();
+		touch.fingerId = 0;
+		touch.position = pos;
+		touch.phase = TouchPhase.Began;
+		Input.SetTouches(touch);
+		Input.mousePosition = new Vector3(pos.x, pos.y, 0);
+		Input.SetMouseButton(0, true);
+		Frames(1);
+		touch.phase = TouchPhase.Ended;
+		Input.SetTouches(touch);
+		Input.SetMouseButton(0, false);
+		// NGUI's 3D event camera: the object under the finger gets the click (UIEventListener, OnClick).
+		RaycastHit hit;
+		if (Physics.Raycast(cam.ScreenPointToRay(screen), out hit) && IsClickable(hit.collider.gameObject))
+			UICamera.Click(hit.collider.gameObject);
+		Frames(1);
+		Input.SetTouches();
+		Frames(1);
+	}
+
+	/// <summary>The gyro's part: turns the player's view so the screen centre looks at the object.</summary>
+	static void Aim(GameObject go)
+	{
+		Transform view = Camera.main.transform;
+		Quaternion look = Quaternion.LookRotation(go.transform.position - view.position);
+		view.rotation = look;
+		Input.gyro.attitude = look;
+		Frames(1);
+	}
+
+	static void Show()
+	{
+		for (int i = 0; i < SceneManager.sceneCount; i++)
+			Console.WriteLine("scene: " + SceneManager.GetSceneAt(i).name);
+		List<Transform> all = ActiveTransforms();
+		foreach (Transform t in all)
+			foreach (UILabel label in t.GetComponents<UILabel>())
+				if (label.enabled)
+					Console.WriteLine("label " + PathOf(t) + ": " + label.text);
+		List<string> clicks = new List<string>();
+		List<string> taps = new List<string>();
+		foreach (Transform t in all)
+		{
+			if (IsClickable(t.gameObject))
+				clicks.Add(PathOf(t));
+			if (IsTappable(t.gameObject))
+				taps.Add(t.name);
+		}
+		Console.WriteLine("click: " + string.Join(", ", clicks));
+		Console.WriteLine("tap: " + string.Join(", ", taps));
+	}
+
+	/// <summary>An object an NGUI click reaches: a button, toggle, event listener or an OnClick handler.</summary>
+	static bool IsClickable(GameObject go)
+	{
+		if (go.GetComponent<UIButton>() != null || go.GetComponent<UIToggle>() != null || go.GetComponent<UIEventListener>() != null)
+			return true;
+		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+			if (mb != null && mb.GetType().GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+				return true;
+		return false;
+	}
+
+	/// <summary>An object a screen touch reaches: an enabled collider of the lobby's 3D buttons, or a touch object.</summary>
+	static bool IsTappable(GameObject go)
+	{
+		if (go.GetComponent<TouchObject>() != null)
+			return true;
+		Collider col = go.GetComponent<Collider>();
+		if (col == null || !col.enabled)
+			return false;
+		foreach (LobbyTouchManager ltm in UnityEngine.Object.FindObjectsOfType<LobbyTouchManager>())
+			if (Array.IndexOf(ltm.boxCollider, col) >= 0)
+				return true;
+		return false;
+	}
+
+	static List<Transform> ActiveTransforms()
+	{
+		List<Transform> all = new List<Transform>(UnityEngine.Object.FindObjectsOfType<Transform>());
+		all.RemoveAll(t => !t.gameObject.activeInHierarchy);
+		all.Sort((a, b) => string.CompareOrdinal(PathOf(a), PathOf(b)));
+		return all;
+	}
+
+	public static string PathOf(Transform t)
+	{
+		return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+	}
+
+	/// <summary>The active object of that name or path (or path end); one the command can reach comes first.</summary>
+	static GameObject Need(string name, Func<GameObject, bool> reachable)
+	{
+		GameObject first = null;
+		foreach (Transform t in ActiveTransforms())
+		{
+			string path = PathOf(t);
+			if (t.name != name && path != name && !path.EndsWith("/" + name))
+				continue;
+			if (reachable == null || reachable(t.gameObject))
+				return t.gameObject;
+			if (first == null)
+				first = t.gameObject;
+		}
+		if (first == null)
+			throw new ArgumentException("no active object named " + name);
+		return first;
+	}
+}

@@ -1,0 +1,77 @@
+// Stand-in for the Unity engine: Social, the platform's sign-in and leaderboard service. Signing
+// in always succeeds; reported scores are kept in memory (the best per board) and reported as
+// accepted; the leaderboard "UI" prints the kept scores through Debug.Log.
+using System;
+using System.Collections.Generic;
+using UnityEngine.SocialPlatforms;
+
+namespace UnityEngine.SocialPlatforms
+{
+    public interface ILocalUser
+    {
+        void Authenticate(Action<bool> callback);
+        bool authenticated { get; }
+        string userName { get; }
+        string id { get; }
+    }
+
+    public interface IScore
+    {
+        string leaderboardID { get; }
+        long value { get; }
+        string userID { get; }
+    }
+}
+
+namespace UnityEngine
+{
+    public static class Social
+    {
+        sealed class LocalUser : ILocalUser
+        {
+            bool m_Authenticated;
+            public void Authenticate(Action<bool> callback)
+            {
+                m_Authenticated = true;
+                if (callback != null) callback(true);
+            }
+            public bool authenticated { get { return m_Authenticated; } }
+            public string userName { get { return "Player"; } }
+            public string id { get { return "local"; } }
+        }
+
+        sealed class Score : IScore
+        {
+            public string leaderboardID { get; set; }
+            public long value { get; set; }
+            public string userID { get; set; }
+        }
+
+        static readonly LocalUser s_User = new LocalUser();
+        static readonly Dictionary<string, long> s_Scores = new Dictionary<string, long>();
+
+        public static ILocalUser localUser { get { return s_User; } }
+
+        public static void ReportScore(long score, string board, Action<bool> callback)
+        {
+            long old;
+            if (!s_Scores.TryGetValue(board, out old) || score > old) s_Scores[board] = score;
+            if (callback != null) callback(true);
+        }
+
+        public static void LoadScores(string leaderboardID, Action<IScore[]> callback)
+        {
+            long v;
+            IScore[] scores = s_Scores.TryGetValue(leaderboardID, out v)
+                ? new IScore[] { new Score { leaderboardID = leaderboardID, value = v, userID = s_User.id } }
+                : new IScore[0];
+            if (callback != null) callback(scores);
+        }
+
+        public static void ShowLeaderboardUI()
+        {
+            if (s_Scores.Count == 0) Debug.Log("Leaderboard: no scores");
+            foreach (KeyValuePair<string, long> kv in s_Scores) Debug.Log("Leaderboard " + kv.Key + ": " + kv.Value);
+        }
+    }
+}
