@@ -50,10 +50,12 @@ public class SpawnRepeatMonster : MonoBehaviour
 		GameObject monsterObj = ObjectPoolManager.CallMonster(monsterTypes[spawnIndex % monsterTypes.Length]);
 		monsterObj.transform.rotation = transform.rotation;
 
-		// The agent is moved with the body, or the monster would go back to where the agent was.
+		// The agent is switched off while the body moves and on again, so it starts here too and
+		// does not pull the monster back to where it was.
 		NavMeshAgent agent = monsterObj.GetComponent<NavMeshAgent>();
+		agent.enabled = false;
+		monsterObj.transform.position = transform.position;
 		agent.enabled = true;
-		agent.Warp(transform.position);
 
 		MonsterAIControl monster = monsterObj.GetComponent<MonsterAIControl>();
 		monster.isWaveClearMonster = isWaveClearMonster;

@@ -161,6 +161,9 @@ public static class Program
 	/// <summary>An object an NGUI click reaches: a button, toggle, event listener or an OnClick handler.</summary>
 	static bool IsClickable(GameObject go)
 	{
+		Collider col = go.GetComponent<Collider>();
+		if (col != null && !col.enabled)
+			return false;
 		if (go.GetComponent<UIButton>() != null || go.GetComponent<UIToggle>() != null || go.GetComponent<UIEventListener>() != null)
 			return true;
 		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())

@@ -109,7 +109,6 @@ public static partial class Scenes
 	{
 		GameObject camObj = B.Tag(B.At(B.Go("Main Camera"), 0f, 1f, -6f), "MainCamera");
 		Camera cam = B.Add<Camera>(camObj);
-		B.Add<AudioListener>(camObj);
 
 		GameObject touchObj = B.Go("LobbyTouchManager");
 		LobbyTouchManager touch = B.Add<LobbyTouchManager>(touchObj);

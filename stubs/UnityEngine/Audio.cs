@@ -28,11 +28,9 @@ namespace UnityEngine
         [SerializeField] float m_Volume = 1f;
         [SerializeField] float m_Pitch = 1f;
         [SerializeField] bool m_Loop;
-        [SerializeField] bool m_Mute;
         [SerializeField] bool m_PlayOnAwake = true;
         [SerializeField] float m_SpatialBlend;
         [SerializeField] AudioRolloffMode m_RolloffMode;
-        [SerializeField] float m_MinDistance = 1f;
         [SerializeField] float m_MaxDistance = 500f;
         [SerializeField] float m_Spread;
         [NonSerialized] bool m_Playing;
@@ -43,11 +41,8 @@ namespace UnityEngine
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
         public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
         public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-        public bool mute { get { return m_Mute; } set { m_Mute = value; } }
-        public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
         public float spatialBlend { get { return m_SpatialBlend; } set { m_SpatialBlend = value; } }
         public AudioRolloffMode rolloffMode { get { return m_RolloffMode; } set { m_RolloffMode = value; } }
-        public float minDistance { get { return m_MinDistance; } set { m_MinDistance = value; } }
         public float maxDistance { get { return m_MaxDistance; } set { m_MaxDistance = value; } }
         public float spread { get { return m_Spread; } set { m_Spread = value; } }
 
@@ -106,11 +101,5 @@ namespace UnityEngine
 
         internal override void OnEngineEnable() { if (m_PlayOnAwake && m_Clip != null) Play(); }
         internal override void OnEngineDisable() { Stop(); }
-    }
-
-    public class AudioListener : Behaviour
-    {
-        public static bool pause { get; set; }
-        public static float volume { get; set; } = 1f;
     }
 }

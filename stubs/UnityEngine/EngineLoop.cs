@@ -119,7 +119,7 @@ namespace UnityEngine
         static Action BindAction(MonoBehaviour mb, string name)
         {
             MethodInfo mi = FindMethod(mb.GetType(), name, 0);
-            if (mi == null || mi.ReturnType != typeof(void)) return null;
+            if (mi == null || mi.ReturnType != typeof(void) || mi.GetParameters().Length != 0) return null;
             return (Action)Delegate.CreateDelegate(typeof(Action), mb, mi);
         }
 
@@ -240,12 +240,10 @@ namespace UnityEngine
             {
                 b.m_Live = false;
                 b.OnEngineDisable();
-                if (mb != null)
-                {
-                    CallMessage(mb, "OnDisable", null, false);
-                    if (!b.m_GameObject.activeInHierarchy) mb.StopAllCoroutines();
-                }
+                if (mb != null) CallMessage(mb, "OnDisable", null, false);
             }
+            // Deactivating the object (not disabling the script) ends its coroutines.
+            if (mb != null && !b.m_GameObject.activeInHierarchy) mb.StopAllCoroutines();
         }
 
         static void RunStarts()

@@ -65,9 +65,6 @@ namespace UnityEngine
             EngineLoop.Refresh(this);
         }
 
-        [Obsolete("GameObject.active is obsolete. Use GameObject.SetActive(), GameObject.activeSelf or GameObject.activeInHierarchy.")]
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-
         public string tag { get { return m_Tag; } set { m_Tag = value; } }
         public bool CompareTag(string tag) { return m_Tag == tag; }
         public int layer { get { return m_Layer; } set { m_Layer = value; } }
@@ -99,23 +96,10 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_Components) if (c.GetType().Name == type && !c.m_Destroyed) return c;
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
             foreach (Component c in m_Components) if (c is T && !c.m_Destroyed) list.Add((T)(object)c);
-            return list.ToArray();
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> list = new List<Component>();
-            foreach (Component c in m_Components) if (type.IsInstanceOfType(c) && !c.m_Destroyed) list.Add(c);
             return list.ToArray();
         }
 
@@ -130,17 +114,6 @@ namespace UnityEngine
                 if (c != null) return c;
             }
             return default(T);
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            foreach (Transform t in m_Transform.Subtree())
-            {
-                if (!t.m_GameObject.activeInHierarchy) continue;
-                Component c = t.m_GameObject.GetComponent(type);
-                if (c != null) return c;
-            }
-            return null;
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
@@ -168,17 +141,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> list = new List<T>();
-            for (Transform t = m_Transform; t != null; t = t.m_Parent)
-            {
-                if (!includeInactive && !t.m_GameObject.activeInHierarchy) continue;
-                list.AddRange(t.m_GameObject.GetComponents<T>());
-            }
-            return list.ToArray();
-        }
-
         // ---- messages ----
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -198,29 +160,6 @@ namespace UnityEngine
                 }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool received = false;
-            for (Transform t = m_Transform; t != null; t = t.m_Parent)
-                foreach (Component c in t.m_GameObject.m_Components.ToArray())
-                    if (c is MonoBehaviour && !c.m_Destroyed && t.m_GameObject.activeInHierarchy && EngineLoop.CallMessage((MonoBehaviour)c, methodName, value, true)) received = true;
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool received = false;
-            foreach (Transform t in m_Transform.Subtree())
-            {
-                if (!t.m_GameObject.activeInHierarchy) continue;
-                foreach (Component c in t.m_GameObject.m_Components.ToArray())
-                    if (c is MonoBehaviour && !c.m_Destroyed && EngineLoop.CallMessage((MonoBehaviour)c, methodName, parameter, true)) received = true;
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
 
         // ---- finding ----

@@ -24,7 +24,6 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public class Gyroscope
@@ -102,9 +101,7 @@ namespace UnityEngine
         public static int touchCount { get { return s_Touches.Length; } }
         public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
         public static Touch GetTouch(int index) { return s_Touches[index]; }
-        public static bool multiTouchEnabled { get; set; } = true;
 
         public static Gyroscope gyro { get { return s_Gyro; } }
-        public static Vector3 acceleration { get; set; }
     }
 }

@@ -24,7 +24,7 @@ namespace UnityEngine
             if (routine == null) throw new NullReferenceException("routine is null");
             if (m_GameObject == null || !m_GameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
                 return null;
             }
             Coroutine c = new Coroutine(this, routine);
@@ -46,14 +46,10 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Stops the coroutines started by that method name. As in Unity, a coroutine started from an
-        /// IEnumerator has no name, so it keeps running.
+        /// In Unity this stops only the coroutines started by name (StartCoroutine(string)). Every
+        /// coroutine here is started from an IEnumerator, so, as in Unity, it stops nothing.
         /// </summary>
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in EngineLoop.s_Coroutines)
-                if (c.m_Owner == this && c.m_MethodName != null && c.m_MethodName == methodName) c.m_Done = true;
-        }
+        public void StopCoroutine(string methodName) { }
 
         public void StopAllCoroutines()
         {
@@ -100,7 +96,6 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour m_Owner;
         internal readonly IEnumerator m_Root;
-        internal readonly string m_MethodName;
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal object m_Wait;
         internal double m_WaitUntil;
@@ -160,19 +155,15 @@ namespace UnityEngine
     {
         internal float m_Progress;
         internal bool m_IsDone;
-        internal Action m_Load;
 
         public bool isDone { get { return m_IsDone; } }
         public float progress { get { return m_Progress; } }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
 
         internal void Finish()
         {
             m_Progress = 1f;
             m_IsDone = true;
-            if (completed != null) completed(this);
         }
     }
 }

@@ -10,18 +10,15 @@ namespace UnityEngine.AI
 
     public sealed class NavMeshPath
     {
-        internal Vector3[] m_Corners = new Vector3[0];
-        internal NavMeshPathStatus m_Status = NavMeshPathStatus.PathInvalid;
+        Vector3[] m_Corners = new Vector3[0];
+        NavMeshPathStatus m_Status = NavMeshPathStatus.PathInvalid;
 
         public Vector3[] corners { get { return m_Corners; } }
         public NavMeshPathStatus status { get { return m_Status; } }
-        public void ClearCorners() { m_Corners = new Vector3[0]; m_Status = NavMeshPathStatus.PathInvalid; }
     }
 
     public struct OffMeshLinkData
     {
-        public bool valid { get { return false; } }
-        public Vector3 startPos { get; internal set; }
         public Vector3 endPos { get; internal set; }
     }
 
@@ -29,7 +26,6 @@ namespace UnityEngine.AI
     {
         [SerializeField] float m_Speed = 3.5f;
         [SerializeField] float m_AngularSpeed = 120f;
-        [SerializeField] float m_Acceleration = 8f;
         [SerializeField] float m_StoppingDistance;
         [SerializeField] bool m_AutoTraverseOffMeshLink = true;
         [SerializeField] bool m_UpdatePosition = true;
@@ -42,16 +38,12 @@ namespace UnityEngine.AI
 
         public float speed { get { return m_Speed; } set { m_Speed = value; } }
         public float angularSpeed { get { return m_AngularSpeed; } set { m_AngularSpeed = value; } }
-        public float acceleration { get { return m_Acceleration; } set { m_Acceleration = value; } }
         public float stoppingDistance { get { return m_StoppingDistance; } set { m_StoppingDistance = value; } }
         public bool autoTraverseOffMeshLink { get { return m_AutoTraverseOffMeshLink; } set { m_AutoTraverseOffMeshLink = value; } }
         public bool updatePosition { get { return m_UpdatePosition; } set { m_UpdatePosition = value; } }
         public bool updateRotation { get { return m_UpdateRotation; } set { m_UpdateRotation = value; } }
         public bool isOnOffMeshLink { get { return false; } }
-        public bool isOnNavMesh { get { return m_Live; } }
-        public OffMeshLinkData currentOffMeshLinkData { get { return new OffMeshLinkData { startPos = m_Position, endPos = m_Position }; } }
-        public bool hasPath { get { return m_HasPath; } }
-        public bool pathPending { get { return false; } }
+        public OffMeshLinkData currentOffMeshLinkData { get { return new OffMeshLinkData { endPos = m_Position }; } }
         public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
         public bool isStopped { get { return m_IsStopped; } set { m_IsStopped = value; } }
 
@@ -82,21 +74,16 @@ namespace UnityEngine.AI
             return true;
         }
 
-        public bool CalculatePath(Vector3 targetPosition, NavMeshPath path)
+        /// <summary> Places the agent (and its object) at the position. </summary>
+        public bool Warp(Vector3 newPosition)
         {
-            path.m_Corners = new[] { m_Position, targetPosition };
-            path.m_Status = NavMeshPathStatus.PathComplete;
+            m_Position = newPosition;
+            transform.position = newPosition;
             return true;
         }
 
-        public void ResetPath() { m_HasPath = false; }
-        public bool Warp(Vector3 newPosition) { m_Position = newPosition; transform.position = newPosition; return true; }
-
         [Obsolete("Set isStopped to true instead.")]
         public void Stop() { m_IsStopped = true; }
-
-        [Obsolete("Set isStopped to false instead.")]
-        public void Resume() { m_IsStopped = false; }
 
         internal override void OnEngineEnable()
         {

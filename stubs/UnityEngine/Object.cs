@@ -82,12 +82,6 @@ namespace UnityEngine
             EngineLoop.QueueDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (IsNull(obj)) return;
-            EngineLoop.DestroyNow(obj);
-        }
-
         [Obsolete("use Object.Destroy instead.")]
         public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
 

@@ -30,8 +30,6 @@ namespace UnityEngine
             return Array.IndexOf(s_Names, layerName);
         }
 
-        public static string LayerToName(int layer) { return layer >= 0 && layer < s_Names.Length ? s_Names[layer] : string.Empty; }
-
         public static int GetMask(params string[] layerNames)
         {
             int mask = 0;
@@ -53,7 +51,6 @@ namespace UnityEngine
 
         public Collider collider { get { return m_Collider; } }
         public Transform transform { get { return m_Collider == null ? null : m_Collider.transform; } }
-        public Rigidbody rigidbody { get { return m_Collider == null ? null : m_Collider.attachedRigidbody; } }
         public Vector3 point { get { return m_Point; } set { m_Point = value; } }
         public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
         public float distance { get { return m_Distance; } set { m_Distance = value; } }
@@ -62,13 +59,11 @@ namespace UnityEngine
     public class Collision
     {
         internal Collider m_Collider;
-        internal Vector3 m_RelativeVelocity;
 
         public Collider collider { get { return m_Collider; } }
         public GameObject gameObject { get { return m_Collider.gameObject; } }
         public Rigidbody rigidbody { get { return m_Collider.attachedRigidbody; } }
-        public Transform transform { get { Rigidbody r = rigidbody; return r != null ? r.transform : m_Collider.transform; } }
-        public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
+        public Transform transform { get { Rigidbody r = m_Collider.attachedRigidbody; return r != null ? r.transform : m_Collider.transform; } }
     }
 
     public class Collider : Component
@@ -256,10 +251,8 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         [SerializeField] Mesh m_SharedMesh;
-        [SerializeField] bool m_Convex;
 
         public Mesh sharedMesh { get { return m_SharedMesh; } set { m_SharedMesh = value; } }
-        public bool convex { get { return m_Convex; } set { m_Convex = value; } }
 
         internal override void LocalBox(out Vector3 c, out Vector3 s)
         {
@@ -290,20 +283,12 @@ namespace UnityEngine
         [SerializeField] RigidbodyConstraints m_Constraints;
         [SerializeField] RigidbodyInterpolation m_Interpolation;
         [NonSerialized] Vector3 m_Velocity;
-        [NonSerialized] Vector3 m_AngularVelocity;
 
-        public float mass { get { return m_Mass; } set { m_Mass = value; } }
         public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
         public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
         public RigidbodyConstraints constraints { get { return m_Constraints; } set { m_Constraints = value; } }
         public RigidbodyInterpolation interpolation { get { return m_Interpolation; } set { m_Interpolation = value; } }
         public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
-        public Vector3 angularVelocity { get { return m_AngularVelocity; } set { m_AngularVelocity = value; } }
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-
-        public void MovePosition(Vector3 position) { transform.position = position; }
-        public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
@@ -328,7 +313,7 @@ namespace UnityEngine
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
         {
             Vector3 from = explosionPosition - Vector3.up * upwardsModifier;
-            Vector3 d = position - from;
+            Vector3 d = transform.position - from;
             float dist = d.magnitude;
             if (explosionRadius > 0f && dist > explosionRadius) return;
             float scale = explosionRadius > 0f ? 1f - dist / explosionRadius : 1f;
@@ -336,23 +321,16 @@ namespace UnityEngine
         }
     }
 
-    public class Joint : Component
-    {
-        public Rigidbody connectedBody;
-    }
-
-    public class CharacterJoint : Joint { }
+    public class CharacterJoint : Component { }
 
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 4;
         public const int DefaultRaycastLayers = -5;
         public const int AllLayers = -1;
-        public static bool queriesHitTriggers = true;
 
         static bool InMask(Collider c, int mask) { return (mask & (1 << c.gameObject.layer)) != 0; }
 
-        static bool Query(Collider c, int mask) { return c.IsLive && InMask(c, mask) && (queriesHitTriggers || !c.isTrigger); }
+        static bool Query(Collider c, int mask) { return c.IsLive && InMask(c, mask); }
 
         static List<RaycastHit> Cast(Ray ray, float radius, float maxDistance, int layerMask, bool allowInside)
         {
@@ -398,20 +376,10 @@ namespace UnityEngine
             return Raycast(new Ray(origin, direction), out h, maxDistance, layerMask);
         }
 
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Cast(ray, 0f, maxDistance, layerMask, false).ToArray();
-        }
-
         /// <summary> Colliders the swept sphere touches; those it starts in come back at distance 0. </summary>
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
             return Cast(new Ray(origin, direction), radius, maxDistance, layerMask, true).ToArray();
-        }
-
-        public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return SphereCastAll(ray.origin, radius, ray.direction, maxDistance, layerMask);
         }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
@@ -496,8 +464,7 @@ namespace UnityEngine
             if (trigger) arg = other;
             else
             {
-                Rigidbody rs = self.attachedRigidbody, ro = other.attachedRigidbody;
-                arg = new Collision { m_Collider = other, m_RelativeVelocity = (ro != null ? ro.velocity : Vector3.zero) - (rs != null ? rs.velocity : Vector3.zero) };
+                arg = new Collision { m_Collider = other };
             }
             GameObject go = self.gameObject;
             Rigidbody body = self.attachedRigidbody;

@@ -40,7 +40,6 @@ namespace UnityEngine
                     switch (type.GetString())
                     {
                         case "int": s_Values[p.Name] = value.GetInt32(); break;
-                        case "float": s_Values[p.Name] = value.GetSingle(); break;
                         default: s_Values[p.Name] = value.GetString(); break;
                     }
                 }
@@ -60,7 +59,6 @@ namespace UnityEngine
                     {
                         w.WriteStartObject(kv.Key);
                         if (kv.Value is int) { w.WriteString("type", "int"); w.WriteNumber("value", (int)kv.Value); }
-                        else if (kv.Value is float) { w.WriteString("type", "float"); w.WriteNumber("value", (float)kv.Value); }
                         else { w.WriteString("type", "string"); w.WriteString("value", (string)kv.Value); }
                         w.WriteEndObject();
                     }
@@ -79,7 +77,6 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? string.Empty); }
 
         public static int GetInt(string key) { return GetInt(key, 0); }
@@ -87,13 +84,6 @@ namespace UnityEngine
         {
             object v;
             return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
-        }
-
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue)
-        {
-            object v;
-            return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
         }
 
         public static string GetString(string key) { return GetString(key, string.Empty); }
@@ -104,16 +94,5 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key)) Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
     }
 }

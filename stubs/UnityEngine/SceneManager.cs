@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: SceneManager. The host registers each scene with a builder that
 // creates its objects (as the scene file would); loading runs the builder, then Awake/OnEnable of
 // the new objects, then OnLevelWasLoaded(buildIndex). A single load first destroys every object
-// not kept by DontDestroyOnLoad. A load asked for during a frame happens at the end of that frame.
+// not kept by DontDestroyOnLoad. A load asked for during a frame (or during another load) happens
+// at the end of that frame.
 using System;
 using System.Collections.Generic;
 
@@ -15,19 +16,8 @@ namespace UnityEngine.SceneManagement
 
         internal Scene(int handle) { m_Handle = handle; }
 
-        public int handle { get { return m_Handle; } }
         public string name { get { SceneManager.LoadedScene s = SceneManager.Get(m_Handle); return s == null ? null : s.name; } }
         public int buildIndex { get { SceneManager.LoadedScene s = SceneManager.Get(m_Handle); return s == null ? -1 : s.buildIndex; } }
-        public bool isLoaded { get { SceneManager.LoadedScene s = SceneManager.Get(m_Handle); return s != null && s.isLoaded; } }
-        public bool IsValid() { return SceneManager.Get(m_Handle) != null; }
-
-        public GameObject[] GetRootGameObjects()
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in Registry.s_GameObjects)
-                if (!go.m_Destroyed && go.m_Transform.m_Parent == null && go.m_Scene == m_Handle) list.Add(go);
-            return list.ToArray();
-        }
 
         public static bool operator ==(Scene a, Scene b) { return a.m_Handle == b.m_Handle; }
         public static bool operator !=(Scene a, Scene b) { return a.m_Handle != b.m_Handle; }
@@ -42,7 +32,6 @@ namespace UnityEngine.SceneManagement
             internal int handle;
             internal string name;
             internal int buildIndex;
-            internal bool isLoaded;
         }
 
         sealed class Registered
@@ -64,10 +53,11 @@ namespace UnityEngine.SceneManagement
         static readonly List<LoadedScene> s_Loaded = new List<LoadedScene>();
         static readonly List<PendingLoad> s_Pending = new List<PendingLoad>();
         static readonly List<PendingLoad> s_Async = new List<PendingLoad>();
-        static readonly LoadedScene s_Kept = new LoadedScene { handle = s_DontDestroyScene, name = "DontDestroyOnLoad", buildIndex = -1, isLoaded = true };
+        static readonly LoadedScene s_Kept = new LoadedScene { handle = s_DontDestroyScene, name = "DontDestroyOnLoad", buildIndex = -1 };
         static int s_Active;
         static int s_Building;
         static int s_NextHandle = 1;
+        static int s_LoadDepth;
 
         /// <summary> Host: makes a scene loadable by name and build index; the builder creates its objects. </summary>
         public static void RegisterScene(string name, int buildIndex, Action build)
@@ -90,23 +80,10 @@ namespace UnityEngine.SceneManagement
         public static Scene GetSceneAt(int index) { return new Scene(s_Loaded[index].handle); }
         public static Scene GetActiveScene() { return new Scene(s_Active); }
 
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (Get(scene.handle) == null || scene.handle == s_DontDestroyScene) return false;
-            s_Active = scene.handle;
-            return true;
-        }
-
-        public static Scene GetSceneByName(string name)
-        {
-            foreach (LoadedScene s in s_Loaded) if (s.name == name) return new Scene(s.handle);
-            return new Scene(0);
-        }
-
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { Request(Find(sceneName, -1, sceneName), mode, null); }
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Request(Find(null, sceneBuildIndex, "#" + sceneBuildIndex), mode, null); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { Request(Find(sceneName, -1, sceneName), mode); }
+        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Request(Find(null, sceneBuildIndex, "#" + sceneBuildIndex), mode); }
 
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single); }
@@ -121,10 +98,10 @@ namespace UnityEngine.SceneManagement
             return null;
         }
 
-        static void Request(Registered scene, LoadSceneMode mode, AsyncOperation op)
+        static void Request(Registered scene, LoadSceneMode mode)
         {
             if (scene == null) return;
-            if (EngineLoop.s_InFrame) s_Pending.Add(new PendingLoad { scene = scene, mode = mode, op = op });
+            if (EngineLoop.s_InFrame || s_LoadDepth > 0) s_Pending.Add(new PendingLoad { scene = scene, mode = mode });
             else Load(scene, mode);
         }
 
@@ -165,11 +142,17 @@ namespace UnityEngine.SceneManagement
 
         static void Load(Registered scene, LoadSceneMode mode)
         {
+            s_LoadDepth++;
+            try { LoadNow(scene, mode); }
+            finally { s_LoadDepth--; }
+        }
+
+        static void LoadNow(Registered scene, LoadSceneMode mode)
+        {
             if (mode == LoadSceneMode.Single)
             {
                 EngineLoop.DestroyScene(h => h != s_DontDestroyScene);
                 s_Loaded.Clear();
-                Time.s_LevelLoadTime = Time.s_Time;
             }
             LoadedScene loaded = new LoadedScene { handle = s_NextHandle++, name = scene.name, buildIndex = scene.buildIndex };
             s_Loaded.Add(loaded);
@@ -188,7 +171,6 @@ namespace UnityEngine.SceneManagement
                 EngineLoop.s_DeferDepth--;
                 s_Building = outer;
             }
-            loaded.isLoaded = true;
             if (EngineLoop.s_DeferDepth == 0) EngineLoop.RefreshAll();
             EngineLoop.Broadcast("OnLevelWasLoaded", scene.buildIndex);
         }

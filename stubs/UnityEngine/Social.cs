@@ -15,12 +15,6 @@ namespace UnityEngine.SocialPlatforms
         string id { get; }
     }
 
-    public interface IScore
-    {
-        string leaderboardID { get; }
-        long value { get; }
-        string userID { get; }
-    }
 }
 
 namespace UnityEngine
@@ -40,13 +34,6 @@ namespace UnityEngine
             public string id { get { return "local"; } }
         }
 
-        sealed class Score : IScore
-        {
-            public string leaderboardID { get; set; }
-            public long value { get; set; }
-            public string userID { get; set; }
-        }
-
         static readonly LocalUser s_User = new LocalUser();
         static readonly Dictionary<string, long> s_Scores = new Dictionary<string, long>();
 
@@ -57,15 +44,6 @@ namespace UnityEngine
             long old;
             if (!s_Scores.TryGetValue(board, out old) || score > old) s_Scores[board] = score;
             if (callback != null) callback(true);
-        }
-
-        public static void LoadScores(string leaderboardID, Action<IScore[]> callback)
-        {
-            long v;
-            IScore[] scores = s_Scores.TryGetValue(leaderboardID, out v)
-                ? new IScore[] { new Score { leaderboardID = leaderboardID, value = v, userID = s_User.id } }
-                : new IScore[0];
-            if (callback != null) callback(scores);
         }
 
         public static void ShowLeaderboardUI()
