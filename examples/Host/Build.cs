@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -137,8 +136,17 @@ public static class B
 	/// <summary>A blank piece of art (clip, texture, sprite) named as the asset would be.</summary>
 	public static T Art<T>(string name) where T : UnityEngine.Object
 	{
-		T art = (T)New(typeof(T));
-		art.name = name;
+		return (T)Art(typeof(T), name);
+	}
+
+	/// <summary>Clips last a second, so a sound counts as playing for a while.</summary>
+	static UnityEngine.Object Art(Type type, string name)
+	{
+		if (type == typeof(AudioClip))
+			return AudioClip.Create(name, 44100, 1, 44100, false);
+		UnityEngine.Object art = (UnityEngine.Object)New(type);
+		if (art != null)
+			art.name = name;
 		return art;
 	}
 
@@ -161,8 +169,6 @@ public static class B
 		rootActive.Clear();
 	}
 
-	static readonly HashSet<Component> filled = new HashSet<Component>();
-
 	/// <summary>
 	/// The generic step: every serialized field (public or [SerializeField]) of the components
 	/// below root that is still null gets what the scene file would at least hold: a blank object
@@ -176,7 +182,7 @@ public static class B
 		for (int i = 0; i < work.Count; i++)
 		{
 			Component c = work[i];
-			if (c == null || c is Transform || !filled.Add(c))
+			if (c == null || c is Transform)
 				continue;
 			for (Type t = c.GetType(); t != null && t.Assembly != typeof(MonoBehaviour).Assembly; t = t.BaseType)
 			{
@@ -197,7 +203,7 @@ public static class B
 
 	static bool Serialized(FieldInfo f)
 	{
-		if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType))
+		if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType))
 			return false;
 		return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
 	}
@@ -210,7 +216,7 @@ public static class B
 			return Go(name, owner.gameObject).transform;
 		if (typeof(Component).IsAssignableFrom(type))
 		{
-			if (type.Assembly != typeof(MonoBehaviour).Assembly && typeof(MonoBehaviour).IsAssignableFrom(type) && type.Assembly.GetName().Name == "Game")
+			if (type.Assembly.GetName().Name == "Game")
 				return owner.GetComponent(type);
 			Type concrete = type;
 			if (type == typeof(Renderer))
@@ -227,12 +233,7 @@ public static class B
 			return load.Invoke(null, null);
 		}
 		if (typeof(UnityEngine.Object).IsAssignableFrom(type))
-		{
-			UnityEngine.Object art = (UnityEngine.Object)New(type);
-			if (art != null)
-				art.name = name;
-			return art;
-		}
+			return Art(type, name);
 		if (type.IsArray)
 			return Array.CreateInstance(type.GetElementType(), 0);
 		if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))

@@ -145,6 +145,7 @@ public static partial class Scenes
 		body.height = 1.8f;
 		PlayerManager pm = B.Add<PlayerManager>(p);
 		pm.maxHealth = 100f;
+		pm.isLive = true;
 		pm.playerAnim = B.Add<Animator>(p);
 		pm.playerMovementAnim = movementAnim;
 		pm.hitImpactSnd = new[] { B.Art<AudioClip>("hitImpactSnd") };
@@ -162,16 +163,21 @@ public static partial class Scenes
 			if (data.weaponType == WeaponType.Count)
 				continue;
 			GameObject w = B.Go(data.weaponName, weapons, false);
-			B.Add<Animator>(w);
-			B.Add<AudioSource>(w);
+			Animator anim = B.Add<Animator>(w);
+			AudioSource audio = B.Add<AudioSource>(w);
 			WeaponBase wb = data.weaponType == WeaponType.ChainSaw ? B.Add<ChainSaw>(w)
 				: data.weaponType == WeaponType.ShortShotgun || data.weaponType == WeaponType.LongShotgun || data.weaponType == WeaponType.Shotgun ? B.Add<Shotgun>(w)
 				: B.Add<WeaponBase>(w);
+			wb.anim = anim;
+			wb.audioSource = audio;
 			wb.weaponType = data.weaponType;
 			wb.weaponRangeType = data.weaponRangeType;
 			wb.readyDelay = 0.3f;
 			wb.endDelay = 0.2f;
 			wb.durability = 100;
+			// Weapons without a bullet limit shoot from the bullets set here.
+			wb.startBullet = data.isLimitressBullet ? 9999 : 0;
+			wb.magazineBullet = (int)data.weaponDatasList[0].magazineBullet;
 			wb.muzzleRen = B.Add<MeshRenderer>(B.Go("Muzzle", w));
 			wb.muzzleLight = B.Add<Light>(wb.muzzleRen.gameObject);
 			wm.weapon[(int)data.weaponType] = w;
@@ -245,13 +251,13 @@ public static partial class Scenes
 		swipe.HaveGun = hud.WeaponList;
 		B.Add<TouchPadController>(B.Add<BoxCollider>(B.Sprite("TouchPad", ui).gameObject).gameObject);
 
-		// The items taken into the stage.
+		// A button for each item taken into the stage.
 		GameObject items = B.Go("Items", ui);
-		foreach (ItemType type in Enum.GetValues(typeof(ItemType)))
+		foreach (InventoryManager.Foo<ItemType> item in InventoryManager.GetInstance.inventoryData.item)
 		{
-			ItemType t = type;
-			if (type != ItemType.None)
-				Button("Item_" + type, items, type.ToString(), () => InventoryManager.GetInstance.UseItem(t));
+			ItemType t = item.Type;
+			if (item.isTake)
+				Button("Item_" + t, items, t.ToString(), () => InventoryManager.GetInstance.UseItem(t));
 		}
 
 		// The voice line's subtitle and its skip button.
@@ -323,7 +329,7 @@ public static partial class Scenes
 	static SpawnRepeatMonster Spawner(GameObject part, string name, float x, float z, int count, params MONSTERTYPE[] types)
 	{
 		GameObject go = B.At(B.Go(name, part), x, 0f, z);
-		go.transform.rotation = Quaternion.LookRotation(Vector3.back);
+		go.transform.rotation = Quaternion.LookRotation(new Vector3(0f, 0f, -1f));
 		SpawnRepeatMonster spawner = B.Add<SpawnRepeatMonster>(go);
 		spawner.monsterTypes = types;
 		spawner.spawnCount = count;
@@ -338,9 +344,10 @@ public static partial class Scenes
 		B.Add<BoxCollider>(go);
 		B.Add<Rigidbody>(go);
 		B.Add<AudioSource>(go);
-		B.Add<Animator>(go);
+		Animator anim = B.Add<Animator>(go);
 		B.Add<CreateHUD>(go);
 		TouchObject touch = B.Add<TouchObject>(go);
+		touch.objectAnimator = anim;
 		touch.touchedObjectType = type;
 		touch.messageDuration = 2f;
 		return go;

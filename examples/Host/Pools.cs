@@ -103,6 +103,11 @@ public static class Pools
 		MonsterAIControl ai = B.Add<MonsterAIControl>(m);
 		ai.monsterType = type;
 		ai.monsterDataBase = B.Load<MonsterDataBase>();
+		ai.monBehaviorType = MonsterBehaviorType.PlayerInDistance;
+		ai.ordinarySnd = new[] { B.Art<AudioClip>("ordinarySnd") };
+		ai.attackSnd = new[] { B.Art<AudioClip>("attackSnd") };
+		ai.biteSnd = new[] { B.Art<AudioClip>("biteSnd") };
+		ai.dieSnd = new[] { B.Art<AudioClip>("dieSnd") };
 		B.Add<MonsterAITranslator>(m);
 		B.Add<MonsterAIVigilance>(m);
 		B.Add<MonsterAIAnimator>(m).monAnim = anim;
@@ -110,6 +115,12 @@ public static class Pools
 
 		GameObject root = B.Go("Root", m);
 		ai.rootBone = root.transform;
+		// The bones the animator hands out by name (GetBoneTransform).
+		B.At(B.Go("Hips", root), 0f, 1f, 0f);
+		B.At(B.Go("LeftUpperArm", root), -0.3f, 1.4f, 0f);
+		B.At(B.Go("RightUpperArm", root), 0.3f, 1.4f, 0f);
+		B.At(B.Go("LeftHand", root), -0.4f, 0.9f, 0f);
+		B.At(B.Go("RightHand", root), 0.4f, 0.9f, 0f);
 		ai.monsterParts = new[]
 		{
 			Part(root, "Head", MonsterPartsType.Head, PartsSide.Center, 0f, 1.6f, 0.3f, "MonsterHead", 30),
@@ -125,6 +136,8 @@ public static class Pools
 		B.Add<Rigidbody>(plate);
 		MonsterArmor armor = B.Add<MonsterArmor>(plate);
 		armor.parent = root.transform;
+		armor.armorAmount = 20f;
+		armor.detachObject = ArmorPieces();
 		ArmorParts armorParts = new ArmorParts();
 		armorParts.partsType = ArmorPartsType.Head;
 		armorParts.armor = armor;
@@ -137,6 +150,19 @@ public static class Pools
 		hud.progressBar = B.Sprite("Bar", hudObj, false);
 		hud.tempHudChild = hud.progressBar.gameObject;
 		return m;
+	}
+
+	static GameObject armorPieces;
+
+	/// <summary>What a lost armor plate leaves: its pieces, which fall apart by their animation.</summary>
+	static GameObject ArmorPieces()
+	{
+		if (armorPieces == null)
+		{
+			armorPieces = B.Prefab("ArmorPieces");
+			B.Add<Animator>(B.Go("Pieces", armorPieces)).enabled = false;
+		}
+		return armorPieces;
 	}
 
 	static MonsterParts Part(GameObject root, string name, MonsterPartsType type, PartsSide side, float x, float y, float size, string tag, float hpPercentage)

@@ -13,14 +13,15 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		Scenes.Register();
-		SceneManager.LoadScene("_1LobbyScene");
-		EngineLoop.Step();
+		SceneManager.LoadScene(Scenes.Lobby);
+		// The first frame starts the lobby (which adds LobbyAdded), the second starts what it added.
+		Frames(2);
 
 		string line;
 		while (!EngineLoop.quitRequested && (line = Console.ReadLine()) != null)
 		{
 			line = line.Trim();
-			if (line.Length == 0 || line.StartsWith("#"))
+			if (line.Length == 0)
 				continue;
 			int space = line.IndexOf(' ');
 			string command = space < 0 ? line : line.Substring(0, space);
@@ -33,7 +34,8 @@ public static class Program
 			}
 			catch (Exception e)
 			{
-				Console.WriteLine("host: " + command + " " + arg + ": " + e);
+				// What a click or key runs in the game is logged as Unity logs it; the player goes on.
+				Debug.LogException(e);
 			}
 		}
 		return 0;
@@ -41,36 +43,52 @@ public static class Program
 
 	static void Run(string command, string arg)
 	{
+		int count;
+		float seconds;
+		KeyCode key;
+		GameObject go;
 		switch (command)
 		{
 			case "frames":
-				Frames(int.Parse(arg, CultureInfo.InvariantCulture));
+				if (int.TryParse(arg, NumberStyles.Integer, CultureInfo.InvariantCulture, out count))
+					Frames(count);
+				else
+					Console.WriteLine("host: frames needs a number");
 				break;
 			case "wait":
-				Wait(float.Parse(arg, CultureInfo.InvariantCulture));
+				if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+					Wait(seconds);
+				else
+					Console.WriteLine("host: wait needs seconds");
 				break;
 			case "click":
-				if (!UICamera.Click(Need(arg, IsClickable)))
-					Console.WriteLine("host: " + arg + " cannot be touched");
-				Frames(1);
-				break;
 			case "press":
-				if (!UICamera.Press(Need(arg, IsClickable), true))
+				if ((go = Need(arg, IsClickable)) == null)
+					break;
+				if (!(command == "click" ? UICamera.Click(go) : UICamera.Press(go, true)))
 					Console.WriteLine("host: " + arg + " cannot be touched");
 				Frames(1);
 				break;
 			case "release":
-				UICamera.Press(Need(arg, IsClickable), false);
+				if ((go = Need(arg, IsClickable)) == null)
+					break;
+				UICamera.Press(go, false);
 				Frames(1);
 				break;
 			case "tap":
-				Tap(Need(arg, IsTappable));
+				if ((go = Need(arg, IsTappable)) != null)
+					Tap(go);
 				break;
 			case "aim":
-				Aim(Need(arg, null));
+				if ((go = Need(arg, null)) != null)
+					Aim(go);
 				break;
 			case "key":
-				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), arg, true);
+				if (!Enum.TryParse(arg, true, out key))
+				{
+					Console.WriteLine("host: no key " + arg);
+					break;
+				}
 				Input.SetKeyDown(key);
 				Frames(1);
 				Input.SetKeyUp(key);
@@ -126,13 +144,30 @@ public static class Program
 		Frames(1);
 	}
 
-	/// <summary>The gyro's part: turns the player's view so the screen centre looks at the object.</summary>
+	/// <summary>
+	/// The gyro's part: the device attitude that turns the player's view (GyroCamera: heading,
+	/// then attitude) so that the main camera looks at the object.
+	/// </summary>
 	static void Aim(GameObject go)
 	{
 		Transform view = Camera.main.transform;
 		Quaternion look = Quaternion.LookRotation(go.transform.position - view.position);
-		view.rotation = look;
-		Input.gyro.attitude = look;
+		GyroCamera gyro = view.GetComponentInParent<GyroCamera>();
+		if (gyro == null)
+		{
+			view.rotation = look;
+			Input.gyro.attitude = look;
+		}
+		else
+		{
+			Transform g = gyro.transform;
+			Quaternion parent = g.parent != null ? g.parent.rotation : Quaternion.identity;
+			Quaternion heading = g.localRotation;
+			if (SaveLoadDataManager.GetUseGyro())
+				heading = heading * Quaternion.Inverse(Quaternion.Euler(Input.gyro.attitude.eulerAngles));
+			Quaternion want = look * Quaternion.Inverse(Quaternion.Inverse(g.rotation) * view.rotation);
+			Input.gyro.attitude = Quaternion.Inverse(parent * heading) * want;
+		}
 		Frames(1);
 	}
 
@@ -144,7 +179,7 @@ public static class Program
 		foreach (Transform t in all)
 			foreach (UILabel label in t.GetComponents<UILabel>())
 				if (label.enabled)
-					Console.WriteLine("label " + PathOf(t) + ": " + label.text);
+					Console.WriteLine("label " + PathOf(t) + ": " + label.text.Replace("\n", "\\n"));
 		List<string> clicks = new List<string>();
 		List<string> taps = new List<string>();
 		foreach (Transform t in all)
@@ -214,7 +249,7 @@ public static class Program
 				first = t.gameObject;
 		}
 		if (first == null)
-			throw new ArgumentException("no active object named " + name);
+			Console.WriteLine("host: no active object named " + name);
 		return first;
 	}
 }

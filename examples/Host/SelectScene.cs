@@ -9,7 +9,14 @@ using UnityEngine;
 /// </summary>
 public static partial class Scenes
 {
-	static readonly string[] weaponNames = { "Pistol", "Revolver", "BigRevolver", "Uzi", "MP5", "Famas", "AK47", "M4A1", "ShortShotgun", "LongShotgun", "Shotgun", "AWP" };
+	// The guns, WeaponType 0 to Count - 1 (the order of the equipment and collection lists).
+	static readonly string[] weaponNames = Array.ConvertAll(new int[(int)WeaponType.Count], i => "");
+
+	static Scenes()
+	{
+		for (int i = 0; i < weaponNames.Length; i++)
+			weaponNames[i] = ((WeaponType)i).ToString();
+	}
 
 	static void BuildSelect()
 	{
@@ -54,18 +61,21 @@ public static partial class Scenes
 		UIChangeTab collectionTabs = B.Add<UIChangeTab>(collection);
 		Popups(ui, sui);
 
-		// The plain lobby: the buttons the 3D lobby taps run, tagged like their 3D buttons.
+		// The plain lobby view; hidden while a window is open (isLobby follows it).
 		GameObject lobby = B.Go("Lobby", ui);
 		B.Add<isLobby>(lobby);
 		ActiveDeActiveThisGameObject lobbyShow = B.Add<ActiveDeActiveThisGameObject>(lobby);
 		sui.turnOffWhenExitLobby = lobby;
-		B.Tag(Button("MapBtn", lobby, "MAP", mapShow.DoActiveThisGameObject, lobbyShow.DoDeActiveThisGameObject).gameObject, "MapBtn");
-		B.Tag(Button("UnlimitedBtn", lobby, "UNLIMITED", () => sui.Button_Stage(51)).gameObject, "UnlimitedBtn");
-		B.Tag(Button("CollectionBtn", lobby, "COLLECTION", sui.Button_Collection, () => collectionTabs.ChangeTab(0)).gameObject, "CollectionBtn");
-		B.Tag(Button("SurvivorBtn", lobby, "SURVIVOR", () => collectionTabs.ChangeTab(1)).gameObject, "SurvivorBtn");
-		B.Tag(Button("StoreBtn", lobby, "STORE", sui.Button_Store).gameObject, "StoreBtn");
-		B.Tag(Button("MissionBtn", lobby, "MISSION", sui.Button_Mission).gameObject, "MissionBtn");
-		B.Add<LeaderboardOpen>(B.Tag(Button("LeaderBoardBtn", lobby, "LEADERBOARD").gameObject, "LeaderBoardBtn"));
+		// The menu the 3D lobby buttons run, each tagged like its 3D button; it stays on, so the
+		// tagged buttons can still be found after one of them has hidden the lobby view.
+		GameObject menu = B.Go("LobbyMenu", ui);
+		B.Tag(Button("MapBtn", menu, "MAP", mapShow.DoActiveThisGameObject, lobbyShow.DoDeActiveThisGameObject).gameObject, "MapBtn");
+		B.Tag(Button("UnlimitedBtn", menu, "UNLIMITED", () => sui.Button_Stage(51)).gameObject, "UnlimitedBtn");
+		B.Tag(Button("CollectionBtn", menu, "COLLECTION", sui.Button_Collection, () => collectionTabs.ChangeTab(0)).gameObject, "CollectionBtn");
+		B.Tag(Button("SurvivorBtn", menu, "SURVIVOR", () => collectionTabs.ChangeTab(1)).gameObject, "SurvivorBtn");
+		B.Tag(Button("StoreBtn", menu, "STORE", sui.Button_Store).gameObject, "StoreBtn");
+		B.Tag(Button("MissionBtn", menu, "MISSION", sui.Button_Mission).gameObject, "MissionBtn");
+		B.Add<LeaderboardOpen>(B.Tag(Button("LeaderBoardBtn", menu, "LEADERBOARD").gameObject, "LeaderBoardBtn"));
 		Button("SettingBtn", lobby, "SETTING", sui.Button_Setting);
 		UIButton shopBtn = Button("ShopBtn", lobby, "SHOP", () => NGUITools.SetActive(store, true), lobbyShow.DoDeActiveThisGameObject);
 		Button("ViewBtn", lobby, "VIEW", scene.ChangeView);
@@ -132,7 +142,8 @@ public static partial class Scenes
 	{
 		GameObject w = B.Go("EquipmentWindow", ui, false);
 		sui.equipmentWindow = w;
-		EquipmentManager em = B.Add<EquipmentManager>(w);
+		// The managers sit on objects that stay on, where their singletons find them.
+		EquipmentManager em = B.Add<EquipmentManager>(B.Go("EquipmentManager", ui));
 		sui.sprEquipmentButtonLock = B.Sprite("EquipmentLock", ui).gameObject;
 		sui.Spr_Weapon = B.Sprite("Spr_Weapon", w);
 		sui.scroll_Equipment = B.Add<UIScrollView>("Scroll", w);
@@ -272,7 +283,7 @@ public static partial class Scenes
 	static GameObject StoreWindow(GameObject ui, out StoreManager sm, out UIChangeTab tabs)
 	{
 		GameObject w = B.Go("StoreWindow", ui, false);
-		sm = B.Add<StoreManager>(w);
+		sm = B.Add<StoreManager>(B.Go("StoreManager", ui));
 		sm.goodsbyType = new[] { B.Go("EquipmentGoods", w), B.Go("CashGoods", w, false) };
 		sm.equipmentGrid = B.Add<UIGrid>("Grid", sm.goodsbyType[0]);
 		sm.jewelGrid = B.Add<UIGrid>("Grid", sm.goodsbyType[1]);
@@ -289,28 +300,12 @@ public static partial class Scenes
 
 	/// <summary>
 	/// A store or collection entry as StoreItemInfo reads it: the buy button (title, price and
-	/// currency icons on it) and its siblings (name, count, use, level and parts bar, ability rows).
+	/// currency icons on it) and the siblings its kind reads (name, count, use, level and parts
+	/// bar, ability rows).
 	/// </summary>
 	static StoreItemInfo Entry(GameObject parent, string name, Action<StoreItemInfo> set)
 	{
 		GameObject e = B.Go(name, parent);
-		B.Label("lbName", e, "");
-		B.Label("lbCount", e, "");
-		B.Label("lbUse", e, "USE");
-		B.Label("lbLevel", e, "");
-		B.Sprite("Spr_Goods", e);
-		GameObject graph = B.Go("lbLevelGraphBack", e);
-		B.Label("lbLevelGraphPersent", graph, "");
-		B.Sprite("lbLevelGraphFront", graph);
-		GameObject grid = B.Go("Grid", e);
-		B.Add<UIGrid>(grid);
-		foreach (string row in new[] { "lbAbilBack1", "lbAbilBack2", "lbAbilBack3", "lbAbilBack4", "IncreaseHP", "IncreaseDamage", "IncreaseMagazine", "DecreaseReloadSpeed", "DecreaseFireRate", "ChanceOfItemDrop" })
-		{
-			GameObject r = B.Go(row, grid);
-			B.Sprite("Front", r);
-			B.Sprite("Middle", r);
-			B.Label("lbValue", r, "");
-		}
 		UIButton buy = B.Button("btnBuy", e);
 		B.Sprite("sprCash", buy.gameObject);
 		B.Sprite("sprGold", buy.gameObject);
@@ -321,6 +316,35 @@ public static partial class Scenes
 		info.upgradeActiveColor = Color.yellow;
 		info.maxLevelColor = Color.red;
 		set(info);
+
+		bool weapon = info.WeaponType != WeaponType.None, survivor = info.SurvivorType != SurvivorType.None, item = info.ItemType != ItemType.None;
+		// Only weapons, survivors and items are used; the others have no "lbUse" to look up.
+		info.isNotUSE = !(weapon || survivor || item);
+		if (!info.isNotUSE)
+			B.Label("lbUse", e, "USE");
+		if (survivor || item)
+			B.Label("lbName", e, "");
+		if (item)
+			B.Label("lbCount", e, "");
+		if (weapon || survivor)
+		{
+			B.Label("lbLevel", e, "");
+			B.Sprite("Spr_Goods", e);
+			GameObject graph = B.Go("lbLevelGraphBack", e);
+			B.Label("lbLevelGraphPersent", graph, "");
+			B.Sprite("lbLevelGraphFront", graph);
+			GameObject grid = B.Go("Grid", e);
+			B.Add<UIGrid>(grid);
+			string[] rows = weapon ? new[] { "lbAbilBack1", "lbAbilBack2", "lbAbilBack3", "lbAbilBack4" }
+				: new[] { "IncreaseHP", "IncreaseDamage", "IncreaseMagazine", "DecreaseReloadSpeed", "DecreaseFireRate", "ChanceOfItemDrop" };
+			foreach (string row in rows)
+			{
+				GameObject r = B.Go(row, grid);
+				B.Sprite("Front", r);
+				B.Sprite("Middle", r);
+				B.Label("lbValue", r, "");
+			}
+		}
 		return info;
 	}
 
@@ -504,7 +528,7 @@ public static partial class Scenes
 		}
 
 		// The payment confirmation (EquipmentManager.checkPaymentWindow).
-		EquipmentManager em = sui.equipmentWindow.GetComponent<EquipmentManager>();
+		EquipmentManager em = sui.equipmentWindow.transform.parent.GetComponentInChildren<EquipmentManager>(true);
 		em.checkPaymentWindow = B.Go("CheckPaymentWindow", w.transform.parent.gameObject, false);
 		B.Label("lbMessage", em.checkPaymentWindow, "Buy it?");
 		Button("btnOk", em.checkPaymentWindow, "OK", em.BuyGoodsButton);

@@ -1,0 +1,14 @@
+using Xunit;
+
+public class LobbyTests
+{
+	[Fact]
+	public void TheLobbyShowsItsTitleAndButtons()
+	{
+		string output = new HostRun().Run("wait 4", "show", "quit");
+		Assert.Contains("scene: _1LobbyScene", output);
+		Assert.Contains("scene: LobbyAdded", output);
+		Assert.Contains("UI Root/StartBtn", output);
+		Assert.DoesNotContain("Exception", output);
+	}
+}
