@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using UnityEngine;
 
 /// <summary>
 /// Starts the game as the README does (examples/Host, a new process each time, so each run is a
@@ -10,6 +11,24 @@ using System.IO;
 public sealed class HostRun
 {
 	public readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+	/// <summary>
+	/// Opens the stages 2 to last in this run's save, as clearing them would, through the game's
+	/// own save (SaveLoadDataManager in this process, on the same PlayerPrefs folder).
+	/// </summary>
+	public HostRun OpenStages(int last)
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
+		PlayerPrefs.Reload();
+		GameObject go = new GameObject("SaveLoadDataManager");
+		SaveLoadDataManager save = go.AddComponent<SaveLoadDataManager>();
+		for (int stage = 2; stage <= last; stage++)
+			SaveLoadDataManager.GetStageInformation(stage).isOpend = true;
+		save.SaveGameData();
+		UnityEngine.Object.Destroy(go);
+		EngineLoop.Step();
+		return this;
+	}
 
 	public string Run(params string[] commands)
 	{

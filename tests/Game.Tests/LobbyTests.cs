@@ -11,4 +11,11 @@ public class LobbyTests
 		Assert.Contains("UI Root/StartBtn", output);
 		Assert.DoesNotContain("Exception", output);
 	}
+
+	[Fact]
+	public void StartGoesToTheSelectSceneOnceStageTwoIsOpen()
+	{
+		string output = new HostRun().OpenStages(2).Run("wait 4", "click StartBtn", "frames 3", "show", "quit");
+		Assert.Contains("scene: _2SelectScene NewUI 181226", output);
+	}
 }
