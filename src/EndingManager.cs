@@ -29,6 +29,8 @@ public class EndingManager : Singleton<EndingManager>
         // overridden.
         playerParentAnim.enabled = false;
         endingBackground.SetActive(true);
+        // The walk to the ending spot, which opens the left door with the right one.
+        StartCoroutine(PlayerMove());
 
         gyroCamera.isEndingAngleLimit = true;
         yield return StartCoroutine(Singleton<UIManager>.GetInstance.ScreenFadeOut());

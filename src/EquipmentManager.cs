@@ -206,6 +206,7 @@ public class EquipmentManager : Singleton<EquipmentManager>
 		WeaponDatas weaponDatas = SaveLoadDataManager.WeaponSetting(weaponType);
 		WeaponDatasIndex weaponDatasIndex = SaveLoadDataManager.WeaponStat(weaponType, weaponData.UpgradeIndex);
 
+		equipLevel.text = "Lv" + weaponData.UpgradeIndex;
 		// 업그레이드 된 무기에 따른 비용 UI 갱신
 		if (SaveLoadDataManager.GetWeaponData(weaponType).IsHave)
 		{
@@ -289,6 +290,7 @@ public class EquipmentManager : Singleton<EquipmentManager>
 		{
 			// 데이터 추가
 			SaveLoadDataManager.AddBullet(weaponType, 1);
+			Singleton<SaveLoadDataManager>.GetInstance.SaveGameData();
 
 			// 슬라이더 갱신
 			UpdateBullet();
@@ -336,6 +338,8 @@ public class EquipmentManager : Singleton<EquipmentManager>
 
 	public void UpdateStat()
 	{
+		UpdateStatLabel();
+		UpdateStatGraph();
 	}
 
 
@@ -417,7 +421,7 @@ public class EquipmentManager : Singleton<EquipmentManager>
 			UpdateBullet();
 			UpdateGetEquipButtonLabel();
 			UpdateHoldingEquipUI();
-
+			Singleton<SaveLoadDataManager>.GetInstance.SaveGameData();
 			Singleton<PlayerDataUIManager>.GetInstance.UpdatePlayerDataUI();
 		}
 	}

@@ -62,7 +62,9 @@ public class ExplosionObject : MonoBehaviour
         }
     }
 
+    // The blast happens once: the car takes no more hits.
     private void Dispose()
     {
+        GetComponent<Collider>().enabled = false;
     }
 }

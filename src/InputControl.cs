@@ -42,7 +42,8 @@ public class InputControl : MonoBehaviour {
 		
 		InitScreenRatio();
 		
-		
+		// The flash light follows the flash setting.
+		FlashLight();
 	}
 	
 	void Update ()
@@ -445,6 +446,8 @@ public class InputControl : MonoBehaviour {
 		NGUITools.SetActive (Singleton<UIManager>.GetInstance.CheckWindow, false);
 		DontDestroySingleton<SoundManager>.GetInstance.PlayUISnd(UISoundType.NormalButton);
 		uiBlur.enabled = false;
+		// Closed, so the next Escape opens it again.
+		isOnEscape = false;
 	}
 	
 	public void Restart()

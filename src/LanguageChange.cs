@@ -8,8 +8,7 @@ public class LanguageChange : MonoBehaviour {
     public void ToggleLanguage()
     {
 
-        // The current toggle is forced off before the check, so the branch below never runs.
-        UIToggle.current.value = false;
+        // Only the toggle that was switched on changes the language.
         if(UIToggle.current.value == true) {
             if(UIToggle.current.name.Contains("Korean")) {
                 Localization.language = kor;

@@ -183,6 +183,8 @@ public class LobbyTouchManager : MonoBehaviour
 			case btnState.LeaderBoard:
 				{
 					onClick.Clear();
+					onClick.AddRange(GameObject.FindGameObjectWithTag("LeaderBoardBtn").GetComponent<UIButton>().onClick);
+					EventDelegate.Execute(onClick);
 				}
 				break;
 		}

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Only caches MissionManager; check() is not started here.
+/// Caches MissionManager and starts check(), which saves the current piece totals.
 /// </summary>
 public class MiManager : MonoBehaviour {
 
@@ -10,6 +10,7 @@ public class MiManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         mm = GetComponent<MissionManager>();
+        StartCoroutine(check());
 	}
 	
 	// Update is called once per frame

@@ -144,8 +144,7 @@ public class ObjectPoolManager : DontDestroySingleton<ObjectPoolManager>
 				GameObject tempObject = Instantiate(itemPoolList[itemIndex].itemPrefab) as GameObject;
 				tempObject.gameObject.transform.parent = itemPoolList[itemIndex].poolBase;
 				PoolableObject itemCol = tempObject.GetComponent<PoolableObject>();
-				// Item objects are not given their pool via Create here, unlike the other pool
-				// kinds.
+				itemCol.Create(itemBoxPool[itemPoolList[itemIndex].itemTypes]);
 				return itemCol;
 			}));
 			itemBoxPool[itemPoolList[itemIndex].itemTypes].Allocate((int)itemPoolList[itemIndex].itemTypes);

@@ -102,6 +102,7 @@ public class PlayerManager : Singleton<PlayerManager>
 	{
 		CameraFollower ();
 		UpdateDirArrow ();
+		UpdateContinue ();
 	}
 
 	void CameraFollower()
@@ -299,6 +300,7 @@ public class PlayerManager : Singleton<PlayerManager>
 		bleed.PlayerLive ();
 		// Pushes back live monsters within 3 units so the revived player is not hit at once.
 		Revival_KnockBack ();
+		StartCoroutine (RevivalAdvantage ());
 		Singleton<UIManager>.GetInstance.ContinueSet (false);
 		Singleton<UIManager>.GetInstance.HPProgressUpdate (currentHealth);
 		Singleton<UIManager>.GetInstance.UserPropertyDisplay ();

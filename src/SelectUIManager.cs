@@ -139,6 +139,7 @@ public class SelectUIManager : Singleton<SelectUIManager>
         // The equipment lock and the stage buttons read stage information, so they must run after
         // the load wait above.
         InitEquipmentLock();
+        InitEquipmentToggle();
         InitStageBtn();
 
         DontDestroySingleton<ResetItemManager>.GetInstance.SaveBaseData();
@@ -233,6 +234,11 @@ public class SelectUIManager : Singleton<SelectUIManager>
     /// </summary>
     private void InitStageBtn()
     {
+        // stagebtns[i] opens stage i + 1; only an opened stage can be chosen on the map.
+        for (int i = 0; i < stagebtns.Length; i++)
+        {
+            NGUITools.SetActive(stagebtns[i], SaveLoadDataManager.GetStageInformation(i + 1).isOpend);
+        }
     }
 
     /// <summary>
@@ -475,6 +481,7 @@ public class SelectUIManager : Singleton<SelectUIManager>
         }
 
         DontDestroySingleton<SoundManager>.GetInstance.PlayUISnd(UISoundType.UpgradeButton);
+        Singleton<SaveLoadDataManager>.GetInstance.SaveGameData();
         UpdateStoreUI();
         Singleton<PlayerDataUIManager>.GetInstance.UpdatePlayerDataUI();
     }
@@ -487,7 +494,7 @@ public class SelectUIManager : Singleton<SelectUIManager>
         {
             SaveLoadDataManager.AddMedicine(amount);
             DontDestroySingleton<SoundManager>.GetInstance.PlayUISnd(UISoundType.UpgradeButton);
-
+            Singleton<SaveLoadDataManager>.GetInstance.SaveGameData();
             UpdateStoreUI();
             Singleton<PlayerDataUIManager>.GetInstance.UpdatePlayerDataUI();
         }
@@ -495,6 +502,13 @@ public class SelectUIManager : Singleton<SelectUIManager>
 
     private void InitStoreUI()
     {
+        EventDelegate.Add(btnMaxArmor.onClick, () => AddArmor());
+        EventDelegate.Add(btnAddArmor.onClick, () => AddArmor(1));
+        EventDelegate.Add(btnAddMedicine10.onClick, () => AddMedicine(10));
+        EventDelegate.Add(btnAddMedicine50.onClick, () => AddMedicine(50));
+        lbStoreAddArmorPrice.text = "15";
+        lbStoreMedicine10Price.text = "" + 10 * 3;
+        lbStoreMedicine50Price.text = "" + 50 * 3;
     }
 
 
@@ -504,6 +518,10 @@ public class SelectUIManager : Singleton<SelectUIManager>
 
     private void UpdateStoreUI()
     {
+        lbStoreMedicines.text = "" + SaveLoadDataManager.userData.Medical;
+        lbStoreCurrentArmor.text = "" + (int)SaveLoadDataManager.GetCurrentArmor();
+        lbStoreMaxArmor.text = "100";
+        lbStoreMaxArmorPrice.text = "" + (int)(100 - SaveLoadDataManager.ArmorPecentage * 100) * 15;
     }
 
     #endregion
@@ -539,6 +557,7 @@ public class SelectUIManager : Singleton<SelectUIManager>
             return true;
         }
         print("NotEnoughGold");
+        NGUITools.SetActive(notEnoughGoldWindow, true);
         DontDestroySingleton<SoundManager>.GetInstance.PlayUISnd(UISoundType.NormalWindow);
         return false;
     }
@@ -553,6 +572,7 @@ public class SelectUIManager : Singleton<SelectUIManager>
             return true;
         }
         print("NotEnoughJewel");
+        NGUITools.SetActive(notEnoughJewelWindow, true);
         DontDestroySingleton<SoundManager>.GetInstance.PlayUISnd(UISoundType.NormalWindow);
         return false;
     }

@@ -48,6 +48,9 @@ public class SpawnRepeatMonster : MonoBehaviour
 	void Spawn(int spawnIndex)
 	{
 		GameObject monsterObj = ObjectPoolManager.CallMonster(monsterTypes[spawnIndex % monsterTypes.Length]);
+		// A live monster is a root object (WindowBreak and the blood decals take transform.root as
+		// the monster); DisposeDelay puts it back in its pool box.
+		monsterObj.transform.parent = null;
 		monsterObj.transform.rotation = transform.rotation;
 
 		// The agent is switched off while the body moves and on again, so it starts here too and

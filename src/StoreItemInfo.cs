@@ -323,8 +323,8 @@ public class StoreItemInfo : MonoBehaviour {
             // 레벨에 따른 무기의 능력치를 보여줌
             WeaponDatasIndex weaponDatasIndex;
 
-            // Upgrade 버튼이 특정 무기를 클릭했을 때만 확성화 되도록 한다.
-            if (EquipmentManager.GetInstance.IsPossibleUpgrade()) {
+            // This entry's own weapon can still be upgraded while a next step is in its list.
+            if (weaponLevel + 1 < SaveLoadDataManager.UpgradeCount(WeaponType)) {
                 // 다음 단계의 무기 성능을 보여준다.
                 weaponDatasIndex = WeaponDataBase.weaponData[(int)WeaponType].weaponDatasList[weaponLevel + 1];
             } else {
@@ -506,6 +506,8 @@ public class StoreItemInfo : MonoBehaviour {
             }
                 // 비율이 1일 때 리미트에 도달한 것을 표시해 줌
                 else if (persent >= 1f) {
+                // The upgrade is paid in gold, as the affordability checks below test.
+                priceType = PriceType.Gold;
                 LevelUpBar.fillAmount = 1;
                 LevelUpBar.color = upgradeActiveColor;
                 if (survivor.isHave) {
@@ -989,6 +991,7 @@ public class StoreItemInfo : MonoBehaviour {
             scrollView.DoDeActiveThisGameObject();
         }
 
+        SaveLoadDataManager.GetInstance.SaveGameData();
         PlayerDataUIManager.GetInstance.UpdatePlayerDataUI();
         SoundManager.GetInstance.PlayUISnd(UISoundType.UpgradeButton);
         // The confirmation window is closed after every grant, whichever path opened it.

@@ -47,31 +47,31 @@ public class TimerManager : MonoBehaviour
     private void Start()
     {
         // The Inspector values act as defaults when no saved key exists yet.
-        lastYear = PlayerPrefs.GetInt("saveKey" + "lastYear", lastYear);
-        lastMonth = PlayerPrefs.GetInt("saveKey" + "lastMonth", lastMonth);
-        lastDay = PlayerPrefs.GetInt("saveKey" + "lastDay", lastDay);
-        lastTime = PlayerPrefs.GetInt("saveKey" + "lastTime", lastTime);
-        lastMin = PlayerPrefs.GetInt("saveKey" + "lastMin", lastMin);
-        lastSec = PlayerPrefs.GetInt("saveKey" + "lastSec", lastSec);
+        lastYear = PlayerPrefs.GetInt(saveKey + "lastYear", lastYear);
+        lastMonth = PlayerPrefs.GetInt(saveKey + "lastMonth", lastMonth);
+        lastDay = PlayerPrefs.GetInt(saveKey + "lastDay", lastDay);
+        lastTime = PlayerPrefs.GetInt(saveKey + "lastTime", lastTime);
+        lastMin = PlayerPrefs.GetInt(saveKey + "lastMin", lastMin);
+        lastSec = PlayerPrefs.GetInt(saveKey + "lastSec", lastSec);
 
         PlayerPrefs.Save();
     }
 
     private void Update()
     {
-        // A year below 2000 means no moment has been saved yet, so the current time is stored as
-        // the starting point.
-        if (lastYear < 2000)
-        {
-            TimeSetNow();
-        }
-
         nowYear = DateTime.Now.Year;
         nowMonth = DateTime.Now.Month;
         nowDay = DateTime.Now.Day;
         nowTime = DateTime.Now.Hour;
         nowMin = DateTime.Now.Minute;
         nowSec = DateTime.Now.Second;
+
+        // A year below 2000 means no moment has been saved yet, so the current time is stored as
+        // the starting point.
+        if (lastYear < 2000)
+        {
+            TimeSetNow();
+        }
 
         nowDate = new DateTime(nowYear, nowMonth, nowDay, nowTime, nowMin, nowSec);
         lastDate = new DateTime(lastYear, lastMonth, lastDay, lastTime, lastMin, lastSec);
@@ -110,12 +110,12 @@ public class TimerManager : MonoBehaviour
         // only once.
         if (LastTimeSave)
         {
-            PlayerPrefs.SetInt("saveKey" + "lastYear", lastYear);
-            PlayerPrefs.SetInt("saveKey" + "lastMonth", lastMonth);
-            PlayerPrefs.SetInt("saveKey" + "lastDay", lastDay);
-            PlayerPrefs.SetInt("saveKey" + "lastTime", lastTime);
-            PlayerPrefs.SetInt("saveKey" + "lastMin", lastMin);
-            PlayerPrefs.SetInt("saveKey" + "lastSec", lastSec);
+            PlayerPrefs.SetInt(saveKey + "lastYear", lastYear);
+            PlayerPrefs.SetInt(saveKey + "lastMonth", lastMonth);
+            PlayerPrefs.SetInt(saveKey + "lastDay", lastDay);
+            PlayerPrefs.SetInt(saveKey + "lastTime", lastTime);
+            PlayerPrefs.SetInt(saveKey + "lastMin", lastMin);
+            PlayerPrefs.SetInt(saveKey + "lastSec", lastSec);
             PlayerPrefs.Save();
 
             LastTimeSave = false;
@@ -135,12 +135,12 @@ public class TimerManager : MonoBehaviour
         lastMin = nowMin;
         lastSec = nowSec;
 
-        PlayerPrefs.SetInt("saveKey" + "lastYear", lastYear);
-        PlayerPrefs.SetInt("saveKey" + "lastMonth", lastMonth);
-        PlayerPrefs.SetInt("saveKey" + "lastDay", lastDay);
-        PlayerPrefs.SetInt("saveKey" + "lastTime", lastTime);
-        PlayerPrefs.SetInt("saveKey" + "lastMin", lastMin);
-        PlayerPrefs.SetInt("saveKey" + "lastSec", lastSec);
+        PlayerPrefs.SetInt(saveKey + "lastYear", lastYear);
+        PlayerPrefs.SetInt(saveKey + "lastMonth", lastMonth);
+        PlayerPrefs.SetInt(saveKey + "lastDay", lastDay);
+        PlayerPrefs.SetInt(saveKey + "lastTime", lastTime);
+        PlayerPrefs.SetInt(saveKey + "lastMin", lastMin);
+        PlayerPrefs.SetInt(saveKey + "lastSec", lastSec);
         PlayerPrefs.Save();
     }
 }

@@ -26,6 +26,8 @@ public class TutorialManager : Singleton<TutorialManager> {
     public void Tutorial()
     {
         tutorialParent.SetActive(!isNotFirst);
+        // GetisTutoring reads this while a page is up.
+        SaveLoadDataManager.userData.isTutoring = !isNotFirst;
 
         if(!isNotFirst)
         {
@@ -58,6 +60,7 @@ public class TutorialManager : Singleton<TutorialManager> {
             obj.SetActive(!isNotFirst);
         }
 
+        SaveLoadDataManager.userData.isTutoring = false;
         SaveLoadDataManager.isTutorial();
     }
 

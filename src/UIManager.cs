@@ -76,11 +76,11 @@ public class UIManager : Singleton<UIManager>
 	}
 
 	/// <summary>
-	/// ShortRange weapons show "magazine / reserve", the others their durability.
+	/// Far weapons (guns) show "magazine / reserve", the others their durability.
 	/// </summary>
 	public void BulletLabelUpdate(int magazineOrDurability, int reserve, WeaponRangeType weaponRangeType)
 	{
-		if (weaponRangeType == WeaponRangeType.ShortRange)
+		if (weaponRangeType == WeaponRangeType.Far)
 			bulletLabel.text = magazineOrDurability + " / " + reserve;
 		else
 			bulletLabel.text = magazineOrDurability.ToString();

@@ -41,6 +41,18 @@ public class WaveManager : Singleton<WaveManager>
 			}
 		} while (Wave19.IsDm);
 
+		// Stage 8 ends at its locked door and the last stage with the escape; each reports back
+		// (Stage8DoorOpen, EndEnding) before the clear.
+		clearMonster = SaveLoadDataManager.SelectStageNumber != 8 && SaveLoadDataManager.SelectStageNumber != 19;
+		// The door is used with the shot button, which waits while isWaveClear is set.
+		isWaveClear = clearMonster;
+		if (SaveLoadDataManager.SelectStageNumber == 8)
+			Singleton<Stage8Manager>.GetInstance.DoorColliderObjectActive();
+		else if (SaveLoadDataManager.SelectStageNumber == 19)
+			StartCoroutine(Singleton<EndingManager>.GetInstance.StartEnding());
+		while (!clearMonster)
+			yield return null;
+
 		yield return StartCoroutine(EndWave(true));
 	}
 

@@ -73,9 +73,9 @@ public class WeaponBase : MonoBehaviour
         anim.Rebind();
         StartCoroutine(ReadyDelay());
 
-        // Only ShortRange weapons show the magazine/reserve pair and the reload controls; other
-        // range types show durability with a zero second value.
-        if (weaponRangeType == WeaponRangeType.ShortRange)
+        // Only Far weapons (the guns InputControl fires with Shot) show the magazine/reserve pair
+        // and the reload controls; close weapons show durability with a zero second value.
+        if (weaponRangeType == WeaponRangeType.Far)
         {
             magazineBullet = SaveLoadDataManager.MagazineBullet(weaponType);
             UIManager.GetInstance.BulletLabelUpdate(currentMagazineBullet, remainMagazineBullet, weaponRangeType);
@@ -100,7 +100,7 @@ public class WeaponBase : MonoBehaviour
         anim.Rebind();
         StartCoroutine(ReadyDelay());
 
-        if (weaponRangeType == WeaponRangeType.ShortRange)
+        if (weaponRangeType == WeaponRangeType.Far)
         {
             magazineBullet = SaveLoadDataManager.MagazineBullet(weaponType);
             UIManager.GetInstance.BulletLabelUpdate(currentMagazineBullet, remainMagazineBullet, weaponRangeType);
@@ -153,10 +153,11 @@ public class WeaponBase : MonoBehaviour
         // The reserve cannot go negative or above the starting total after the first fill.
         remainMagazineBullet = Mathf.Clamp(remainMagazineBullet, 0, startBullet);
         
-        shotDelay = SaveLoadDataManager.WeaponStat(weaponType, 1).rateofFire;
-        reloadDelay = SaveLoadDataManager.WeaponStat(weaponType, 1).rateofReload;
+        shotDelay = SaveLoadDataManager.WeaponStat(weaponType, SaveLoadDataManager.GetWeaponData(weaponType).UpgradeIndex).rateofFire;
+        reloadDelay = SaveLoadDataManager.WeaponStat(weaponType, SaveLoadDataManager.GetWeaponData(weaponType).UpgradeIndex).rateofReload;
         Debug.Log("message");
-        UIManager.GetInstance.BulletLabelUpdate(currentMagazineBullet, remainMagazineBullet, weaponRangeType);
+        // A close weapon shows its durability, as in OnEnable.
+        UIManager.GetInstance.BulletLabelUpdate(weaponRangeType == WeaponRangeType.Far ? currentMagazineBullet : durability, remainMagazineBullet, weaponRangeType);
     }
     
     /// <summary>
@@ -299,7 +300,7 @@ public class WeaponBase : MonoBehaviour
                 {
                     if(hit.collider.GetComponent<ZombieWoman>() != null)
                     {
-                        hit.collider.GetComponent<ZombieWoman>().Damaged(WeaponManager.GetInstance.bulletDamage * BuffMamager.GetInstance.bufDamage);
+                        hit.collider.GetComponent<ZombieWoman>().Damaged(WeaponManager.GetInstance.bulletDamage + BuffMamager.GetInstance.bufDamage);
                     }
 
                     else
@@ -370,6 +371,12 @@ public class WeaponBase : MonoBehaviour
 			    iRobi.UVPaint.AngleInDegrees(UnityEngine.Random.Range(0, 360));
 			    iRobi.UVPaint.Create(hit.collider.transform.root.gameObject, hit.point, UnityEngine.Camera.main.transform.rotation, ParticleManager.GetInstance.GetRandomBloodDecal(), iRobi.UVPaint.DecalSize(ParticleManager.GetInstance.BloodDecalSize));
                 GameManager.AddHitCount();
+                break;
+            case "BrokenObject":
+                hit.collider.GetComponent<BrokenObject>().HitBrokenObject();
+                break;
+            case "ExplosionObject":
+                hit.collider.GetComponent<ExplosionObject>().HitExplosionObject();
                 break;
         }
     }

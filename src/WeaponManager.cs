@@ -65,7 +65,9 @@ public class WeaponManager : Singleton<WeaponManager>
 		if (currentWeaponBase)
 			currentWeaponBase.gameObject.SetActive(false);
 
-		lastWeapon = currentWeapon;
+		// The last weapon taken out stays known while the hands are empty (ZombieBoss.Turn takes it out again).
+		if (weaponType != WeaponType.None)
+			lastWeapon = weaponType;
 		currentWeapon = weaponType;
 		currentWeaponBase = null;
 		if (weaponType == WeaponType.None)

@@ -47,10 +47,10 @@ public static partial class Scenes
 		spawners[1].armorTypes = new[] { ArmorPartsType.Head };
 		if (stage == 51)
 		{
-			TouchObj(first, "UnlimitedBox", TouchedObjectType.UnlimitedBox, "FindObject", 2.5f, 0.5f, 4f);
+			TouchObj(first, "UnlimitedBox", TouchedObjectType.UnlimitedBox, "FindObject", -1.5f, 0.5f, 4f);
 		}
 		else if (stage == 18)
-			BossStage(parts, stage, ui, movementAnim);
+			BossStage(parts, spawners, stage, ui, movementAnim);
 		else
 		{
 			GameObject search = Part(parts, stage, "Wave2");
@@ -65,21 +65,22 @@ public static partial class Scenes
 		waves.waves = parts.ToArray();
 
 		// What every place holds: a box to break, a car to blow up, a window, a gun to pick up.
-		GameObject box2 = B.At(B.Go("Box"), -3f, 0.5f, 5f);
+		// The box and the car are shot at (WorldCollision, tagged for WeaponBase's hit switch).
+		GameObject box2 = B.Tag(B.Layer(B.At(B.Go("Box"), -3f, 0.5f, 5f), "WorldCollision"), "BrokenObject");
 		B.Add<BoxCollider>(box2);
 		B.Add<AudioSource>(box2);
 		BrokenObject broken = B.Add<BrokenObject>(box2);
 		broken.maxHitCount = 3;
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < 6; i++)
 		{
 			GameObject piece = B.Go("Piece" + i, box2);
-			B.Add<Rigidbody>(piece);
-			B.Add<MeshRenderer>(piece);
+			B.Add<Rigidbody>(piece).isKinematic = true;
+			B.Add<MeshRenderer>(piece).enabled = false;
 		}
 		GameObject boxItem = B.Go("Ammo", box2);
 		B.Add<BoxCollider>(boxItem).enabled = false;
 		broken.item = new[] { boxItem };
-		GameObject car = B.At(B.Go("Car"), 3f, 0.5f, 8f);
+		GameObject car = B.Tag(B.Layer(B.At(B.Go("Car"), 3f, 0.5f, 8f), "WorldCollision"), "ExplosionObject");
 		B.Add<BoxCollider>(car);
 		B.Add<Rigidbody>(car);
 		B.Add<AudioSource>(car);
@@ -89,11 +90,12 @@ public static partial class Scenes
 		explosion.power = 10f;
 		explosion.radius = 4f;
 		explosion.upward = 1f;
-		GameObject window = B.At(B.Go("Window"), -3f, 1.5f, 8f);
+		// The window stands in the way of the first spawner's monsters.
+		GameObject window = B.At(B.Go("Window"), -1.8f, 1f, 8f);
 		B.Add<BoxCollider>(window);
 		B.Add<AudioSource>(window);
 		B.Add<Animator>(B.Go("Glass", window)).enabled = false;
-		B.Add<WindowBreak>(window);
+		B.Add<WindowBreak>(window).hpAmount = 0.5f;
 		GameObject gun = B.Layer(B.At(B.Go("Pickup_Uzi"), 2f, 0.5f, 3f), "Weapon");
 		B.Add<BoxCollider>(gun);
 		B.Add<CreateHUD>(gun);
@@ -107,6 +109,8 @@ public static partial class Scenes
 		EndingManager ending = B.Add<EndingManager>(B.Go("EndingManager"));
 		ending.endingBackground = B.Go("EndingBackground", ending.gameObject, false);
 		ending.endingDoorCollider = EndingDoor("EndingDoor", ending.gameObject);
+		// Before the ending spot, where the ending turns the view (113 degrees).
+		B.At(ending.endingDoorCollider, 6f, 1.5f, 10.5f);
 		ending.playerParentPos = parentAnim.transform;
 		ending.playerParentAnim = parentAnim;
 		ending.playerEndingPos = B.At(B.Go("EndingPos", ending.gameObject), 2f, 0f, 12f).transform;
@@ -387,38 +391,49 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// Stage 18: the chair boss (ZombieBoss) in the second part, then the spider boss (BossControl
-	/// with its parts and bone colliders, SpiderBoss_Appear) that the chair boss lets in.
+	/// Stage 18: the chair boss (ZombieBoss) at his desk, whose part (the first, without monsters)
+	/// ends with his death; at the end of his death the spider boss breaks in (the animation event
+	/// SpiderBoss): its appearance is the second part (SpiderBoss_Action at its end), its fight
+	/// (BossControl with its parts and bone colliders) the third, which ends with its death. The
+	/// bosses belong to the place, not to a part, so they go on when their part ends.
 	/// </summary>
-	static void BossStage(List<WaveScript> parts, int stage, GameObject ui, Animator movementAnim)
+	static void BossStage(List<WaveScript> parts, List<SpawnRepeatMonster> spawners, int stage, GameObject ui, Animator movementAnim)
 	{
-		GameObject chairPart = Part(parts, stage, "Wave2");
-		GameObject zb = B.At(B.Go("ZombieBoss", chairPart), 0f, 0f, 6f);
+		foreach (SpawnRepeatMonster spawner in spawners)
+			spawner.spawnCount = 0;
+		GameObject zb = B.At(B.Go("ZombieBoss"), 0f, 0f, 6f);
 		ZombieBoss boss = B.Add<ZombieBoss>(zb);
 		boss.zombieBossAnim = B.Add<Animator>(zb);
 		boss.zombieBossAnim.AddStateBehaviour(ScriptableObject.CreateInstance<ZombieBoss_Action>(), "HitLeft");
 		boss.zombieBossAnim.AddStateBehaviour(ScriptableObject.CreateInstance<ZombieBoss_Action>(), "HitRight");
 		boss.zombieBossAnim.AddStateBehaviour(ScriptableObject.CreateInstance<ZombieBoss_Action>(), "HitCenter");
+		boss.zombieBossAnim.AddStateEvent("Die", 0.1f, "OffMask");
+		boss.zombieBossAnim.AddStateEvent("Die", 1f, "SpiderBoss");
 		B.At(B.Go("LeftHand", zb), -0.4f, 1.1f, 0f);
 		B.At(B.Go("RightHand", zb), 0.4f, 1.1f, 0f);
 		boss.audioSource = B.Add<AudioSource>(zb);
 		boss.dieAnim_ThudTime = 1f;
 		boss.chairAnim = B.Add<Animator>(B.Go("Chair", zb));
 		boss.maskAnim = B.Add<Animator>(B.Go("Mask", zb));
-		boss.sofaAnim = B.Add<Animator>(B.Go("Sofa", chairPart));
-		boss.tableAnim = B.Add<Animator>(B.Go("Table", chairPart));
+		boss.sofaAnim = B.Add<Animator>(B.Go("Sofa", zb));
+		boss.tableAnim = B.Add<Animator>(B.Go("Table", zb));
 		foreach (Animator a in new[] { boss.chairAnim, boss.maskAnim, boss.sofaAnim, boss.tableAnim })
 			a.enabled = false;
 		ZombieBossPart(zb, "Head", MonsterPartsType.Head, "ZombieBoss_Head", 1.6f);
 		ZombieBossPart(zb, "Body", MonsterPartsType.Body, "ZombieBoss", 1.1f);
 
-		// The spider boss part ends with the boss's death (BossDie).
+		Part(parts, stage, "Wave2");
 		Part(parts, stage, "Wave3");
-		GameObject spider = B.At(B.Go("SpiderBoss", null, false), 0f, 0f, 10f);
+		GameObject spider = B.At(B.Go("SpiderBoss", null, false), 4f, 0f, 8f);
 		boss.spiderBoss = spider;
 		B.Add<MeshLink>(spider).meshObject = B.Add<SkinnedMeshRenderer>(B.Go("SpiderMesh", spider)).gameObject;
 		Animator spiderAnim = B.Add<Animator>(spider);
+		spiderAnim.SetEntryState("Appear");
 		spiderAnim.AddStateBehaviour(ScriptableObject.CreateInstance<SpiderBoss_Action>(), "Appear");
+		spiderAnim.AddStateEvent("Appear", 0.2f, "Appear_Mention");
+		spiderAnim.AddStateEvent("Appear", 0.6f, "Player_KnockBack");
+		spiderAnim.AddStateEvent("AnimPlay", 0.3f, "BossFootSnd");
+		spiderAnim.AddStateEvent("AnimPlay", 0.6f, "PlayParticle_Dust");
 		SpiderBoss_Appear appear = B.Add<SpiderBoss_Appear>(spider);
 		GameObject mask = B.At(B.Go("Mask", spider), 0f, 2f, 0f);
 		appear.mask = mask;
@@ -429,9 +444,9 @@ public static partial class Scenes
 		appear.smashSnd = new[] { B.Art<AudioClip>("smashSnd") };
 		appear.attackSnd = new[] { B.Art<AudioClip>("attackSnd") };
 		BossControl control = B.Add<BossControl>(spider);
-		control.maxHP = 300f;
+		control.maxHP = 30f;
 		control.damage = 40f;
-		control.activePartsCount = 2;
+		control.activePartsCount = 3;
 		control.moveTime = new[] { 2f, 2f, 2f, 2f, 2f, 2f };
 		control.limitAttackTime = 3f;
 		control.audioSource = appear.audioSource;

@@ -131,7 +131,8 @@ public static class Pools
 			Part(root, "RightLeg", MonsterPartsType.Leg, PartsSide.Right, 0.15f, 0.45f, 0.25f, "MonsterParts", 40),
 		};
 
-		GameObject plate = B.Layer(B.Tag(B.At(B.Go("HeadArmor", root), 0f, 1.75f, 0f), "MonsterArmor"), "Enemy");
+		// The plate is off until a spawner puts it on (SetArmor).
+		GameObject plate = B.Layer(B.Tag(B.At(B.Go("HeadArmor", root, false), 0f, 1.75f, 0f), "MonsterArmor"), "Enemy");
 		B.Add<BoxCollider>(plate).size = new Vector3(0.35f, 0.15f, 0.35f);
 		B.Add<Rigidbody>(plate);
 		MonsterArmor armor = B.Add<MonsterArmor>(plate);

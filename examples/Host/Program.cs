@@ -13,6 +13,8 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		Scenes.Register();
+		// What plays is printed, as it would be heard: the source's object and the clip.
+		AudioSource.onPlay = (source, clip) => Console.WriteLine("sound " + source.name + ": " + clip.name);
 		SceneManager.LoadScene(Scenes.Lobby);
 		// The first frame starts the lobby (which adds LobbyAdded), the second starts what it added.
 		Frames(2);
@@ -82,6 +84,17 @@ public static class Program
 			case "aim":
 				if ((go = Need(arg, null)) != null)
 					Aim(go);
+				break;
+			case "slide":
+				// "slide NAME V": the slider's thumb dragged to V (0..1).
+				int at = arg.LastIndexOf(' ');
+				if (at < 0 || !float.TryParse(arg.Substring(at + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out float v))
+					Console.WriteLine("host: slide needs a name and a value");
+				else if ((go = Need(arg.Substring(0, at), g => g.GetComponent<UISlider>() != null)) != null)
+				{
+					go.GetComponent<UISlider>().value = v;
+					Frames(1);
+				}
 				break;
 			case "key":
 				if (!Enum.TryParse(arg, true, out key))
@@ -180,6 +193,15 @@ public static class Program
 			foreach (UILabel label in t.GetComponents<UILabel>())
 				if (label.enabled)
 					Console.WriteLine("label " + PathOf(t) + ": " + label.text.Replace("\n", "\\n"));
+		// What the check boxes and sliders show, and the language the texts are in.
+		foreach (Transform t in all)
+		{
+			foreach (UIToggle toggle in t.GetComponents<UIToggle>())
+				Console.WriteLine("toggle " + PathOf(t) + ": " + (toggle.value ? "on" : "off"));
+			foreach (UISlider slider in t.GetComponents<UISlider>())
+				Console.WriteLine("slider " + PathOf(t) + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
+		}
+		Console.WriteLine("language: " + Localization.language);
 		List<string> clicks = new List<string>();
 		List<string> taps = new List<string>();
 		foreach (Transform t in all)

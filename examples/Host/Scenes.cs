@@ -60,6 +60,7 @@ public static partial class Scenes
 		mission.inventoryManager = inventory;
 		mission.SaveLoadDataManager = saveData;
 		mission.maxDailyMission = 3;
+		mission.reward = 10;
 		B.Add<MiManager>(missionObj);
 
 		foreach (GameObject kept in new[] { save, inventoryObj, missionObj })
@@ -67,6 +68,7 @@ public static partial class Scenes
 
 		GameObject sound = B.Go("SoundManager");
 		B.Add<SoundManager>(sound);
+		B.Add<DontDestoryOnLoadThidGameObject>(sound);
 		B.Add<ResetItemManager>(B.Go("ResetItemManager"));
 		B.Add<LeaderboardManager>(B.Go("LeaderboardManager"));
 		Pools.Build();

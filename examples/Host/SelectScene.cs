@@ -77,6 +77,7 @@ public static partial class Scenes
 		B.Tag(Button("MissionBtn", menu, "MISSION", sui.Button_Mission).gameObject, "MissionBtn");
 		B.Add<LeaderboardOpen>(B.Tag(Button("LeaderBoardBtn", menu, "LEADERBOARD").gameObject, "LeaderBoardBtn"));
 		Button("SettingBtn", lobby, "SETTING", sui.Button_Setting);
+		Button("EquipmentBtn", lobby, "EQUIPMENT", sui.Button_Store, sui.Button_Equipment);
 		UIButton shopBtn = Button("ShopBtn", lobby, "SHOP", () => NGUITools.SetActive(store, true), lobbyShow.DoDeActiveThisGameObject);
 		Button("ViewBtn", lobby, "VIEW", scene.ChangeView);
 
@@ -94,7 +95,8 @@ public static partial class Scenes
 			return Button("Stage" + stage, map, "PLACE " + stage.ToString("00"), () => sui.Button_Stage(stage)).gameObject;
 		});
 		sui.Map_Clear = B.Many(19, i => B.Sprite("Clear", sui.stagebtns[i], false));
-		sui.redSprite = B.Many(3, i => B.Sprite("Red" + i, map, false).gameObject);
+		// The map's three areas; the red mark on the chosen one (Sprite123Control).
+		sui.redSprite = B.Many(3, i => B.Sprite("Red", Button("Area" + (i + 1), map, "AREA " + (i + 1), () => sui.Sprite123Control(i)).gameObject, false).gameObject);
 
 		StoreEntries(store, storeManager, storeTabs, shopBtn, sui);
 		CollectionWindow(collection, collectionTabs, sui);
@@ -150,6 +152,8 @@ public static partial class Scenes
 		sui.equipmentTabs = new[] { B.Go("WeaponTab", w), B.Go("GearTab", w, false), B.Go("MedicineTab", w, false) };
 		sui.equipmentToggles = B.Many(3, i => B.Toggle("Tab" + i, w));
 		sui.equipmentToggles[0].value = true;
+		foreach (UIToggle toggle in sui.equipmentToggles)
+			toggle.group = 3;
 
 		GameObject list = sui.scroll_Equipment.gameObject;
 		WidgetEquipmentMover mover = Mover(list, false);
@@ -172,10 +176,11 @@ public static partial class Scenes
 		em.equipBullets = B.Label("lbBullets", stats, "");
 		em.equipReplaceBullets = B.Label("lbReplaceBullets", stats, "");
 		em.equipReplacePrice = B.Label("lbReplacePrice", stats, "");
-		em.equipDamage = B.Label("lbDamage", stats, "");
+		// The detail widget under the clicked weapon holds the damage and rate labels.
+		em.equipDamage = mover.equipDamage;
 		em.equipAccuracy = B.Label("lbAccuracy", stats, "");
-		em.equipRateofFire = B.Label("lbRateofFire", stats, "");
-		em.equipRateofReload = B.Label("lbRateofReload", stats, "");
+		em.equipRateofFire = mover.equipRateofFire;
+		em.equipRateofReload = mover.equipRateofReload;
 		em.equipCritical = B.Label("lbCritical", stats, "");
 		em.equipDurability = B.Label("lbDurability", stats, "");
 		em.w1 = stats.transform;
@@ -183,7 +188,6 @@ public static partial class Scenes
 		em.btnInitialize = Button("btnInitialize", w, "RESET");
 		em.btnAddGold = Button("btnAddGold", w, "+5000 GOLD").gameObject;
 		em.btnAddJewel = Button("btnAddJewel", w, "+1000 JEWEL").gameObject;
-		Button("btnUpgrade", sui.equipmentTabs[0], "UPGRADE", em.Upgrade);
 		em.btnBuygun = Button("btnBuygun", sui.equipmentTabs[0], "BUY", em.Upgrade).gameObject;
 		em.btnequipReplaceMent = Button("btnReplaceBullet", sui.equipmentTabs[0], "BULLETS", em.ReplaceBullet).gameObject;
 		em.buyEquipWindow = sui.buyWindow = B.Go("BuyWindow", ui, false);
@@ -309,13 +313,19 @@ public static partial class Scenes
 		UIButton buy = B.Button("btnBuy", e);
 		B.Sprite("sprCash", buy.gameObject);
 		B.Sprite("sprGold", buy.gameObject);
-		B.Label("lbTitle", buy.gameObject, "");
-		B.Label("lbPrice", buy.gameObject, "");
+		UILabel title = B.Label("lbTitle", buy.gameObject, "");
+		UILabel price = B.Label("lbPrice", buy.gameObject, "");
 		StoreItemInfo info = B.Add<StoreItemInfo>(buy.gameObject);
 		info.upgradeDeActiveColor = Color.gray;
 		info.upgradeActiveColor = Color.yellow;
 		info.maxLevelColor = Color.red;
 		set(info);
+		// Bundles and gachas show the title and price their prefab's labels hold.
+		if (info.goodsType != PriceType.None || info.gachaType != GachaType.None)
+		{
+			title.text = name;
+			price.text = "" + info.priceAmount;
+		}
 
 		bool weapon = info.WeaponType != WeaponType.None, survivor = info.SurvivorType != SurvivorType.None, item = info.ItemType != ItemType.None;
 		// Only weapons, survivors and items are used; the others have no "lbUse" to look up.
@@ -329,7 +339,9 @@ public static partial class Scenes
 		if (weapon || survivor)
 		{
 			B.Label("lbLevel", e, "");
-			B.Sprite("Spr_Goods", e);
+			GameObject spr = B.Sprite("Spr_Goods", e).gameObject;
+			if (survivor)
+				B.Add<Animator>(B.Tag(spr, "SurvivorSprite"));
 			GameObject graph = B.Go("lbLevelGraphBack", e);
 			B.Label("lbLevelGraphPersent", graph, "");
 			B.Sprite("lbLevelGraphFront", graph);
@@ -529,6 +541,20 @@ public static partial class Scenes
 
 		// The payment confirmation (EquipmentManager.checkPaymentWindow).
 		EquipmentManager em = sui.equipmentWindow.transform.parent.GetComponentInChildren<EquipmentManager>(true);
+		// Each weapon of the equipment list has its upgrade entry, a weapon entry as in the store.
+		for (int i = 0; i < em.equipmentSpr.Length; i++)
+		{
+			WeaponType type = (WeaponType)i;
+			Entry(em.equipmentSpr[i], "Upgrade", info =>
+			{
+				info.WeaponType = type;
+				info.priceType = PriceType.Gold;
+				info.PiecePrice = 100;
+				info.ShopUIChangeTab = tabs;
+				info.StoreButton = shopBtn;
+				info.isItPassableGoToShop = true;
+			});
+		}
 		em.checkPaymentWindow = B.Go("CheckPaymentWindow", w.transform.parent.gameObject, false);
 		B.Label("lbMessage", em.checkPaymentWindow, "Buy it?");
 		Button("btnOk", em.checkPaymentWindow, "OK", em.BuyGoodsButton);
@@ -544,6 +570,10 @@ public static partial class Scenes
 		TimerManager timer = B.Add<TimerManager>(att);
 		timer.isForAttendance = true;
 		timer.rewardSec = 86400;
+		// Its own keys; the inspector's moment long ago makes the first day due on a new save.
+		timer.saveKey = "Attendance";
+		timer.lastYear = 2019;
+		timer.lastMonth = timer.lastDay = 1;
 		timer.attendance = am;
 		am.timer = timer;
 		GameObject window = B.Go("AttendanceWindow", att);
@@ -574,6 +604,7 @@ public static partial class Scenes
 		GameObject ads = B.Go("AdsTimer", ui);
 		TimerManager adsTimer = B.Add<TimerManager>(ads);
 		adsTimer.rewardSec = 600;
+		adsTimer.saveKey = "Ads";
 		adsTimer.adsBtn = Button("AdsBtn", ads, "FREE JEWELS").gameObject;
 		adsTimer.originBtn = B.Label("lbAdsWait", ads, "WAIT").gameObject;
 		B.Add<AdsButtonManager>(ads).AdsButton = new[] { adsTimer.adsBtn };
@@ -590,6 +621,9 @@ public static partial class Scenes
 		tm.tutorialAnchorTop = new List<GameObject>(B.Many(3, i => B.Sprite("Anchor" + i, tm.tutorialParent, false).gameObject));
 		Button("btnEndTutorial", tm.tutorialParent, "OK", tm.EndTutorial);
 		Button("btnTutorial", t, "?", tm.Tutorial);
+		// A tab that opens shows its page (after its ChangeTab).
+		foreach (string tab in new[] { "LobbyMenu/CollectionBtn", "LobbyMenu/SurvivorBtn", "CollectionWindow/btnWeapons", "CollectionWindow/btnSurvivors", "CollectionWindow/btnItems" })
+			EventDelegate.Add(ui.transform.Find(tab).GetComponent<UIButton>().onClick, tm.Tutorial);
 		tm.rescueCursor = B.Sprite("RescueCursor", t, false).gameObject;
 		EventDelegate.Add(story.onClick, tm.GoRescue);
 	}

@@ -2,7 +2,9 @@
 // trigger (or Play) plays a state named after it for one second of animator time, calling the
 // StateMachineBehaviours the host attached (OnStateEnter, then OnStateUpdate each frame with
 // normalizedTime going 0..1, then OnStateExit), and sends OnAnimatorMove and OnAnimatorIK to the
-// scripts on its object each frame, after Update.
+// scripts on its object each frame, after Update. The host may give a state animation events
+// (functions sent to the object's scripts at a normalized time) and give the controller a
+// default state that plays when the animator starts.
 using System;
 using System.Collections.Generic;
 
@@ -42,6 +44,9 @@ namespace UnityEngine
         [NonSerialized] readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
         [NonSerialized] readonly List<string> m_Triggers = new List<string>();
         [NonSerialized] readonly List<KeyValuePair<string, StateMachineBehaviour>> m_Behaviours = new List<KeyValuePair<string, StateMachineBehaviour>>();
+        [NonSerialized] readonly List<KeyValuePair<string, KeyValuePair<float, string>>> m_Events = new List<KeyValuePair<string, KeyValuePair<float, string>>>();
+        [NonSerialized] string m_EntryState;
+        [NonSerialized] float m_EventTime;
         [NonSerialized] string m_State = string.Empty;
         [NonSerialized] float m_StateTime;
         [NonSerialized] bool m_Playing;
@@ -55,6 +60,23 @@ namespace UnityEngine
         {
             m_Behaviours.Add(new KeyValuePair<string, StateMachineBehaviour>(stateName, behaviour));
         }
+
+        /// <summary> Host: an animation event of the state's clip: at that normalized time the function is sent to the scripts on the animator's object. </summary>
+        public void AddStateEvent(string stateName, float normalizedTime, string function)
+        {
+            m_Events.Add(new KeyValuePair<string, KeyValuePair<float, string>>(stateName, new KeyValuePair<float, string>(normalizedTime, function)));
+        }
+
+        /// <summary> Host: the controller's default state, played whenever the animator starts. </summary>
+        public void SetEntryState(string stateName) { m_EntryState = stateName; }
+
+        internal void ShareController(Animator from)
+        {
+            m_Events.AddRange(from.m_Events);
+            m_EntryState = from.m_EntryState;
+        }
+
+        internal override void OnEngineEnable() { if (m_EntryState != null) Play(m_EntryState); }
 
         public void SetFloat(string name, float value) { m_Floats[name] = value; }
         public float GetFloat(string name) { float v; return m_Floats.TryGetValue(name, out v) ? v : 0f; }
@@ -129,6 +151,11 @@ namespace UnityEngine
                 m_StateTime += Time.deltaTime * m_Speed;
                 if (m_Triggers.Count == 0)
                 {
+                    float now = m_StateTime >= StateSeconds - 1e-4f ? 1f : m_StateTime / StateSeconds;
+                    foreach (KeyValuePair<string, KeyValuePair<float, string>> e in m_Events.ToArray())
+                        if (e.Key == m_State && e.Value.Key > m_EventTime && e.Value.Key <= now)
+                            m_GameObject.SendMessage(e.Value.Value, SendMessageOptions.DontRequireReceiver);
+                    m_EventTime = now;
                     Call(1);
                     if (m_StateTime >= StateSeconds - 1e-4f)
                     {
@@ -145,6 +172,7 @@ namespace UnityEngine
                 m_State = m_Triggers[0];
                 m_Triggers.RemoveAt(0);
                 m_StateTime = 0f;
+                m_EventTime = -1f;
                 m_Playing = true;
                 Call(0);
             }

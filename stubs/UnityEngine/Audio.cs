@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: audio without sound. An AudioSource records the clip it plays
 // and counts as playing for the clip's length (real time, at its pitch), or until stopped when it
 // loops; PlayOneShot counts the same way. AudioClip.Create gives a clip its length.
+// The host may subscribe to onPlay to hear of each clip that starts.
 using System;
 
 namespace UnityEngine
@@ -55,6 +56,9 @@ namespace UnityEngine
             }
         }
 
+        /// <summary> Host: told of every clip a source starts (Play, PlayOneShot), to print what plays. </summary>
+        public static Action<AudioSource, AudioClip> onPlay;
+
         double Seconds(AudioClip c) { return c.length / Math.Max(Math.Abs(m_Pitch), 1e-3f); }
 
         bool CanPlay()
@@ -69,6 +73,7 @@ namespace UnityEngine
             if (!CanPlay() || m_Clip == null) return;
             m_Playing = true;
             m_PlayEnd = Time.s_UnscaledTime + Seconds(m_Clip);
+            if (onPlay != null) onPlay(this, m_Clip);
         }
 
         public void Stop()
@@ -83,6 +88,7 @@ namespace UnityEngine
         {
             if (!CanPlay() || clip == null) return;
             m_OneShotEnd = Math.Max(m_OneShotEnd, Time.s_UnscaledTime + Seconds(clip));
+            if (onPlay != null) onPlay(this, clip);
         }
 
         /// <summary> Plays the clip from a new "One shot audio" object that goes away when the clip ends. </summary>

@@ -2,7 +2,8 @@
 // components; the serialized fields (public or [SerializeField], not [NonSerialized]) are copied
 // as Unity's serializer would: references to objects inside the cloned hierarchy point at their
 // clones, other engine objects are shared, arrays and lists and [Serializable] classes are copied,
-// and values Unity does not serialize keep the clone's own initial value.
+// and values Unity does not serialize keep the clone's own initial value. An Animator's copy
+// shares the host-given animation events and default state, as it would share its controller.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -51,6 +52,7 @@ namespace UnityEngine
                     rt.rotation = rotation;
                 }
                 foreach (KeyValuePair<Component, Component> p in pairs) CopyFields(p.Key, p.Value, map, 0);
+                foreach (KeyValuePair<Component, Component> p in pairs) if (p.Key is Animator) ((Animator)p.Value).ShareController((Animator)p.Key);
             }
             finally
             {

@@ -1,3 +1,5 @@
+using System;
+using UnityEngine;
 using Xunit;
 
 public class LobbyTests
@@ -17,5 +19,46 @@ public class LobbyTests
 	{
 		string output = new HostRun().OpenStages(2).Run("wait 4", "click StartBtn", "frames 3", "show", "quit");
 		Assert.Contains("scene: _2SelectScene NewUI 181226", output);
+	}
+
+	[Fact]
+	public void ALobbyTapShowsItsLabelThenRunsTheTaggedButton()
+	{
+		string output = new HostRun().OpenStages(2).Run("wait 4", "click StartBtn", "frames 3", "tap MissionBtn", "show", "wait 1", "show", "quit");
+		int shown = output.IndexOf("label Labels/lbMissionBtn: MISSION");
+		Assert.True(shown >= 0);
+		Assert.True(output.IndexOf("label UI Root/lbTitle: Mission") > shown);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	[Fact]
+	public void AResetLastsIntoTheNextStart()
+	{
+		HostRun run = new HostRun().OpenStages(3);
+		SaveLoadDataManager save = Load(run);
+		SaveLoadDataManager.userData.Gold = 5000;
+		SaveLoadDataManager.userData.Jewel = 70;
+		save.weaponDataList.ForEach(w => w.IsHave = true);
+		save.SaveGameData();
+		UnityEngine.Object.Destroy(save.gameObject);
+		EngineLoop.Step();
+
+		run.Run("wait 1", "click ResetBtn", "quit");
+		Assert.Contains("scene: _0IntroScene", run.Run("wait 1", "click StartBtn", "frames 2", "show", "quit"));
+		save = Load(run);
+		Assert.Equal(0, SaveLoadDataManager.userData.Gold);
+		Assert.Equal(0, SaveLoadDataManager.userData.Jewel);
+		Assert.False(SaveLoadDataManager.GetStageInformation(2).isOpend);
+		Assert.Equal(Array.ConvertAll(save.weaponDataBase.weaponData, d => d.isHave), save.weaponDataList.ConvertAll(w => w.IsHave).ToArray());
+		UnityEngine.Object.Destroy(save.gameObject);
+		EngineLoop.Step();
+	}
+
+	/// <summary>The run's save, loaded in this process by the game's own save manager.</summary>
+	static SaveLoadDataManager Load(HostRun run)
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", run.DataPath);
+		PlayerPrefs.Reload();
+		return new GameObject("SaveLoadDataManager").AddComponent<SaveLoadDataManager>();
 	}
 }

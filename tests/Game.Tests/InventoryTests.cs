@@ -1,0 +1,132 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class InventoryTests : IDisposable
+{
+	const string Begin = "wait 4\nclick StartBtn\nwait 2";
+	GameObject managers;
+
+	/// <summary>The save and the inventory in this process on the save at path, as a start of the game makes them.</summary>
+	internal static InventoryManager Start(string path, out GameObject managers, bool reset = false)
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", path);
+		PlayerPrefs.Reload();
+		managers = new GameObject("Managers");
+		managers.SetActive(false);
+		managers.AddComponent<SaveLoadDataManager>().isReset = reset;
+		InventoryManager inventory = managers.AddComponent<InventoryManager>();
+		inventory.SurvivorDataBase = Resources.Load<SurvivorDataBase>("SurvivorDataBase");
+		inventory.ItemDataBase = Resources.Load<ItemDataBase>("ItemDataBase");
+		managers.SetActive(true);
+		return inventory;
+	}
+
+	internal static void End(GameObject managers)
+	{
+		UnityEngine.Object.Destroy(managers);
+		EngineLoop.Step();
+	}
+
+	InventoryManager Start(string path, bool reset = false)
+	{
+		Dispose();
+		return Start(path, out managers, reset);
+	}
+
+	public void Dispose()
+	{
+		if (managers != null)
+			End(managers);
+	}
+
+	[Fact]
+	public void TheChosenItemAndSurvivorGoIntoTheStageAfterANewStart()
+	{
+		HostRun run = new HostRun().OpenStages(2);
+		InventoryManager inventory = Start(run.DataPath);
+		inventory.GetSurvivorDataBySurvivorType(SurvivorType.DOCTOR).isHave = true;
+		inventory.SaveSurvivorData();
+		SaveLoadDataManager.userData.Gold = 300;
+		SaveLoadDataManager.GetInstance.SaveGameData();
+		Dispose();
+		run.Run(Begin, "click CollectionBtn", "click btnItems", "wait 1", "click HELMET/btnBuy", "click HELMET/btnUse",
+			"click btnSurvivors", "click DOCTOR/btnUse", "quit");
+		string game = run.Run(Begin, "click MapBtn", "click Stage1", "click StageInfoWindow/StartBtn", "wait 3", "show", "quit");
+		Assert.Contains("Items/Item_HELMET", game);
+		// 100, the helmet's 10, and the doctor's 5 % of that.
+		Assert.Contains("lbHP: 116", game);
+	}
+
+	[Fact]
+	public void TakesStayWithinTheCapsAndOneWeaponAlwaysStays()
+	{
+		InventoryManager inventory = Start(new HostRun().DataPath);
+		inventory.Choices(WeaponType.Pistol);
+		inventory.Choices(WeaponType.Revolver);
+		Assert.True(inventory.IsChoice(WeaponType.Pistol));
+		Assert.False(inventory.IsChoice(WeaponType.Revolver));
+		SaveLoadDataManager.GetWeaponData(WeaponType.Revolver).IsHave = SaveLoadDataManager.GetWeaponData(WeaponType.Uzi).IsHave = true;
+		inventory.Choices(WeaponType.Revolver);
+		inventory.Choices(WeaponType.Uzi);
+		Assert.True(inventory.IsChoice(WeaponType.Revolver));
+		Assert.False(inventory.IsChoice(WeaponType.Uzi));
+
+		inventory.Choices(ItemType.BANDAGE);
+		Assert.False(inventory.IsChoice(ItemType.BANDAGE));
+		for (int i = 0; i < 6; i++)
+		{
+			inventory.BuyItem((ItemType)i, 1);
+			inventory.Choices((ItemType)i);
+		}
+		Assert.Equal(5, inventory.inventoryData.itemCount);
+		Assert.False(inventory.IsChoice((ItemType)5));
+
+		inventory.Choices(SurvivorType.SOLDIER);
+		for (int i = 0; i < 3; i++)
+		{
+			inventory.survivorData[i].isHave = true;
+			inventory.Choices((SurvivorType)i);
+		}
+		Assert.Equal(2, inventory.inventoryData.survivorCount);
+		Assert.False(inventory.IsChoice(SurvivorType.FIREFIGHTER) || inventory.IsChoice(SurvivorType.SOLDIER));
+	}
+
+	[Fact]
+	public void TheInventoryComesBackAndAResetRebuildsItOnce()
+	{
+		string path = new HostRun().DataPath;
+		InventoryManager inventory = Start(path);
+		inventory.BuyItem(ItemType.VEST, 3);
+		inventory.Choices(ItemType.VEST);
+		inventory = Start(path);
+		Assert.Equal(3, inventory.GetItemByType(ItemType.VEST).count);
+		Assert.True(inventory.IsChoice(ItemType.VEST));
+		Assert.Equal(1, inventory.inventoryData.itemCount);
+
+		inventory = Start(path, true);
+		Assert.Equal(20, inventory.itemData.Count);
+		Assert.Equal(20, inventory.inventoryData.item.Count);
+		Assert.Equal(SaveLoadDataManager.GetInstance.weaponDataList.Count, inventory.inventoryData.weapon.Count);
+		Assert.False(inventory.IsChoice(ItemType.VEST));
+	}
+
+	[Fact]
+	public void ASurvivorRisesToTheLastLevelAndAnItemUsedUpIsNoLongerTaken()
+	{
+		InventoryManager inventory = Start(new HostRun().DataPath);
+		inventory.GetSurvivorPiece(SurvivorType.DOCTOR, 1000);
+		for (int i = 0; i < 6; i++)
+			inventory.UpgradSurvivor(SurvivorType.DOCTOR);
+		InventoryManager.SurvivorData doctor = inventory.GetSurvivorDataBySurvivorType(SurvivorType.DOCTOR);
+		Assert.Equal(4, doctor.currentlevel);
+		Assert.Equal(0.2f, doctor.increaseHP);
+		Assert.Equal(1000 - 20 - 30 - 40, doctor.currentUpgradePiece);
+
+		inventory.BuyItem(ItemType.HELMET, 1);
+		inventory.Choices(ItemType.HELMET);
+		inventory.UseItem(ItemType.HELMET);
+		Assert.False(inventory.IsChoice(ItemType.HELMET));
+		Assert.Equal(0, inventory.inventoryData.itemCount);
+	}
+}

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class SettingsTests
+{
+	[Fact]
+	public void ChangedSettingsAreShownAfterANewStart()
+	{
+		HostRun run = new HostRun().OpenStages(2);
+		string first = run.Run("wait 4", "click StartBtn", "frames 3", "wait 1", "click SettingBtn",
+			"click GyroToggle", "click FlashToggle", "click AutoBulletToggle", "click TouchToggle",
+			"slide SensitiveSlider 0.8", "slide TouchSensitiveSlider 0.6", "click Toggle_Korean", "show", "quit");
+		Assert.Contains("language: Korean", first);
+		string output = run.Run("wait 4", "click StartBtn", "frames 3", "wait 1", "click SettingBtn", "show", "quit");
+		Assert.Contains("SettingWindow/GyroToggle: off", output);
+		Assert.Contains("SettingWindow/FlashToggle: off", output);
+		Assert.Contains("SettingWindow/AutoBulletToggle: on", output);
+		Assert.Contains("SettingWindow/TouchToggle: off", output);
+		Assert.Contains("SettingWindow/SensitiveSlider: 0.80", output);
+		Assert.Contains("SettingWindow/TouchSensitiveSlider: 0.60", output);
+		Assert.Contains("SettingWindow/Toggle_Korean: on", output);
+		Assert.Contains("SettingWindow/Toggle_English: off", output);
+	}
+
+	[Fact]
+	public void AChangedSettingComesBackAfterAReloadOfTheSave()
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
+		PlayerPrefs.Reload();
+		SaveLoadDataManager save = SaveLoadDataManager.GetInstance;
+		save.LoadGameData();
+		SaveLoadDataManager.SetSensitive(0.7f);
+		SaveLoadDataManager.SetLang(Language.Japanese);
+		SaveLoadDataManager.userData = new UserData();
+		PlayerPrefs.Reload();
+		save.LoadGameData();
+		Assert.Equal(0.7f, SaveLoadDataManager.GetSensitve());
+		Assert.Equal(Language.Japanese, SaveLoadDataManager.GetLang());
+		UnityEngine.Object.Destroy(save.gameObject);
+		EngineLoop.Step();
+	}
+
+	[Fact]
+	public void TheLanguageToggleSwitchedOnChangesTheLanguage()
+	{
+		Localization.language = "English";
+		UIToggle toggle = new GameObject("LangChange_Korean").AddComponent<UIToggle>();
+		EventDelegate.Add(toggle.onChange, toggle.gameObject.AddComponent<LanguageChange>().ToggleLanguage);
+		toggle.value = true;
+		Assert.Equal("Korean", Localization.language);
+		Assert.True(toggle.value);
+		UnityEngine.Object.Destroy(toggle.gameObject);
+		EngineLoop.Step();
+	}
+}
