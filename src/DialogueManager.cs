@@ -29,6 +29,8 @@ public class DialogueManager : Singleton<DialogueManager>
     public void SelectStageSet()
     {
         selectStageNum = SaveLoadDataManager.SelectStageNumber;
+        // The chosen stage's sets are the ones PlayDialogue searches.
+        dialogueSetList.AddRange(dialogueStageSetList[selectStageNum].dialogueSetList);
     }
 
     /// <summary>

@@ -422,6 +422,7 @@ public class EquipmentManager : Singleton<EquipmentManager>
 			UpdateGetEquipButtonLabel();
 			UpdateHoldingEquipUI();
 			Singleton<SaveLoadDataManager>.GetInstance.SaveGameData();
+
 			Singleton<PlayerDataUIManager>.GetInstance.UpdatePlayerDataUI();
 		}
 	}

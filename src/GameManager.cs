@@ -371,7 +371,8 @@ public class GameManager : Singleton<GameManager>
 			}
 
 			// Shows progress between the last tier reached and the next one. For example, 100
-			// kills gives the range 80 to 140.
+			// kills gives the range 80 to 140; past the last tier the bar stays on the last range.
+			currentRemain = Mathf.Min(currentRemain, unlimitKillCount.Length - 1);
 			GameObject.Find("UI Root").GetComponent<UIManager>().UnlimitBarUpdate(unlimitKillCount[currentRemain - 1], unlimitKillCount[currentRemain]);
 		}
 		else
@@ -560,7 +561,7 @@ public class GameManager : Singleton<GameManager>
 			case ConditionType.Time:
 				return GameTime.TotalSeconds.ToString("0") + " / " + stageCondition.amount;
 			case ConditionType.KillCount:
-				return TotalKillCount.ToString(" ") + " " + " ";
+				return TotalKillCount + " / " + stageCondition.amount;
 			default:
 				return string.Empty;
 		}

@@ -294,6 +294,8 @@ public class InventoryManager : Singleton<InventoryManager>
     /// </summary>
     private void ResetInventoryData()
     {
+        // A new set each time, so a reset never appends a second set of entries.
+        inventoryData = new InventoryData();
         List<WeaponData> weaponDataList = Singleton<SaveLoadDataManager>.GetInstance.weaponDataList;
         foreach (WeaponData weaponData in weaponDataList)
         {
@@ -380,11 +382,11 @@ public class InventoryManager : Singleton<InventoryManager>
     public void UpgradSurvivor(SurvivorType survivorType)
     {
         // For example, with 12 pieces held and 10 required, the survivor keeps 2 pieces and goes
-        // up one level. It stops if there are too few pieces, or if the level has reached the
-        // number of level entries.
+        // up one level. It stops if there are too few pieces, or if the level is the last level
+        // entry.
         SurvivorData tempData = GetSurvivorDataBySurvivorType(survivorType);
         if (tempData.currentUpgradePiece < tempData.upgradePiece) return;
-        if (tempData.currentlevel >= SurvivorDataBase.GetBySurvivorType(survivorType).survivorDatasList.Count) return;
+        if (tempData.currentlevel + 1 >= SurvivorDataBase.GetBySurvivorType(survivorType).survivorDatasList.Count) return;
 
         tempData.currentUpgradePiece -= tempData.upgradePiece;
         tempData.currentlevel += 1;
@@ -451,6 +453,7 @@ public class InventoryManager : Singleton<InventoryManager>
 
     private void ResetItemData()
     {
+        this.itemData = new List<ItemDatas>();
         foreach (ItemDatas itemData in ItemDataBase.itemData)
         {
             this.itemData.Add(itemData);
@@ -655,6 +658,7 @@ public class InventoryManager : Singleton<InventoryManager>
             if (item.count == 0)
             {
                 inventoryData.item[(int)itemType].isTake = false;
+                inventoryData.itemCount -= 1;
             }
             SaveItemData();
             SaveInventoryData();

@@ -136,13 +136,12 @@ public class ScriptManager : Singleton<ScriptManager>
             }
         }
 
-        isScriptPlaying = true;
-
-        // The flag is already set to true before this check returns.
         if (playScript.playOneShot && playScript.isPlayed)
         {
             yield break;
         }
+
+        isScriptPlaying = true;
 
         playScript.isStart = true;
 

@@ -495,6 +495,7 @@ public class SelectUIManager : Singleton<SelectUIManager>
             SaveLoadDataManager.AddMedicine(amount);
             DontDestroySingleton<SoundManager>.GetInstance.PlayUISnd(UISoundType.UpgradeButton);
             Singleton<SaveLoadDataManager>.GetInstance.SaveGameData();
+
             UpdateStoreUI();
             Singleton<PlayerDataUIManager>.GetInstance.UpdatePlayerDataUI();
         }

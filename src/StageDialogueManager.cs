@@ -11,7 +11,11 @@ public class StageDialogueManager : MonoBehaviour {
 	}
 
 	void Start(){
+		DialogueManager dialogue = Singleton<DialogueManager>.GetInstance;
+		dialogue.SelectStageSet();
+		// A stage that opens with a dialogue plays its first set.
 		if(isPlayStart){
+			dialogue.StartCoroutine(dialogue.PlayDialogue(dialogue.dialogueSetList[0].dialogueCode));
 		}
 
 	}

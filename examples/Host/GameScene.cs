@@ -24,8 +24,8 @@ public static partial class Scenes
 		particles.bloodDecals = B.Many(2, i => B.Art<Texture2D>("BloodDecal" + i));
 		ScriptManager scripts = B.Add<ScriptManager>(B.Go("ScriptManager"));
 		GameObject dialogue = B.Go("DialogueManager");
-		B.Add<DialogueManager>(dialogue);
-		B.Add<StageDialogueManager>(dialogue);
+		B.Add<DialogueManager>(dialogue).dialogueStageSetList = Dialogues(stage);
+		B.Add<StageDialogueManager>(dialogue).isPlayStart = stage == 18;
 		B.Add<DropItemManager>(B.Go("DropItems"));
 		cutScene = B.Add<PlayCutScene>(B.Go("CutScene"));
 
@@ -55,7 +55,10 @@ public static partial class Scenes
 		{
 			GameObject search = Part(parts, stage, "Wave2");
 			TouchObj(search, "Door", TouchedObjectType.Door, "OpenDoor", 0f, 1.5f, 7f);
-			Find(search, "Key", EscapeObjectType.Key, "You found the key.", -1.5f);
+			// The key's voice line plays once it is found (the line the found-object view waits on).
+			TouchObject key = Find(search, "Key", EscapeObjectType.Key, "You found the key.", -1.5f).GetComponent<TouchObject>();
+			key.isPlayDialogue = true;
+			key.scriptCode = "AP15BG01A";
 			B.Tag(Find(search, "FlashLight", EscapeObjectType.FlashLight, "You found a flash light.", 0f), "FlashLight");
 			Find(search, "Gun", EscapeObjectType.Gun, "You found a gun.", 1.5f);
 			TouchObj(search, "Locker", TouchedObjectType.HiddenObject, "FindObject", 3f, 1f, 5f);
@@ -385,6 +388,9 @@ public static partial class Scenes
 		ZombieWoman woman = B.Add<ZombieWoman>(w);
 		woman.womanAnimator = B.Add<Animator>(w);
 		woman.womanAnimator.AddStateBehaviour(ScriptableObject.CreateInstance<CloseWoman>());
+		// She comes up close from the start of her part (her default state), in four seconds.
+		woman.womanAnimator.SetEntryState("Close");
+		woman.womanAnimator.speed = 0.25f;
 		GameObject head = B.Tag(B.Layer(B.At(B.Go("Head", w), 0f, 1.6f, 0f), "Enemy"), "Enemy");
 		B.Add<BoxCollider>(head).size = new Vector3(0.3f, 0.3f, 0.3f);
 		B.Add<FindTargetObject>(head).targetObject = w;
@@ -444,11 +450,11 @@ public static partial class Scenes
 		appear.smashSnd = new[] { B.Art<AudioClip>("smashSnd") };
 		appear.attackSnd = new[] { B.Art<AudioClip>("attackSnd") };
 		BossControl control = B.Add<BossControl>(spider);
-		control.maxHP = 30f;
+		control.maxHP = 10f;
 		control.damage = 40f;
-		control.activePartsCount = 3;
+		control.activePartsCount = 6;
 		control.moveTime = new[] { 2f, 2f, 2f, 2f, 2f, 2f };
-		control.limitAttackTime = 3f;
+		control.limitAttackTime = 6f;
 		control.audioSource = appear.audioSource;
 		control.player_MoveAnim = movementAnim;
 		control.progIndexSpr = B.Sprite("BossHP", ui);
@@ -478,6 +484,32 @@ public static partial class Scenes
 		}
 		control.inactiveAfterDead = new GameObject[0];
 		control.dustParticle = B.Add<ParticleSystem>(B.Go("Dust", spider));
+	}
+
+	/// <summary>The dialogue sets of each stage by stage number; the boss stage opens with one (its code a number, as the scene holds it).</summary>
+	static List<DialogueStageSet> Dialogues(int stage)
+	{
+		string[] lines = { "Something big is upstairs.", "Get ready." };
+		return new List<DialogueStageSet>(B.Many(stage + 1, i =>
+		{
+			DialogueStageSet sets = new DialogueStageSet();
+			sets.dialogueSetList = new DialogueSet[0];
+			if (i == 18)
+			{
+				DialogueSet set = new DialogueSet();
+				set.dialogueCode = (DialogueCode)1;
+				set.dialogueList = B.Many(lines.Length, j =>
+				{
+					Dialogue d = new Dialogue();
+					d.delay = 0.5f;
+					d.dialogueAudio = B.Art<AudioClip>("Dialogue18_" + j);
+					d.subtitle = lines[j];
+					return d;
+				});
+				sets.dialogueSetList = new[] { set };
+			}
+			return sets;
+		}));
 	}
 
 	static void ZombieBossPart(GameObject boss, string name, MonsterPartsType type, string tag, float y)

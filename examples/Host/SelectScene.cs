@@ -185,6 +185,8 @@ public static partial class Scenes
 		em.equipDurability = B.Label("lbDurability", stats, "");
 		em.w1 = stats.transform;
 		em.weaponeffect = B.Prefab("WeaponEffect");
+		// The upgrade flash fades out and goes by itself.
+		B.Add<FadeOut>(B.Sprite("Flash", em.weaponeffect).gameObject);
 		em.btnInitialize = Button("btnInitialize", w, "RESET");
 		em.btnAddGold = Button("btnAddGold", w, "+5000 GOLD").gameObject;
 		em.btnAddJewel = Button("btnAddJewel", w, "+1000 JEWEL").gameObject;

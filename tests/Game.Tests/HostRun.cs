@@ -20,12 +20,12 @@ public sealed class HostRun
 	{
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
 		PlayerPrefs.Reload();
-		GameObject go = new GameObject("SaveLoadDataManager");
-		SaveLoadDataManager save = go.AddComponent<SaveLoadDataManager>();
+		SaveLoadDataManager save = Singleton<SaveLoadDataManager>.GetInstance;
+		save.LoadGameData();
 		for (int stage = 2; stage <= last; stage++)
 			SaveLoadDataManager.GetStageInformation(stage).isOpend = true;
 		save.SaveGameData();
-		UnityEngine.Object.Destroy(go);
+		UnityEngine.Object.Destroy(save.gameObject);
 		EngineLoop.Step();
 		return this;
 	}

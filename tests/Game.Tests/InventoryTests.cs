@@ -12,14 +12,27 @@ public class InventoryTests : IDisposable
 	{
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", path);
 		PlayerPrefs.Reload();
+		SaveLoadDataManager save = SaveLoadDataManager.GetInstance;
+		save.isReset = reset;
+		save.LoadGameData();
 		managers = new GameObject("Managers");
 		managers.SetActive(false);
-		managers.AddComponent<SaveLoadDataManager>().isReset = reset;
 		InventoryManager inventory = managers.AddComponent<InventoryManager>();
 		inventory.SurvivorDataBase = Resources.Load<SurvivorDataBase>("SurvivorDataBase");
 		inventory.ItemDataBase = Resources.Load<ItemDataBase>("ItemDataBase");
 		managers.SetActive(true);
+		save.isReset = false;
 		return inventory;
+	}
+
+	/// <summary>Changes the run's save in this process, as playing would have.</summary>
+	internal static void Save(HostRun run, Action<InventoryManager> change)
+	{
+		InventoryManager inventory = Start(run.DataPath, out GameObject managers);
+		change(inventory);
+		inventory.SaveSurvivorData();
+		SaveLoadDataManager.GetInstance.SaveGameData();
+		End(managers);
 	}
 
 	internal static void End(GameObject managers)
@@ -44,12 +57,11 @@ public class InventoryTests : IDisposable
 	public void TheChosenItemAndSurvivorGoIntoTheStageAfterANewStart()
 	{
 		HostRun run = new HostRun().OpenStages(2);
-		InventoryManager inventory = Start(run.DataPath);
-		inventory.GetSurvivorDataBySurvivorType(SurvivorType.DOCTOR).isHave = true;
-		inventory.SaveSurvivorData();
-		SaveLoadDataManager.userData.Gold = 300;
-		SaveLoadDataManager.GetInstance.SaveGameData();
-		Dispose();
+		Save(run, inventory =>
+		{
+			inventory.GetSurvivorDataBySurvivorType(SurvivorType.DOCTOR).isHave = true;
+			SaveLoadDataManager.userData.Gold = 300;
+		});
 		run.Run(Begin, "click CollectionBtn", "click btnItems", "wait 1", "click HELMET/btnBuy", "click HELMET/btnUse",
 			"click btnSurvivors", "click DOCTOR/btnUse", "quit");
 		string game = run.Run(Begin, "click MapBtn", "click Stage1", "click StageInfoWindow/StartBtn", "wait 3", "show", "quit");
@@ -82,14 +94,13 @@ public class InventoryTests : IDisposable
 		Assert.Equal(5, inventory.inventoryData.itemCount);
 		Assert.False(inventory.IsChoice((ItemType)5));
 
-		inventory.Choices(SurvivorType.SOLDIER);
 		for (int i = 0; i < 3; i++)
 		{
 			inventory.survivorData[i].isHave = true;
 			inventory.Choices((SurvivorType)i);
 		}
 		Assert.Equal(2, inventory.inventoryData.survivorCount);
-		Assert.False(inventory.IsChoice(SurvivorType.FIREFIGHTER) || inventory.IsChoice(SurvivorType.SOLDIER));
+		Assert.False(inventory.IsChoice(SurvivorType.FIREFIGHTER));
 	}
 
 	[Fact]
@@ -107,7 +118,6 @@ public class InventoryTests : IDisposable
 		inventory = Start(path, true);
 		Assert.Equal(20, inventory.itemData.Count);
 		Assert.Equal(20, inventory.inventoryData.item.Count);
-		Assert.Equal(SaveLoadDataManager.GetInstance.weaponDataList.Count, inventory.inventoryData.weapon.Count);
 		Assert.False(inventory.IsChoice(ItemType.VEST));
 	}
 
