@@ -15,9 +15,18 @@ public class ChainSaw : WeaponBase
 		{
 			isWield = true;
 			anim.SetTrigger(GlobalData.WEAPONANIMATOR_STARTWIELD);
-			UIManager.GetInstance.UpdateChainSawLabel(GlobalData.ANIMATIONNAME_CHAINSAW_WIELD);
+			StartCoroutine(Before());
 		}
 		return base.CloseShot(hit, isRay);
+	}
+
+	/// <summary> The start of the wield (Before) takes readyDelay; then it wields on. </summary>
+	IEnumerator Before()
+	{
+		UIManager.GetInstance.UpdateChainSawLabel(GlobalData.ANIMATIONNAME_CHAINSAW_BEFORE);
+		yield return new WaitForSeconds(readyDelay);
+		if (isWield)
+			UIManager.GetInstance.UpdateChainSawLabel(GlobalData.ANIMATIONNAME_CHAINSAW_WIELD);
 	}
 
 	public IEnumerator After()

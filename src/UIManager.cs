@@ -260,8 +260,9 @@ public class UIManager : Singleton<UIManager>
 			SaveLoadDataManager.AddGold(GameManager.RewardGold);
 			SaveLoadDataManager.AddJewel(GameManager.RewardJewel);
 			SaveLoadDataManager.AddExp(GameManager.RewardExp);
-			Singleton<SaveLoadDataManager>.GetInstance.SaveGameData();
 		}
+		// Either way the stage is over: the bullets and durability used are saved.
+		Singleton<SaveLoadDataManager>.GetInstance.SaveGameData();
 
 		string result = (isClear ? "CLEAR" : "GAME OVER")
 			+ "\nKill " + GameManager.TotalKillCount

@@ -56,7 +56,7 @@ public class WeaponSwipeChange : MonoBehaviour
 
 
         // Restart the 3 second hide timer so the list closes 3 seconds after the latest click.
-        StopCoroutine(WeaponListOffTimer());
+        StopAllCoroutines();
         UIManager.GetInstance.WeaponList.SetActive(!UIManager.GetInstance.WeaponList.activeSelf);
         StartCoroutine(WeaponListOffTimer());
     }

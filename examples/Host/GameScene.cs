@@ -263,8 +263,11 @@ public static partial class Scenes
 		foreach (InventoryManager.Foo<ItemType> item in InventoryManager.GetInstance.inventoryData.item)
 		{
 			ItemType t = item.Type;
+			// A used-up item (no longer taken) takes its button away.
+			GameObject button = null;
 			if (item.isTake)
-				Button("Item_" + t, items, t.ToString(), () => InventoryManager.GetInstance.UseItem(t));
+				button = Button("Item_" + t, items, t.ToString(), () => InventoryManager.GetInstance.UseItem(t),
+					() => button.SetActive(InventoryManager.GetInstance.IsChoice(t))).gameObject;
 		}
 
 		// The voice line's subtitle and its skip button.

@@ -100,7 +100,7 @@ public static class Pools
 		Animator anim = B.Add<Animator>(m);
 		// The clips' animation events: the thud of the fall in the death, the crawl's steps.
 		anim.AddStateEvent(GlobalData.ANIMATION_PARAM_DIE, 0.8f, "DieAnimSnd");
-		anim.AddStateEvent(GlobalData.ANIMATION_PARAM_LOST_LEG, 0.5f, "ZombieRunSound");
+		anim.AddStateEvent(GlobalData.ANIMATION_PARAM_LOST_LEG, 0f, "ZombieRunSound");
 		B.Add<AudioSource>(m);
 		B.Add<PoolableObject>(m);
 		MonsterAIControl ai = B.Add<MonsterAIControl>(m);

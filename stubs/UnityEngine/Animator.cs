@@ -172,9 +172,13 @@ namespace UnityEngine
                 m_State = m_Triggers[0];
                 m_Triggers.RemoveAt(0);
                 m_StateTime = 0f;
-                m_EventTime = -1f;
+                m_EventTime = 0f;
                 m_Playing = true;
                 Call(0);
+                // An event at the state's first moment fires as the state starts.
+                foreach (KeyValuePair<string, KeyValuePair<float, string>> e in m_Events.ToArray())
+                    if (e.Key == m_State && e.Value.Key <= 0f)
+                        m_GameObject.SendMessage(e.Value.Value, SendMessageOptions.DontRequireReceiver);
             }
             if (!m_Live || m_GameObject == null) return;
             foreach (Component c in m_GameObject.m_Components.ToArray())

@@ -89,5 +89,7 @@ public class PlayerTests : IDisposable
 		Assert.Equal(100f, player.currentHealth);
 		Assert.Equal(0, InventoryManager.GetInstance.GetItemByType(ItemType.BANDAGE).count);
 		Assert.False(InventoryManager.GetInstance.inventoryData.item[(int)ItemType.BANDAGE].isTake);
+		// Its button goes with it.
+		Assert.Null(GameObject.Find("Item_BANDAGE"));
 	}
 }

@@ -74,6 +74,42 @@ public class ShootingTests : IDisposable
 	}
 
 	[Fact]
+	public void TheWeaponListClosesThreeSecondsAfterItLastOpensAndTheChainSawStartsBeforeItWields()
+	{
+		MonsterTests.Game(3, () => SaveLoadDataManager.GetWeaponData(WeaponType.ChainSaw).IsHave = true);
+		GameObject list = UIManager.GetInstance.WeaponList, button = GameObject.Find("btnWeaponList");
+		UICamera.Click(button);
+		EngineLoop.Run(60);
+		UICamera.Click(button);
+		EngineLoop.Run(90);
+		UICamera.Click(button);
+		EngineLoop.Run(60);
+		Assert.True(list.activeSelf);
+		EngineLoop.Run(125);
+		Assert.False(list.activeSelf);
+
+		UIManager.GetInstance.SelectWeapon(WeaponType.ChainSaw);
+		EngineLoop.Run(60);
+		UnityEngine.Object.FindObjectOfType<InputControl>().Shot();
+		EngineLoop.Step();
+		Assert.Equal("Before", UIManager.GetInstance.chainSawLabel.text);
+		EngineLoop.Run(30);
+		Assert.Equal("Wield", UIManager.GetInstance.chainSawLabel.text);
+	}
+
+	[Fact]
+	public void TheBulletsUsedAreSavedWhenTheStageIsLost()
+	{
+		MonsterTests.Game(3);
+		WeaponManager.currentWeaponBase.Shot(default(RaycastHit), false);
+		PlayerManager.GetInstance.OnDamaged(-1000f, PlayerManager.GetInstance.transform, false);
+		EngineLoop.Run(700);
+		Assert.True(UIManager.GetInstance.resultWindow.activeSelf);
+		Singleton<SaveLoadDataManager>.GetInstance.LoadGameData();
+		Assert.Equal(9998, SaveLoadDataManager.GetWeaponData(WeaponType.Pistol).Bullets);
+	}
+
+	[Fact]
 	public void AShotHurtsTheHeadTwiceAsMuchAndAddsTheDamageBuff()
 	{
 		MonsterTests.Game(6);
