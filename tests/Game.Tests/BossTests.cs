@@ -8,10 +8,7 @@ public class BossTests : IDisposable
 
 	public void Dispose()
 	{
-		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
-			if (t.parent == null)
-				UnityEngine.Object.Destroy(t.gameObject);
-		EngineLoop.Step();
+		HostRun.ClearScene();
 	}
 
 	[Fact]

@@ -30,6 +30,15 @@ public sealed class HostRun
 		return this;
 	}
 
+	/// <summary>Removes every object of this process's scenes (kept managers too), so the next test starts clean.</summary>
+	public static void ClearScene()
+	{
+		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+			if (t.parent == null)
+				UnityEngine.Object.Destroy(t.gameObject);
+		EngineLoop.Step();
+	}
+
 	public string Run(params string[] commands)
 	{
 		string root = AppContext.BaseDirectory;

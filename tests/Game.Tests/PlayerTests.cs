@@ -6,10 +6,7 @@ public class PlayerTests : IDisposable
 {
 	public void Dispose()
 	{
-		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
-			if (t.parent == null)
-				UnityEngine.Object.Destroy(t.gameObject);
-		EngineLoop.Step();
+		HostRun.ClearScene();
 		Time.timeScale = 1f;
 	}
 

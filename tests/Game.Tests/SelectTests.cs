@@ -9,10 +9,7 @@ public class SelectTests : IDisposable
 	/// <summary>Leaves no scene objects (nor the kept managers) to the tests after these.</summary>
 	public void Dispose()
 	{
-		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
-			if (t.parent == null)
-				UnityEngine.Object.Destroy(t.gameObject);
-		EngineLoop.Step();
+		HostRun.ClearScene();
 	}
 
 	[Fact]

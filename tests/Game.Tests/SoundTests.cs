@@ -8,7 +8,7 @@ public class SoundTests : IDisposable
 	public void Dispose()
 	{
 		AudioSource.onPlay = null;
-		new BossTests().Dispose();
+		HostRun.ClearScene();
 	}
 
 	[Fact]

@@ -7,7 +7,7 @@ public class StageObjectTests : IDisposable
 {
 	public void Dispose()
 	{
-		new MonsterTests().Dispose();
+		HostRun.ClearScene();
 	}
 
 	[Fact]
