@@ -137,15 +137,21 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// The intro a new save lands on. No script of the game runs it; it holds the developer
-	/// tools a developer would drop into a scene to look at it.
+	/// The intro a new save lands on: its art, a touch button over the screen, and the developer
+	/// tools a developer would drop into a scene to look at it, with the objects of the scene
+	/// under them.
 	/// </summary>
 	static void BuildIntro()
 	{
 		GameObject ui = UiRoot();
+		IntroManager intro = B.Add<IntroManager>(ui);
+		B.Add<UITexture>("IntroImage", ui).mainTexture = B.Art<Texture2D>("IntroImage");
 		B.Label("lbIntro", ui, "INTRO");
+		Button("TouchBtn", ui, "TOUCH", intro.TouchScreen);
 		GameObject tools = B.Go("DevTools");
 		B.Add<ResorceFinder>(tools);
 		B.Add<CopyComponents>(tools);
+		B.Go("Rain", tools);
+		B.Go("Light", tools);
 	}
 }

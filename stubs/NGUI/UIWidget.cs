@@ -38,4 +38,5 @@ public class UI2DSprite : UIWidget
 
 public class UITexture : UIWidget
 {
+    public Texture mainTexture;
 }

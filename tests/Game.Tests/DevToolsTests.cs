@@ -9,7 +9,10 @@ public class DevToolsTests
 	[Fact]
 	public void TheIntroLogsTheTextureListing()
 	{
-		Assert.Contains("Texture2DInspect:", new HostRun().Run("wait 1", "click StartBtn", "frames 2", "quit"));
+		string output = new HostRun().Run("wait 1", "click StartBtn", "frames 2", "quit");
+		Assert.Matches(@"Texture2DInspect:Size#1:IntroImage/InstanceID-?\d+/Mem\d+B/Total\d+KB", output);
+		// CopyComponents counts its own object and the two under it.
+		Assert.Contains("\n3\n", output.Replace("\r", ""));
 	}
 
 	[Fact]

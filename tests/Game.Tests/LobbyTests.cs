@@ -22,6 +22,16 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void ANewSavesStartPlaysTheIntroAndATouchLeadsToTheTutorial()
+	{
+		string output = new HostRun().Run("wait 2", "click StartBtn", "wait 1", "click TouchBtn", "wait 3", "click btnTutorial", "show", "quit");
+		int intro = output.IndexOf("sound BGMAudio: introBGM");
+		Assert.True(intro >= 0 && output.IndexOf("sound SecondAudio: introMent") > intro);
+		Assert.Contains("scene: _2SelectScene NewUI 181226", output);
+		Assert.Contains("label UI Root/Tutorial/TutorialPages/Page0: Tutorial page 1", output);
+	}
+
+	[Fact]
 	public void ALobbyTapShowsItsLabelThenRunsTheTaggedButton()
 	{
 		string output = new HostRun().OpenStages(2).Run("wait 4", "click StartBtn", "frames 3", "tap MissionBtn", "show", "wait 1", "show", "quit");
