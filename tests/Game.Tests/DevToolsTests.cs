@@ -31,11 +31,13 @@ public class DevToolsTests
 		UnityEngine.Object.Destroy(tools);
 		string output = log.ToString();
 
-		Match big = Regex.Match(output, @":big/InstanceID-?\d+/Mem16384B/Total(\d+)KB");
-		Match small = Regex.Match(output, @":small/InstanceID-?\d+/Mem1024B/Total(\d+)KB");
+		Match big = Regex.Match(output, @"#1:big/InstanceID-?\d+/Mem(\d+)B/Total(\d+)KB");
+		Match small = Regex.Match(output, @"#3:small/InstanceID-?\d+/Mem(\d+)B/Total(\d+)KB");
 		Assert.True(big.Success && small.Success && big.Index < small.Index);
-		// d_icon's 4 KB lies between them in size but is left out of the total.
-		Assert.Equal(int.Parse(big.Groups[1].Value) + 1, int.Parse(small.Groups[1].Value));
+		// d_icon lies between them in size but is left out of the list and the total.
+		int bigMem = int.Parse(big.Groups[1].Value), smallMem = int.Parse(small.Groups[1].Value);
+		Assert.Equal(bigMem / 1024, int.Parse(big.Groups[2].Value));
+		Assert.Equal((bigMem + smallMem) / 1024, int.Parse(small.Groups[2].Value));
 		Assert.DoesNotContain("d_icon", output);
 		GC.KeepAlive(textures);
 	}

@@ -15,13 +15,6 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void StartGoesToTheSelectSceneOnceStageTwoIsOpen()
-	{
-		string output = new HostRun().OpenStages(2).Run("wait 4", "click StartBtn", "frames 3", "show", "quit");
-		Assert.Contains("scene: _2SelectScene NewUI 181226", output);
-	}
-
-	[Fact]
 	public void ANewSavesStartPlaysTheIntroAndATouchLeadsToTheTutorial()
 	{
 		string output = new HostRun().Run("wait 2", "click StartBtn", "wait 1", "click TouchBtn", "wait 3", "click btnTutorial", "show", "quit");

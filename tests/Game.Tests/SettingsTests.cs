@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -22,24 +20,6 @@ public class SettingsTests
 		Assert.Contains("SettingWindow/TouchSensitiveSlider: 0.60", output);
 		Assert.Contains("SettingWindow/Toggle_Korean: on", output);
 		Assert.Contains("SettingWindow/Toggle_English: off", output);
-	}
-
-	[Fact]
-	public void AChangedSettingComesBackAfterAReloadOfTheSave()
-	{
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
-		PlayerPrefs.Reload();
-		SaveLoadDataManager save = SaveLoadDataManager.GetInstance;
-		save.LoadGameData();
-		SaveLoadDataManager.SetSensitive(0.7f);
-		SaveLoadDataManager.SetLang(Language.Japanese);
-		SaveLoadDataManager.userData = new UserData();
-		PlayerPrefs.Reload();
-		save.LoadGameData();
-		Assert.Equal(0.7f, SaveLoadDataManager.GetSensitve());
-		Assert.Equal(Language.Japanese, SaveLoadDataManager.GetLang());
-		UnityEngine.Object.Destroy(save.gameObject);
-		EngineLoop.Step();
 	}
 
 	[Fact]

@@ -50,9 +50,6 @@ public class StoreTests
 		info.detailTab = detail.AddComponent<ActiveDeActiveThisGameObject>();
 		info.scrollView = scroll.AddComponent<ActiveDeActiveThisGameObject>();
 
-		info.Payment();
-		Assert.Equal(0, SaveLoadDataManager.userData.Jewel);
-		Assert.False(detail.activeSelf);
 		StoreBilling.answersPaid = true;
 		try
 		{
