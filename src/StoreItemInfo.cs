@@ -323,7 +323,7 @@ public class StoreItemInfo : MonoBehaviour {
             // 레벨에 따른 무기의 능력치를 보여줌
             WeaponDatasIndex weaponDatasIndex;
 
-            // This entry's own weapon can still be upgraded while a next step is in its list.
+            // Upgrade 버튼이 특정 무기를 클릭했을 때만 확성화 되도록 한다.
             if (weaponLevel + 1 < SaveLoadDataManager.UpgradeCount(WeaponType)) {
                 // 다음 단계의 무기 성능을 보여준다.
                 weaponDatasIndex = WeaponDataBase.weaponData[(int)WeaponType].weaponDatasList[weaponLevel + 1];

@@ -53,12 +53,5 @@ namespace iRobi
         {
             if (target != null) decals.Remove(target);
         }
-
-        /// <summary>How many decals target carries (for the host and tests).</summary>
-        public static int DecalCount(GameObject target)
-        {
-            List<Decal> list;
-            return target != null && decals.TryGetValue(target, out list) ? list.Count : 0;
-        }
     }
 }

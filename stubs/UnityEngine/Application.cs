@@ -38,9 +38,6 @@ namespace UnityEngine
 
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static int targetFrameRate { get; set; } = -1;
-
-        /// <summary> Nothing is opened; the address is logged. </summary>
-        public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
     }
 
     public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }

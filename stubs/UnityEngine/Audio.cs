@@ -91,20 +91,6 @@ namespace UnityEngine
             if (onPlay != null) onPlay(this, clip);
         }
 
-        /// <summary> Plays the clip from a new "One shot audio" object that goes away when the clip ends. </summary>
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f)
-        {
-            if (clip == null) return;
-            GameObject go = new GameObject("One shot audio");
-            go.transform.position = position;
-            AudioSource s = go.AddComponent<AudioSource>();
-            s.clip = clip;
-            s.spatialBlend = 1f;
-            s.volume = volume;
-            s.Play();
-            Destroy(go, clip.length * (Time.timeScale < 0.01f ? 0.01f : Time.timeScale));
-        }
-
         internal override void OnEngineEnable() { if (m_PlayOnAwake && m_Clip != null) Play(); }
         internal override void OnEngineDisable() { Stop(); }
     }

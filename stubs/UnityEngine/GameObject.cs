@@ -190,8 +190,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (GameObject go in Registry.s_GameObjects.ToArray())

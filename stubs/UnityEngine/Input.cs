@@ -39,7 +39,6 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
         static readonly bool[] s_Mouse = new bool[3];
         static readonly bool[] s_MouseDown = new bool[3];
-        static readonly bool[] s_MouseUp = new bool[3];
         static Touch[] s_Touches = new Touch[0];
         static readonly Gyroscope s_Gyro = new Gyroscope();
 
@@ -62,7 +61,7 @@ namespace UnityEngine
         {
             if (s_Mouse[button] == down) return;
             s_Mouse[button] = down;
-            if (down) s_MouseDown[button] = true; else s_MouseUp[button] = true;
+            if (down) s_MouseDown[button] = true;
         }
 
         public static Vector3 mousePosition { get; set; }
@@ -71,18 +70,15 @@ namespace UnityEngine
         {
             s_Down.Clear();
             s_Up.Clear();
-            for (int i = 0; i < 3; i++) s_MouseDown[i] = s_MouseUp[i] = false;
+            for (int i = 0; i < 3; i++) s_MouseDown[i] = false;
         }
 
         // ---- read by the game ----
 
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
 
-        public static bool GetMouseButton(int button) { return s_Mouse[button]; }
         public static bool GetMouseButtonDown(int button) { return s_MouseDown[button]; }
-        public static bool GetMouseButtonUp(int button) { return s_MouseUp[button]; }
 
         /// <summary> The default input manager's buttons: Fire1 = mouse 0 / left ctrl, Fire2 = mouse 1 / left alt, Fire3 = mouse 2 / left shift, Jump = space, Cancel = escape. </summary>
         public static bool GetButtonDown(string buttonName)

@@ -1,13 +1,11 @@
-// Stand-in for the Unity engine: JsonUtility with Unity's rules. Only fields are written and read
-// (public or [SerializeField], not [NonSerialized], never properties), base class fields first;
+// Stand-in for the Unity engine: JsonUtility's reader with Unity's rules, which Resources uses. Only
+// fields are read (public or [SerializeField], not [NonSerialized], never properties), base class fields first;
 // supported values are numbers, bool, string, enums (as ints), arrays and List<T>, nested
 // [Serializable] classes and structs, the engine's structs, and engine objects as {"instanceID":n}.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -16,32 +14,7 @@ namespace UnityEngine
     {
         const int MaxDepth = 10;
 
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            if (obj == null) return string.Empty;
-            using (MemoryStream ms = new MemoryStream())
-            {
-                using (Utf8JsonWriter w = new Utf8JsonWriter(ms, new JsonWriterOptions { Indented = prettyPrint, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
-                    WriteObject(w, obj, 0);
-                return Encoding.UTF8.GetString(ms.ToArray());
-            }
-        }
-
-        public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
-
-        public static object FromJson(string json, Type type)
-        {
-            if (string.IsNullOrEmpty(json)) return null;
-            if (typeof(MonoBehaviour).IsAssignableFrom(type) || typeof(ScriptableObject).IsAssignableFrom(type))
-                throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
-            object obj = NewInstance(type);
-            FromJsonOverwrite(json, obj);
-            return obj;
-        }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        internal static void FromJsonOverwrite(string json, object objectToOverwrite)
         {
             if (string.IsNullOrEmpty(json) || objectToOverwrite == null) return;
             using (JsonDocument doc = JsonDocument.Parse(json))
@@ -89,46 +62,6 @@ namespace UnityEngine
             return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
                 ? Activator.CreateInstance(t, true)
                 : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
-        }
-
-        // ---- writing ----
-
-        static void WriteObject(Utf8JsonWriter w, object obj, int depth)
-        {
-            w.WriteStartObject();
-            if (depth < MaxDepth)
-                foreach (FieldInfo f in Fields(obj.GetType()))
-                {
-                    w.WritePropertyName(f.Name);
-                    WriteValue(w, f.GetValue(obj), f.FieldType, depth);
-                }
-            w.WriteEndObject();
-        }
-
-        static void WriteValue(Utf8JsonWriter w, object v, Type t, int depth)
-        {
-            if (t == typeof(string)) { w.WriteStringValue((string)v ?? string.Empty); return; }
-            if (t == typeof(bool)) { w.WriteBooleanValue((bool)v); return; }
-            if (t == typeof(float)) { w.WriteNumberValue((float)v); return; }
-            if (t == typeof(double)) { w.WriteNumberValue((double)v); return; }
-            if (t == typeof(ulong)) { w.WriteNumberValue((ulong)v); return; }
-            if (t.IsEnum || t.IsPrimitive) { w.WriteNumberValue(Convert.ToInt64(v)); return; }
-            if (typeof(Object).IsAssignableFrom(t))
-            {
-                w.WriteStartObject();
-                w.WriteNumber("instanceID", (Object)v == null ? 0 : ((Object)v).GetInstanceID());
-                w.WriteEndObject();
-                return;
-            }
-            if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
-            {
-                Type et = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
-                w.WriteStartArray();
-                if (v != null) foreach (object e in (IEnumerable)v) WriteValue(w, e, et, depth + 1);
-                w.WriteEndArray();
-                return;
-            }
-            WriteObject(w, v ?? NewInstance(t), depth + 1);
         }
 
         // ---- reading ----

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: MonoBehaviour (the base of every game script) with coroutines,
-// Invoke/InvokeRepeating and print, and the yield instructions a coroutine can wait on.
+// Invoke and print, and the yield instructions a coroutine can wait on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -61,11 +61,6 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { EngineLoop.s_Invokes.Add(new EngineLoop.InvokeEntry(this, methodName, time, -1f)); }
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            EngineLoop.s_Invokes.Add(new EngineLoop.InvokeEntry(this, methodName, time, repeatRate));
-        }
-
         public void CancelInvoke()
         {
             foreach (EngineLoop.InvokeEntry e in EngineLoop.s_Invokes) if (e.owner == this) e.cancelled = true;
@@ -74,18 +69,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             foreach (EngineLoop.InvokeEntry e in EngineLoop.s_Invokes) if (e.owner == this && e.method == methodName) e.cancelled = true;
-        }
-
-        public bool IsInvoking()
-        {
-            foreach (EngineLoop.InvokeEntry e in EngineLoop.s_Invokes) if (e.owner == this && !e.cancelled) return true;
-            return false;
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            foreach (EngineLoop.InvokeEntry e in EngineLoop.s_Invokes) if (e.owner == this && e.method == methodName && !e.cancelled) return true;
-            return false;
         }
     }
 

@@ -45,7 +45,6 @@ namespace UnityEngine.AI
         public bool isOnOffMeshLink { get { return false; } }
         public OffMeshLinkData currentOffMeshLinkData { get { return new OffMeshLinkData { endPos = m_Position }; } }
         public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
-        public bool isStopped { get { return m_IsStopped; } set { m_IsStopped = value; } }
 
         /// <summary> The agent's own simulated position. </summary>
         public Vector3 nextPosition
@@ -60,8 +59,6 @@ namespace UnityEngine.AI
             set { SetDestination(value); }
         }
 
-        public float remainingDistance { get { return m_HasPath ? Vector3.Distance(m_Position, m_Destination) : 0f; } }
-
         public bool SetDestination(Vector3 target)
         {
             if (!m_Live)
@@ -71,14 +68,6 @@ namespace UnityEngine.AI
             }
             m_Destination = target;
             m_HasPath = true;
-            return true;
-        }
-
-        /// <summary> Places the agent (and its object) at the position. </summary>
-        public bool Warp(Vector3 newPosition)
-        {
-            m_Position = newPosition;
-            transform.position = newPosition;
             return true;
         }
 

@@ -29,17 +29,6 @@ namespace UnityEngine
             if (string.IsNullOrEmpty(layerName)) return -1;
             return Array.IndexOf(s_Names, layerName);
         }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames)
-            {
-                int l = NameToLayer(n);
-                if (l >= 0) mask |= 1 << l;
-            }
-            return mask;
-        }
     }
 
     public struct RaycastHit

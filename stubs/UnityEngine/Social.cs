@@ -11,8 +11,6 @@ namespace UnityEngine.SocialPlatforms
     {
         void Authenticate(Action<bool> callback);
         bool authenticated { get; }
-        string userName { get; }
-        string id { get; }
     }
 
 }
@@ -30,8 +28,6 @@ namespace UnityEngine
                 if (callback != null) callback(true);
             }
             public bool authenticated { get { return m_Authenticated; } }
-            public string userName { get { return "Player"; } }
-            public string id { get { return "local"; } }
         }
 
         static readonly LocalUser s_User = new LocalUser();
