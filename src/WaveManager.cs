@@ -133,6 +133,13 @@ public class WaveManager : Singleton<WaveManager>
 				SaveLoadDataManager.AddJewel(SaveLoadDataManager.SelectStageSetting.completeRewardJewelAmount);
 			}
 
+			// A rescue stage (52 + the survivor's type) rescues its survivor.
+			if (SaveLoadDataManager.SelectStageNumber >= 52)
+			{
+				InventoryManager.GetInstance.GetSurvivorDataBySurvivorType((SurvivorType)(SaveLoadDataManager.SelectStageNumber - 52)).isHave = true;
+				InventoryManager.GetInstance.SaveSurvivorData();
+			}
+
 			StageInformation next = SaveLoadDataManager.GetStageInformation(SaveLoadDataManager.SelectStageNumber + 1);
 			if (next != null)
 				next.isOpend = true;

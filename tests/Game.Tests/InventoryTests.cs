@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -54,20 +55,25 @@ public class InventoryTests : IDisposable
 	}
 
 	[Fact]
-	public void TheChosenItemAndSurvivorGoIntoTheStageAfterANewStart()
+	public void TheChosenItemAndTheRescuedSurvivorGoIntoTheStageAfterANewStart()
 	{
 		HostRun run = new HostRun().OpenStages(2);
 		Save(run, inventory =>
 		{
-			inventory.GetSurvivorDataBySurvivorType(SurvivorType.DOCTOR).isHave = true;
-			SaveLoadDataManager.userData.Gold = 300;
+			inventory.GetSurvivorDataBySurvivorType(SurvivorType.DOCTOR).currentUpgradePiece = 40;
+			SaveLoadDataManager.userData.Gold = 2300;
 		});
-		run.Run(Begin, "click CollectionBtn", "click btnItems", "wait 1", "click HELMET/btnBuy", "click HELMET/btnUse",
-			"click btnSurvivors", "click DOCTOR/btnUse", "quit");
+		// The doctor's parts lead to his rescue stage; its clear rescues him.
+		List<string> c = new List<string> { Begin, "click CollectionBtn", "click btnSurvivors", "wait 1", "click DOCTOR/btnBuy", "wait 1",
+			"click btnRescue", "click StageInfoWindow/StartBtn", "wait 1" };
+		WaveTests.ClearParts(c);
+		c.AddRange(new[] { "click btnMap", "wait 2", "click CollectionBtn", "click btnItems", "wait 1", "click HELMET/btnBuy", "click HELMET/btnUse",
+			"click btnSurvivors", "wait 1", "click DOCTOR/btnBuy", "click CheckPaymentWindow/btnOk", "click DOCTOR/btnUse", "quit" });
+		run.Run(c.ToArray());
 		string game = run.Run(Begin, "click MapBtn", "click Stage1", "click StageInfoWindow/StartBtn", "wait 3", "show", "quit");
 		Assert.Contains("Items/Item_HELMET", game);
-		// 100, the helmet's 10, and the doctor's 5 % of that.
-		Assert.Contains("lbHP: 116", game);
+		// 100, the helmet's 10, and the upgraded doctor's 10 % of that.
+		Assert.Contains("lbHP: 121", game);
 	}
 
 	[Fact]
