@@ -38,6 +38,10 @@ public class UIManager : Singleton<UIManager>
 	[Header("[ Weapon ]")]
 	public GameObject WeaponList;
 
+	[Header("[ Item ]")]
+	// One per ItemType, in the enum's order; each uses its item (InventoryManager.UseItem).
+	public GameObject[] itemButtons;
+
 	[Header("[ Message ]")]
 	public UILabel systemMessageLabel;
 	public UILabel objectLabel;
@@ -66,6 +70,14 @@ public class UIManager : Singleton<UIManager>
 	public UILabel unlimitLabel;
 	public UILabel userPropertyLabel;
 	public UIWidget screenFade;
+
+	void Start()
+	{
+		// The buttons are shown anew after each use, which may use the item up.
+		foreach (GameObject button in itemButtons)
+			EventDelegate.Add(button.GetComponent<UIButton>().onClick, UpdateItemButtons);
+		UpdateItemButtons();
+	}
 
 	#region HP / Bullet
 
@@ -134,6 +146,15 @@ public class UIManager : Singleton<UIManager>
 		StartCoroutine(ShowText(getItemLabel, text, 0f, 2f));
 	}
 
+	/// <summary>
+	/// An item's button shows while the item is taken and the player is alive.
+	/// </summary>
+	public void UpdateItemButtons()
+	{
+		for (int i = 0; i < itemButtons.Length; i++)
+			NGUITools.SetActive(itemButtons[i], InventoryManager.GetInstance.IsChoice((ItemType)i) && Singleton<PlayerManager>.GetInstance.isLive);
+	}
+
 	public void UpdateGetIconIcon(Items item)
 	{
 		for (int i = 0; i < getItemIcons.Length; i++)
@@ -192,6 +213,7 @@ public class UIManager : Singleton<UIManager>
 	{
 		Medical = false;
 		NGUITools.SetActive(continuePanel, isShow);
+		UpdateItemButtons();
 	}
 
 	public void UserPropertyDisplay()

@@ -258,17 +258,13 @@ public static partial class Scenes
 		swipe.HaveGun = hud.WeaponList;
 		B.Add<TouchPadController>(B.Add<BoxCollider>(B.Sprite("TouchPad", ui).gameObject).gameObject);
 
-		// A button for each item taken into the stage.
+		// A button for each item type.
 		GameObject items = B.Go("Items", ui);
-		foreach (InventoryManager.Foo<ItemType> item in InventoryManager.GetInstance.inventoryData.item)
+		hud.itemButtons = B.Many((int)ItemType.None, i =>
 		{
-			ItemType t = item.Type;
-			// A used-up item (no longer taken) takes its button away.
-			GameObject button = null;
-			if (item.isTake)
-				button = Button("Item_" + t, items, t.ToString(), () => InventoryManager.GetInstance.UseItem(t),
-					() => button.SetActive(InventoryManager.GetInstance.IsChoice(t))).gameObject;
-		}
+			ItemType t = (ItemType)i;
+			return Button("Item_" + t, items, t.ToString(), () => InventoryManager.GetInstance.UseItem(t)).gameObject;
+		});
 
 		// The voice line's subtitle and its skip button.
 		scripts.scriptSource = B.Add<AudioSource>(scripts.gameObject);

@@ -73,17 +73,25 @@ public class PlayerTests : IDisposable
 	}
 
 	[Fact]
-	public void AnItemHealsUpToMaxHealthAndIsUsedUp()
+	public void AnItemHealsUpToMaxHealthAndIsUsedUpAndNoneIsUsedWhileDead()
 	{
 		MonsterTests.Game(3, () =>
 		{
-			InventoryManager.GetInstance.BuyItem(ItemType.BANDAGE, 1);
+			InventoryManager.GetInstance.BuyItem(ItemType.BANDAGE, 2);
 			InventoryManager.GetInstance.Choices(ItemType.BANDAGE);
 		});
 		PlayerManager player = PlayerManager.GetInstance;
+		// Only a taken item has its button.
+		Assert.Null(GameObject.Find("Item_PAINKILLER"));
 		player.OnDamaged(-5f, player.transform, false);
 		UICamera.Click(GameObject.Find("Item_BANDAGE"));
 		Assert.Equal(100f, player.currentHealth);
+		// None while the continue window is up; back with the revival.
+		player.OnDamaged(-1000f, player.transform, false);
+		EngineLoop.Run(70);
+		Assert.Null(GameObject.Find("Item_BANDAGE"));
+		player.RevivalPlayer(true);
+		UICamera.Click(GameObject.Find("Item_BANDAGE"));
 		Assert.Equal(0, InventoryManager.GetInstance.GetItemByType(ItemType.BANDAGE).count);
 		Assert.False(InventoryManager.GetInstance.inventoryData.item[(int)ItemType.BANDAGE].isTake);
 		// Its button goes with it.
