@@ -305,7 +305,8 @@ public class SelectUIManager : Singleton<SelectUIManager>
     //좌우 Stage 버튼 활성 갱신
     private void ShowStageNavi()
     {
-        NGUITools.SetActive(btnBeforeStageObj, (SaveLoadDataManager.SelectStageNumber > 1));
+        StageInformation beforeInfo = SaveLoadDataManager.GetStageInformation(SaveLoadDataManager.SelectStageNumber - 1);
+        NGUITools.SetActive(btnBeforeStageObj, beforeInfo != null && beforeInfo.isOpend);
 
         StageInformation nextInfo = SaveLoadDataManager.GetStageInformation(SaveLoadDataManager.SelectStageNumber + 1);
         if (nextInfo == null)

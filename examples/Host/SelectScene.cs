@@ -86,7 +86,7 @@ public static partial class Scenes
 		back.Title = sui.TitleLable;
 		back.UIS = new List<GameObject> { map, stageWindow, equipment, setting, mission, collection, store };
 		back.UIL = new List<GameObject> { lobby };
-		sui.goToLobbyButton = Button("BackBtn", ui, "BACK", back.ToLobby).gameObject;
+		sui.goToLobbyButton = Button("BackBtn", ui, "BACK", sui.Button_Cancel, back.ToLobby).gameObject;
 
 		// The map: stage buttons 1..19, each opening its stage window.
 		sui.stagebtns = B.Many(19, i =>
@@ -102,6 +102,9 @@ public static partial class Scenes
 		CollectionWindow(collection, collectionTabs, sui);
 		Attendance(ui);
 		Tutorial(ui, sui);
+		// Each window's CLOSE, after its own cancel, returns to the lobby view as BACK does.
+		foreach (GameObject w in new[] { equipment, setting, mission, collection, store })
+			EventDelegate.Add(w.transform.Find("btnClose").GetComponent<UIButton>().onClick, back.ToLobby);
 	}
 
 	/// <summary>The stage window: name, text, rewards, the three quest conditions, before/next, enter and the loading screen.</summary>

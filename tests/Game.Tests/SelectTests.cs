@@ -16,7 +16,10 @@ public class SelectTests : IDisposable
 	public void AStageIsChosenOnTheMapAndEntered()
 	{
 		string output = new HostRun().OpenStages(2).Run("wait 4", "click StartBtn", "frames 3", "wait 1",
+			"click UnlimitedBtn", "click BackBtn", "key Escape", "frames 3", "show", "wait 4", "click StartBtn", "frames 3", "wait 1",
 			"click MapBtn", "click Stage1", "click btnNextStage", "show", "click StartBtn", "frames 1", "show", "wait 3", "show", "quit");
+		// BACK leaves no selection, so Escape in the lobby view returns to the title.
+		Assert.Contains("scene: _1LobbyScene", output);
 		Assert.Contains("label UI Root/Map/Stage2/Label: PLACE 02", output);
 		Assert.DoesNotContain("Map/Stage3/Label", output);
 		Assert.Contains("lbStageName: Place 02", output);
@@ -59,6 +62,9 @@ public class SelectTests : IDisposable
 		Assert.Equal(3, SaveLoadDataManager.SelectStageNumber);
 		Assert.True(sui.btnBeforeStageObj.activeSelf);
 		Assert.False(sui.btnNextStageObj.activeSelf);
+		// The endless stage (51) has no stage 50 before it.
+		sui.Button_Stage(51);
+		Assert.False(sui.btnBeforeStageObj.activeSelf);
 	}
 
 	[Fact]
