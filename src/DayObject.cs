@@ -66,19 +66,21 @@ public class DayObject : MonoBehaviour
         {
             if (rewardType[i] == RewardType.Item)
             {
-                // Item rewards are added to the inventory count and saved immediately; currency
-                // rewards refresh the player UI instead.
+                // Item rewards are added to the inventory count, currency rewards to the player's
+                // data (refreshing the player UI); either is saved immediately.
                 Singleton<InventoryManager>.GetInstance.GetItemByType(itemType[i]).count += rewardCount[i];
                 Singleton<InventoryManager>.GetInstance.SaveItemData();
             }
             else if (rewardType[i] == RewardType.Dollar)
             {
                 SaveLoadDataManager.AddGold(rewardCount[i]);
+                Singleton<SaveLoadDataManager>.GetInstance.SaveGameData();
                 Singleton<PlayerDataUIManager>.GetInstance.UpdatePlayerDataUI();
             }
             else if (rewardType[i] == RewardType.GoldBar)
             {
                 SaveLoadDataManager.AddJewel(rewardCount[i]);
+                Singleton<SaveLoadDataManager>.GetInstance.SaveGameData();
                 Singleton<PlayerDataUIManager>.GetInstance.UpdatePlayerDataUI();
             }        
         }

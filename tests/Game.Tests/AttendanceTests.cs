@@ -45,8 +45,9 @@ public class AttendanceTests
 		Assert.Contains("lbGold: 500", first.Substring(before.Length));
 		Assert.DoesNotContain("Exception", first);
 
-		// The next start on the same day: the day stays cleared and no other is due yet.
+		// The next start on the same day: the gold is kept, the day stays cleared and no other is due yet.
 		string again = Select(run);
+		Assert.Contains("lbGold: 500", again);
 		Assert.Contains(Days + "1/lbDay: 1day", again);
 		Assert.DoesNotContain(Days + "1,", again);
 		Assert.DoesNotContain(Days + "2,", again);
