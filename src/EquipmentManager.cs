@@ -183,6 +183,9 @@ public class EquipmentManager : Singleton<EquipmentManager>
 				Singleton<SaveLoadDataManager>.GetInstance.ApplyWeaponData();
 
 				// 정보창 갱신
+				UpdateStat();
+				UpdateUpgradeLevelLabel();
+				UpdateBullet();
 				Singleton<PlayerDataUIManager>.GetInstance.UpdatePlayerDataUI();
 				DontDestroySingleton<SoundManager>.GetInstance.PlayUISnd(UISoundType.UpgradeButton);
 				// 총 이펙트 

@@ -18,10 +18,14 @@ public class EquipmentTests
 		// 1800 - 1500 for the revolver leaves too little for the 400 upgrade: only the message.
 		string first = run.Run(Begin, "click EquipmentBtn", "wait 1", "click Scroll/Revolver", "click btnBuygun", "click BuyWindow/btnBuy",
 			"click Revolver/Upgrade/btnBuy", "click CheckPaymentWindow/btnOk", "show", "click NotEnoughGold/btnOk", "click btnAddGold",
-			"click Revolver/Upgrade/btnBuy", "click CheckPaymentWindow/btnOk", "click btnReplaceBullet",
+			"click Revolver/Upgrade/btnBuy", "click CheckPaymentWindow/btnOk", "show", "click btnReplaceBullet",
 			"click Tab1", "click btnMaxArmor", "click btnAddArmor", "click Tab2", "click btnAddJewel", "click btnAddMedicine10", "quit");
 		Assert.Contains("NotEnoughGold/lbMessage: Not enough gold", first);
 		Assert.Contains("lbGold: 300", first);
+		// The panel shows the upgrade at once.
+		Assert.Contains("Stats/lbLevel: Lv1", first);
+		Assert.Contains("Stats/lbUpgradePrice: 800", first);
+		Assert.Contains("Widget/lbDamage: 19.8", first);
 
 		string again = run.Run(Begin, "click EquipmentBtn", "wait 1", "click Scroll/Revolver", "show", "click Tab1", "show", "click Tab2", "show", "quit");
 		Assert.Contains("Stats/lbLevel: Lv1", again);
