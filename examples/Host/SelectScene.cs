@@ -102,8 +102,8 @@ public static partial class Scenes
 		CollectionWindow(collection, collectionTabs, sui);
 		Attendance(ui);
 		Tutorial(ui, sui);
-		// Each window's CLOSE, after its own cancel, returns to the lobby view as BACK does.
-		foreach (GameObject w in new[] { equipment, setting, mission, collection, store })
+		// The settings, mission and collection CLOSE, after their own cancel, return to the lobby view as BACK does.
+		foreach (GameObject w in new[] { setting, mission, collection })
 			EventDelegate.Add(w.transform.Find("btnClose").GetComponent<UIButton>().onClick, back.ToLobby);
 	}
 

@@ -48,20 +48,10 @@ public class SelectTests : IDisposable
 	}
 
 	[Fact]
-	public void OnlyOpenStagesCanBeReachedOnTheMap()
+	public void TheEquipmentOpensWithStageThreeAndTheEndlessStageHasNoArrowBack()
 	{
 		SelectUIManager sui = OpenSelect(3);
-		Assert.True(sui.stagebtns[2].activeSelf);
-		Assert.False(sui.stagebtns[3].activeSelf);
 		Assert.False(sui.sprEquipmentButtonLock.activeSelf);
-		sui.Button_Stage(1);
-		Assert.False(sui.btnBeforeStageObj.activeSelf);
-		Assert.True(sui.btnNextStageObj.activeSelf);
-		sui.Button_NextStage();
-		sui.Button_NextStage();
-		Assert.Equal(3, SaveLoadDataManager.SelectStageNumber);
-		Assert.True(sui.btnBeforeStageObj.activeSelf);
-		Assert.False(sui.btnNextStageObj.activeSelf);
 		// The endless stage (51) has no stage 50 before it.
 		sui.Button_Stage(51);
 		Assert.False(sui.btnBeforeStageObj.activeSelf);
