@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// A pooled item dropped by a monster. AddItem (the player aims at it and shoots) gives its reward,
-/// shows it on the HUD and puts the item back in its pool.
+/// An item dropped by a monster (pooled) or left by a broken box. AddItem (the player aims at it
+/// and shoots) gives its reward, shows it on the HUD and puts the item back in its pool, if it
+/// came from one, else destroys it.
 /// </summary>
 public class DropItem : MonoBehaviour
 {
@@ -35,6 +36,11 @@ public class DropItem : MonoBehaviour
 		UIManager.GetInstance.UpdateGetIconIcon(itemType);
 
 		PoolableObject poolableObj = GetComponent<PoolableObject>();
+		if(poolableObj == null || !poolableObj.isPoolableUnit)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		ObjectPoolManager.GetInstance.ItemReturnToBox(itemType, poolableObj, transform);
 		poolableObj.Dispose();
 	}

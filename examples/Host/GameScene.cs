@@ -80,8 +80,9 @@ public static partial class Scenes
 			B.Add<Rigidbody>(piece).isKinematic = true;
 			B.Add<MeshRenderer>(piece).enabled = false;
 		}
-		GameObject boxItem = B.Go("Ammo", box2);
+		GameObject boxItem = B.Layer(B.Go("Ammo", box2), "Item");
 		B.Add<BoxCollider>(boxItem).enabled = false;
+		B.Add<DropItem>(boxItem).itemType = Items.AMMO;
 		broken.item = new[] { boxItem };
 		GameObject car = B.Tag(B.Layer(B.At(B.Go("Car"), 3f, 0.5f, 8f), "WorldCollision"), "ExplosionObject");
 		B.Add<BoxCollider>(car);

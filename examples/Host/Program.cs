@@ -178,7 +178,7 @@ public static class Program
 			Quaternion heading = g.localRotation;
 			if (SaveLoadDataManager.GetUseGyro())
 				heading = heading * Quaternion.Inverse(Quaternion.Euler(Input.gyro.attitude.eulerAngles));
-			Quaternion want = look * Quaternion.Inverse(Quaternion.Inverse(g.rotation) * view.rotation);
+			Quaternion want = Quaternion.Inverse(view.rotation * Quaternion.Inverse(g.rotation)) * look;
 			Input.gyro.attitude = Quaternion.Inverse(parent * heading) * want;
 		}
 		Frames(1);

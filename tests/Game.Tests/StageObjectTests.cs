@@ -16,12 +16,14 @@ public class StageObjectTests : IDisposable
 		string output = new HostRun().OpenStages(3).Run(MonsterTests.Stage3, "wait 1.5",
 			MonsterTests.Shots("Car", 4), MonsterTests.Shots("Monster_BIG_BLACK(Clone)/Root/Head", 3),
 			MonsterTests.Shots("Monster_SKULL_BLUE(Clone)/Root/Head", 2), MonsterTests.Shots("Box", 3),
-			"wait 3", "tap Locker", "tap Key", "wait 2", "show", "quit");
+			MonsterTests.Shots("Ammo", 1), "show", "aim Ammo", "wait 3", "tap Locker", "tap Key", "wait 2", "show", "quit");
 		// The monsters wear the window down; the car's blast kills the one beside it.
 		Assert.Contains("sound Window: breakAudioClip", output);
 		Assert.Single(Regex.Matches(output, "sound Car: explosionSnd"));
 		Assert.Contains("sound Monster_FAT_SHIRTS(Clone): dieSnd", output);
 		Assert.Contains("sound Box: brokenSnd", output);
+		Assert.Contains("lbGetItem: Get Ammo", output);
+		Assert.Contains("host: no active object named Ammo", output);
 		Assert.Contains("lbObject: KEY", output);
 		Assert.Contains("lbSystemMessage: You found the key.", output);
 		Assert.Contains("sound ScriptManager: AP15BG01A", output);
