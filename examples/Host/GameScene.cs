@@ -391,6 +391,7 @@ public static partial class Scenes
 		// She comes up close from the start of her part (her default state), in four seconds.
 		woman.womanAnimator.SetEntryState("Close");
 		woman.womanAnimator.speed = 0.25f;
+		woman.womanAnimator.AddFinalState(GlobalData.ANIMATION_PARAM_DIE);
 		GameObject head = B.Tag(B.Layer(B.At(B.Go("Head", w), 0f, 1.6f, 0f), "Enemy"), "Enemy");
 		B.Add<BoxCollider>(head).size = new Vector3(0.3f, 0.3f, 0.3f);
 		B.Add<FindTargetObject>(head).targetObject = w;
@@ -415,6 +416,7 @@ public static partial class Scenes
 		boss.zombieBossAnim.AddStateBehaviour(ScriptableObject.CreateInstance<ZombieBoss_Action>(), "HitCenter");
 		boss.zombieBossAnim.AddStateEvent("Die", 0.1f, "OffMask");
 		boss.zombieBossAnim.AddStateEvent("Die", 1f, "SpiderBoss");
+		boss.zombieBossAnim.AddFinalState("Die");
 		B.At(B.Go("LeftHand", zb), -0.4f, 1.1f, 0f);
 		B.At(B.Go("RightHand", zb), 0.4f, 1.1f, 0f);
 		boss.audioSource = B.Add<AudioSource>(zb);

@@ -101,6 +101,7 @@ public static class Pools
 		// The clips' animation events: the thud of the fall in the death, the crawl's steps.
 		anim.AddStateEvent(GlobalData.ANIMATION_PARAM_DIE, 0.8f, "DieAnimSnd");
 		anim.AddStateEvent(GlobalData.ANIMATION_PARAM_LOST_LEG, 0f, "ZombieRunSound");
+		anim.AddFinalState(GlobalData.ANIMATION_PARAM_DIE);
 		B.Add<AudioSource>(m);
 		B.Add<PoolableObject>(m);
 		MonsterAIControl ai = B.Add<MonsterAIControl>(m);

@@ -4,7 +4,7 @@
 // normalizedTime going 0..1, then OnStateExit), and sends OnAnimatorMove and OnAnimatorIK to the
 // scripts on its object each frame, after Update. The host may give a state animation events
 // (functions sent to the object's scripts at a normalized time) and give the controller a
-// default state that plays when the animator starts.
+// default state that plays when the animator starts, and mark the states no trigger leaves.
 using System;
 using System.Collections.Generic;
 
@@ -46,6 +46,7 @@ namespace UnityEngine
         [NonSerialized] readonly List<KeyValuePair<string, StateMachineBehaviour>> m_Behaviours = new List<KeyValuePair<string, StateMachineBehaviour>>();
         [NonSerialized] readonly List<KeyValuePair<string, KeyValuePair<float, string>>> m_Events = new List<KeyValuePair<string, KeyValuePair<float, string>>>();
         [NonSerialized] string m_EntryState;
+        [NonSerialized] readonly List<string> m_FinalStates = new List<string>();
         [NonSerialized] float m_EventTime;
         [NonSerialized] string m_State = string.Empty;
         [NonSerialized] float m_StateTime;
@@ -70,10 +71,14 @@ namespace UnityEngine
         /// <summary> Host: the controller's default state, played whenever the animator starts. </summary>
         public void SetEntryState(string stateName) { m_EntryState = stateName; }
 
+        /// <summary> Host: a state with no transition out (a death): while it plays, a trigger is dropped. </summary>
+        public void AddFinalState(string stateName) { m_FinalStates.Add(stateName); }
+
         internal void ShareController(Animator from)
         {
             m_Events.AddRange(from.m_Events);
             m_EntryState = from.m_EntryState;
+            m_FinalStates.AddRange(from.m_FinalStates);
         }
 
         internal override void OnEngineEnable() { if (m_EntryState != null) Play(m_EntryState); }
@@ -84,7 +89,7 @@ namespace UnityEngine
         public int GetInteger(string name) { int v; return m_Ints.TryGetValue(name, out v) ? v : 0; }
         public void SetBool(string name, bool value) { m_Bools[name] = value; }
         public bool GetBool(string name) { bool v; return m_Bools.TryGetValue(name, out v) && v; }
-        public void SetTrigger(string name) { if (!m_Triggers.Contains(name)) m_Triggers.Add(name); }
+        public void SetTrigger(string name) { if (!m_Triggers.Contains(name) && !(m_Playing && m_FinalStates.Contains(m_State))) m_Triggers.Add(name); }
         public void ResetTrigger(string name) { m_Triggers.Remove(name); }
 
         /// <summary> Starts the named state now (its OnStateEnter comes on the next animator update). </summary>

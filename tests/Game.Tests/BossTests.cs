@@ -14,11 +14,13 @@ public class BossTests : IDisposable
 	[Fact]
 	public void TheBossesFightAndDieIntoTheStagesNextSteps()
 	{
+		// A body shot on the dead chair boss leaves his death to play out into the spider's coming.
 		// The spider boss opens its six parts; three broken in the window make it stagger.
 		string parts = "";
 		for (int p = 0; p < 9; p++)
 			parts += "aim SpiderBoss/Part" + p / 3 + "\npress ShotBtn\nwait 0.3\nrelease ShotBtn\n";
-		string output = new HostRun().OpenStages(18).Run(Stage18, "wait 3", MonsterTests.Shots("ZombieBoss/Body", 5),
+		string output = new HostRun().OpenStages(18).Run(Stage18, "wait 3", MonsterTests.Shots("ZombieBoss/Head", 1),
+			MonsterTests.Shots("ZombieBoss/Body", 1),
 			"click ReloadBtn", "wait 4.5", "show", "wait 3", parts, "wait 5", "show", "quit");
 		Assert.Contains("lbSystemMessage: Find the door key on his desk", output);
 		Assert.Contains("sound ScriptManager: APPTBS01A", output);
