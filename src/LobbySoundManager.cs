@@ -30,4 +30,6 @@ public class LobbySoundManager : MonoBehaviour
 public enum LobbyState
 {
 	LOBBY = 0,
+	// A window has replaced the lobby view (isLobby): the lobby zombies are silent.
+	WINDOW = 1,
 }

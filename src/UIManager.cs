@@ -299,6 +299,7 @@ public class UIManager : Singleton<UIManager>
 		}
 		resultLabel.text = result;
 		NGUITools.SetActive(resultWindow, true);
+		SoundManager.GetInstance.PlayUISnd(UISoundType.Result);
 		yield break;
 	}
 

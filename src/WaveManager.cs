@@ -60,8 +60,8 @@ public class WaveManager : Singleton<WaveManager>
 	{
 		clearMonster = false;
 		isWaveClear = false;
-		Singleton<ScriptManager>.GetInstance.PlayScript(wave.waveStartScript);
 		wave.gameObject.SetActive(true);
+		StartCoroutine(PlayStartScript(wave));
 
 		int monsterCount = 0;
 		remainMonsterCount = 0;
@@ -73,6 +73,8 @@ public class WaveManager : Singleton<WaveManager>
 		}
 		GameManager.SetTotalMonsterCount(monsterCount);
 		IsFindItemMode = remainMonsterCount == 0;
+		if (!IsFindItemMode)
+			SoundManager.GetInstance.PlayUISnd(UISoundType.Wave);
 
 		while (!clearMonster)
 			yield return null;
@@ -90,6 +92,19 @@ public class WaveManager : Singleton<WaveManager>
 			while (isMoving)
 				yield return null;
 		}
+	}
+
+	/// <summary>
+	/// A part's start line waits until the line in play (the last part's end line) has played; a
+	/// part over by then is not announced.
+	/// </summary>
+	IEnumerator PlayStartScript(WaveScript wave)
+	{
+		ScriptManager scripts = Singleton<ScriptManager>.GetInstance;
+		while (scripts.isScriptPlaying && scripts.currentScript.isEnd == false)
+			yield return null;
+		if (wave.gameObject.activeSelf)
+			scripts.PlayScript(wave.waveStartScript);
 	}
 
 	/// <summary>

@@ -11,10 +11,14 @@ public class isLobby : MonoBehaviour
     void OnEnable()
     {
         isInLobby = true;
+        LobbySoundManager.stateChange((int)LobbyState.LOBBY);
     }
 
     void OnDisable()
     {
         isInLobby = false;
+        // A window turns this view off; a scene that goes leaves it on and the lobby sound as it is.
+        if (!gameObject.activeSelf)
+            LobbySoundManager.stateChange((int)LobbyState.WINDOW);
     }
 }

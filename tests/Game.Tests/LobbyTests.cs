@@ -27,10 +27,13 @@ public class LobbyTests
 	[Fact]
 	public void ALobbyTapShowsItsLabelThenRunsTheTaggedButton()
 	{
-		string output = new HostRun().OpenStages(2).Run("wait 4", "click StartBtn", "frames 3", "tap MissionBtn", "show", "wait 1", "show", "quit");
+		string output = new HostRun().OpenStages(2).Run("wait 4", "click StartBtn", "frames 3", "tap MissionBtn", "show", "wait 1", "show", "click BackBtn", "quit");
 		int shown = output.IndexOf("label Labels/lbMissionBtn: MISSION");
 		Assert.True(shown >= 0);
-		Assert.True(output.IndexOf("label UI Root/lbTitle: Mission") > shown);
+		int window = output.IndexOf("label UI Root/lbTitle: Mission");
+		Assert.True(window > shown);
+		// The lobby zombies fall silent behind the window and groan again with BACK.
+		Assert.Contains("sound Zombie1: zombieIdle1", output.Substring(window));
 		Assert.DoesNotContain("Exception", output);
 	}
 

@@ -14,7 +14,8 @@ public class SoundTests : IDisposable
 	[Fact]
 	public void LinesDialoguesAndSoundsPlayWhereTheCodeAsks()
 	{
-		string output = new HostRun().OpenStages(18).Run(BossTests.Stage18, "wait 1", "show", "click btnScriptSkip", "show", "quit");
+		string output = new HostRun().OpenStages(18).Run(BossTests.Stage18, "wait 1", "show", "click btnScriptSkip", "show",
+			MonsterTests.Shots("ZombieBoss/Head", 1), "wait 50", "quit");
 		Assert.Contains("sound Zombie1: zombieIdle1", output);
 		Assert.Contains("sound BGMAudio: mainBGM_Sleep", output);
 		Assert.Contains("sound playerAudio: normalButtonSnd", output);
@@ -25,6 +26,10 @@ public class SoundTests : IDisposable
 		Assert.Contains("lbSystemMessage: Something big is upstairs.", game);
 		// The skip button ends the line.
 		Assert.DoesNotContain("lbScript", game.Substring(game.LastIndexOf("scene: ")));
+		// A part's end line is heard before the next part's start line; the spider's blows end the game.
+		Assert.Contains("sound ScriptManager: W18_01_End", output);
+		Assert.InRange(output.IndexOf("sound ScriptManager: W18_02_End"), 0, output.IndexOf("sound ScriptManager: W18_03_Start"));
+		Assert.Contains("sound playerAudio: resultSnd", output);
 	}
 
 	[Fact]
