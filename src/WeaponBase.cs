@@ -235,7 +235,7 @@ public class WeaponBase : MonoBehaviour
         DontDestroySingleton<SoundManager>.GetInstance.Play3DAudio(audioSource, shotSnd);
         UIManager.GetInstance.BulletLabelUpdate(currentMagazineBullet, remainMagazineBullet, weaponRangeType);
 
-        // Shotgun pellets are resolved elsewhere, so the single ray is not applied for it.
+        // Shotgun pellets are resolved in Shotgun.Shot, so the single ray is not applied for it.
         if (isRay == false || (WeaponManager.GetCurrentWeaponType() == WeaponType.Shotgun) )
         { 
             return;
@@ -280,7 +280,7 @@ public class WeaponBase : MonoBehaviour
     /// Applies damage by the collider's tag; untagged or unlisted colliders are ignored and not
     /// counted as hits.
     /// </summary>
-    void SelectTarget(RaycastHit hit)
+    protected void SelectTarget(RaycastHit hit)
     {
         if (hit.collider == null)
         {

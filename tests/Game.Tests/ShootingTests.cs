@@ -109,7 +109,11 @@ public class ShootingTests : IDisposable
 	[Fact]
 	public void AShotHurtsTheHeadTwiceAsMuchAndAddsTheDamageBuff()
 	{
-		MonsterTests.Game(6);
+		MonsterTests.Game(6, () =>
+		{
+			SaveLoadDataManager.GetWeaponData(WeaponType.Shotgun).IsHave = true;
+			DontDestroySingleton<ResetItemManager>.GetInstance.SaveBaseData();
+		});
 		MonsterAIControl monster = MonsterTests.Monster(MONSTERTYPE.BIG_BLACK);
 		MonsterDestroyParts head = monster.monsterParts[0].destroyParts;
 		MonsterDestroyParts body = monster.monsterParts[1].destroyParts;
@@ -129,5 +133,15 @@ public class ShootingTests : IDisposable
 		pistol.Shot(Ray(woman.transform.position + new Vector3(0f, 0.8f, 0f)), true);
 		Assert.Equal(100f - damage - 5f, woman.hp, 3);
 		Assert.Equal(3, GameManager.HitCount);
+
+		// Each of the Shotgun's six pellets hits what the ray hit (the head of the monster in front).
+		UIManager.GetInstance.SelectWeapon(WeaponType.Shotgun);
+		EngineLoop.Run(60);
+		WeaponBase shotgun = WeaponManager.currentWeaponBase;
+		shotgun.currentTotalBullet = shotgun.currentMagazineBullet = 1;
+		RaycastHit hit = Ray(head.transform.position);
+		shotgun.Shot(hit, true);
+		Assert.Equal(9, GameManager.HitCount);
+		Assert.False(hit.collider.GetComponentInParent<MonsterAIControl>().isLive);
 	}
 }
