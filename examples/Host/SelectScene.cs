@@ -9,8 +9,9 @@ using UnityEngine;
 /// </summary>
 public static partial class Scenes
 {
-	// The guns, WeaponType 0 to Count - 1 (the order of the equipment and collection lists).
-	static readonly string[] weaponNames = Array.ConvertAll(new int[(int)WeaponType.Count], i => "");
+	// The weapons, WeaponType 0 to ChainSaw (the order of the equipment and collection lists, which
+	// are indexed by WeaponType); Count's slot is kept, hidden.
+	static readonly string[] weaponNames = Array.ConvertAll(new int[(int)WeaponType.ChainSaw + 1], i => "");
 
 	static Scenes()
 	{
@@ -170,6 +171,7 @@ public static partial class Scenes
 			return b.gameObject;
 		});
 		em.lockSpr = B.Many(weaponNames.Length, i => B.Sprite("Lock", em.equipmentSpr[i]).gameObject);
+		em.equipmentSpr[(int)WeaponType.Count].SetActive(false);
 
 		GameObject stats = B.Go("Stats", sui.equipmentTabs[0]);
 		em.getButtonLabel = B.Label("lbGet", stats, "");
@@ -381,6 +383,8 @@ public static partial class Scenes
 		for (int i = 0; i < weaponNames.Length; i++)
 		{
 			WeaponType type = (WeaponType)i;
+			if (type == WeaponType.Count)
+				continue;
 			UIButton b = Button(weaponNames[i], weapons, weaponNames[i]);
 			EventDelegate.Add(b.onClick, () => mover.OnClickWeaponButton(type, b.transform));
 		}

@@ -71,9 +71,13 @@ public class ShootingTests : IDisposable
 	}
 
 	[Fact]
-	public void TheWeaponListClosesThreeSecondsAfterItLastOpensAndTheChainSawStartsBeforeItWields()
+	public void TheWeaponListClosesThreeSecondsAfterItLastOpensAndTheChainSawStartsBeforeItWieldsAndCutsWithinThreeMetres()
 	{
-		MonsterTests.Game(3, () => SaveLoadDataManager.GetWeaponData(WeaponType.ChainSaw).IsHave = true);
+		MonsterTests.Game(3, () =>
+		{
+			SaveLoadDataManager.GetWeaponData(WeaponType.ChainSaw).IsHave = true;
+			DontDestroySingleton<ResetItemManager>.GetInstance.SaveBaseData();
+		});
 		GameObject list = UIManager.GetInstance.WeaponList, button = GameObject.Find("btnWeaponList");
 		UICamera.Click(button);
 		EngineLoop.Run(60);
@@ -92,6 +96,22 @@ public class ShootingTests : IDisposable
 		Assert.Equal("Before", UIManager.GetInstance.chainSawLabel.text);
 		EngineLoop.Run(30);
 		Assert.Equal("Wield", UIManager.GetInstance.chainSawLabel.text);
+
+		// A swing reaches 3 m: a monster beyond is not hit, one within dies; each swing wears the saw.
+		InputControl.StaticStopShot();
+		WeaponBase saw = WeaponManager.currentWeaponBase;
+		int durability = saw.durability;
+		MonsterAIControl monster = MonsterTests.Monster(MONSTERTYPE.BIG_BLACK);
+		Transform head = monster.monsterParts[0].destroyParts.transform;
+		Vector3 eye = Camera.main.transform.position;
+		foreach (float reach in new[] { 3.5f, 2f })
+		{
+			EngineLoop.Run(10);
+			monster.transform.position = new Vector3(eye.x, 0f, eye.z + reach);
+			saw.StartCoroutine(saw.CloseShot(Ray(head.position), true));
+			Assert.Equal(reach < 3f, !monster.isLive);
+		}
+		Assert.Equal(durability - 2, saw.durability);
 	}
 
 	[Fact]
