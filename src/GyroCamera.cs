@@ -4,12 +4,14 @@ using System.Collections;
 /// <summary>
 /// Turns the player's view (the main camera) from the gyro: the view is the heading, a yaw that
 /// starts at 0 and that WaveRotate turns, followed by Input.gyro.attitude, taken as the device's
-/// look rotation. With gyro use off in the settings the view is left to other input.
+/// look rotation. With gyro use off and touch use on in the settings, the touch pad's look angles
+/// take the attitude's place; with both off the view is left as it is.
 /// </summary>
 public class GyroCamera : MonoBehaviour
 {
 	// In the ending the gyro may only look 60 degrees to either side of the heading.
 	public bool isEndingAngleLimit;
+	public TouchPadController touchPad;
 
 	float headingYaw;
 
@@ -20,10 +22,11 @@ public class GyroCamera : MonoBehaviour
 
 	void Update()
 	{
-		if (!SaveLoadDataManager.GetUseGyro())
+		if (!SaveLoadDataManager.GetUseGyro() && !SaveLoadDataManager.GetUseTouch())
 			return;
 
-		Quaternion look = Input.gyro.attitude;
+		// The pad's MoveX turns the view right and its MoveY up.
+		Quaternion look = SaveLoadDataManager.GetUseGyro() ? Input.gyro.attitude : Quaternion.Euler(-touchPad.MoveY, touchPad.MoveX, 0f);
 		if (isEndingAngleLimit)
 		{
 			Vector3 angles = look.eulerAngles;

@@ -257,7 +257,7 @@ public static partial class Scenes
 		}
 		swipe.weaponlist = choices.ToArray();
 		swipe.HaveGun = hud.WeaponList;
-		B.Add<TouchPadController>(B.Add<BoxCollider>(B.Sprite("TouchPad", ui).gameObject).gameObject);
+		pm.GetComponent<GyroCamera>().touchPad = B.Add<TouchPadController>(B.Add<BoxCollider>(B.Sprite("TouchPad", ui).gameObject).gameObject);
 
 		// A button for each item type.
 		GameObject items = B.Go("Items", ui);

@@ -96,6 +96,15 @@ public static class Program
 					Frames(1);
 				}
 				break;
+			case "drag":
+				// "drag NAME DX DY": a finger dragged DX, DY screen pixels on that widget.
+				string[] words = arg.Split(' ');
+				if (words.Length < 3 || !float.TryParse(words[words.Length - 2], NumberStyles.Float, CultureInfo.InvariantCulture, out float dx)
+					|| !float.TryParse(words[words.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out float dy))
+					Console.WriteLine("host: drag needs a name and two numbers");
+				else if ((go = Need(string.Join(" ", words, 0, words.Length - 2), IsClickable)) != null)
+					Drag(go, new Vector2(dx, dy));
+				break;
 			case "key":
 				if (!Enum.TryParse(arg, true, out key))
 				{
@@ -154,6 +163,27 @@ public static class Program
 			UICamera.Click(hit.collider.gameObject);
 		Frames(1);
 		Input.SetTouches();
+		Frames(1);
+	}
+
+	/// <summary>
+	/// A finger pressed on the widget at the screen's middle, moved by the given pixels over ten
+	/// frames and lifted, with NGUI's press, drag start, drags and drag end.
+	/// </summary>
+	static void Drag(GameObject go, Vector2 by)
+	{
+		Vector2 from = new Vector2(Screen.width / 2f, Screen.height / 2f);
+		Input.mousePosition = from;
+		UICamera.Press(go, true);
+		UICamera.Drag(go, Vector2.zero, true);
+		for (int i = 1; i <= 10; i++)
+		{
+			Input.mousePosition = from + by * (i / 10f);
+			UICamera.Drag(go, by / 10f);
+			Frames(1);
+		}
+		UICamera.Drag(go, Vector2.zero, false, true);
+		UICamera.Press(go, false);
 		Frames(1);
 	}
 

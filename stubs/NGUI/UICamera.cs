@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UICamera, the UI's input dispatcher. Nothing is ray-cast here: the host names
-// the object and calls Click or Press, which deliver the event the way NGUI would to that object.
+// the object and calls Click, Press or Drag, which deliver the event the way NGUI would to that object.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -44,6 +44,20 @@ public class UICamera : MonoBehaviour
         if (listener != null && listener.onPress != null) listener.onPress(go, pressed);
         go.SendMessage("OnPress", pressed, SendMessageOptions.DontRequireReceiver);
         return true;
+    }
+
+    /// <summary>
+    /// A drag on go, between a press and a release, with the touch at Input.mousePosition: its
+    /// start (UIEventListener.onDragStart), a move by delta (onDrag) or its end (onDragEnd).
+    /// </summary>
+    public static void Drag(GameObject go, Vector2 delta, bool start = false, bool end = false)
+    {
+        currentTouch = new MouseOrTouch { pos = Input.mousePosition };
+        UIEventListener listener = go.GetComponent<UIEventListener>();
+        if (listener == null) return;
+        if (start && listener.onDragStart != null) listener.onDragStart(go);
+        else if (end && listener.onDragEnd != null) listener.onDragEnd(go);
+        else if (!start && !end && listener.onDrag != null) listener.onDrag(go, delta);
     }
 
     private static bool Touchable(GameObject go)

@@ -31,6 +31,11 @@ public class ShootingTests : IDisposable
 		Assert.Contains("lbGetItem: Get Uzi", shows[2]);
 		Assert.Contains("lbBullet: 12 / 9986", shows[3]);
 		Assert.DoesNotContain("Exception", output);
+
+		// With the gyro off in the settings, a drag on the touch pad turns the view onto the monsters on the left.
+		output = new HostRun().OpenStages(3).Run(MonsterTests.Stage3.Replace("click MapBtn", "click SettingBtn\nclick GyroToggle\nclick SettingWindow/btnClose\nclick MapBtn"),
+			"wait 2", "drag TouchPad -227 0", string.Concat(System.Linq.Enumerable.Repeat("key Space\nwait 0.5\n", 5)), "quit");
+		Assert.Contains("Monster_BIG_BLACK(Clone): dieSnd", output);
 	}
 
 	[Fact]
