@@ -40,7 +40,6 @@ namespace UnityEngine
 
         [SerializeField] float m_Speed = 1f;
         [NonSerialized] readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-        [NonSerialized] readonly Dictionary<string, int> m_Ints = new Dictionary<string, int>();
         [NonSerialized] readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
         [NonSerialized] readonly List<string> m_Triggers = new List<string>();
         [NonSerialized] readonly List<KeyValuePair<string, StateMachineBehaviour>> m_Behaviours = new List<KeyValuePair<string, StateMachineBehaviour>>();
@@ -84,13 +83,9 @@ namespace UnityEngine
         internal override void OnEngineEnable() { if (m_EntryState != null) Play(m_EntryState); }
 
         public void SetFloat(string name, float value) { m_Floats[name] = value; }
-        public float GetFloat(string name) { float v; return m_Floats.TryGetValue(name, out v) ? v : 0f; }
-        public void SetInteger(string name, int value) { m_Ints[name] = value; }
-        public int GetInteger(string name) { int v; return m_Ints.TryGetValue(name, out v) ? v : 0; }
         public void SetBool(string name, bool value) { m_Bools[name] = value; }
         public bool GetBool(string name) { bool v; return m_Bools.TryGetValue(name, out v) && v; }
         public void SetTrigger(string name) { if (!m_Triggers.Contains(name) && !(m_Playing && m_FinalStates.Contains(m_State))) m_Triggers.Add(name); }
-        public void ResetTrigger(string name) { m_Triggers.Remove(name); }
 
         /// <summary> Starts the named state now (its OnStateEnter comes on the next animator update). </summary>
         public void Play(string stateName) { Play(stateName, -1, 0f); }
@@ -105,7 +100,6 @@ namespace UnityEngine
         public void Rebind()
         {
             m_Floats.Clear();
-            m_Ints.Clear();
             m_Bools.Clear();
             m_Triggers.Clear();
             m_State = string.Empty;
