@@ -17,8 +17,14 @@ public class isLobby : MonoBehaviour
     void OnDisable()
     {
         isInLobby = false;
-        // A window turns this view off; a scene that goes leaves it on and the lobby sound as it is.
+        // A window turns this view off; a scene that goes leaves it on.
         if (!gameObject.activeSelf)
             LobbySoundManager.stateChange((int)LobbyState.WINDOW);
+    }
+
+    // The view goes with its scene, shown or hidden: the lobby sounds play again outside it.
+    void OnDestroy()
+    {
+        LobbySoundManager.stateChange((int)LobbyState.LOBBY);
     }
 }

@@ -27,13 +27,17 @@ public class LobbyTests
 	[Fact]
 	public void ALobbyTapShowsItsLabelThenRunsTheTaggedButton()
 	{
-		string output = new HostRun().OpenStages(2).Run("wait 4", "click StartBtn", "frames 3", "tap MissionBtn", "show", "wait 1", "show", "click BackBtn", "quit");
+		string output = new HostRun().OpenStages(2).Run("wait 4", "click StartBtn", "frames 3", "tap MissionBtn", "show", "wait 1", "show", "click BackBtn",
+			"click MapBtn", "key Escape", "frames 3", "show", "quit");
 		int shown = output.IndexOf("label Labels/lbMissionBtn: MISSION");
 		Assert.True(shown >= 0);
 		int window = output.IndexOf("label UI Root/lbTitle: Mission");
 		Assert.True(window > shown);
 		// The lobby zombies fall silent behind the window and groan again with BACK.
 		Assert.Contains("sound Zombie1: zombieIdle1", output.Substring(window));
+		// The map hides the lobby view and Escape leaves with it: the title's zombies are on again (True).
+		string title = output.Substring(output.LastIndexOf("False"));
+		Assert.Contains("True", title.Substring(0, title.IndexOf("scene: _1LobbyScene")));
 		Assert.DoesNotContain("Exception", output);
 	}
 
