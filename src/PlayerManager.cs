@@ -179,6 +179,7 @@ public class PlayerManager : Singleton<PlayerManager>
 		// Check if dead
 		if (!isLive)
 		{
+			Singleton<UIManager>.GetInstance.UpdateItemButtons ();
 			// wave19추가.
 			if (SaveLoadDataManager.SelectStageIndex == 51)
 				StartCoroutine(Singleton<UIManager>.GetInstance.ResultWindow(true, false));

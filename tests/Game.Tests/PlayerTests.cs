@@ -86,10 +86,10 @@ public class PlayerTests : IDisposable
 		player.OnDamaged(-5f, player.transform, false);
 		UICamera.Click(GameObject.Find("Item_BANDAGE"));
 		Assert.Equal(100f, player.currentHealth);
-		// None while the continue window is up; back with the revival.
+		// None from the death on, before the continue window shows; back with the revival.
 		player.OnDamaged(-1000f, player.transform, false);
-		EngineLoop.Run(70);
 		Assert.Null(GameObject.Find("Item_BANDAGE"));
+		EngineLoop.Run(70);
 		player.RevivalPlayer(true);
 		UICamera.Click(GameObject.Find("Item_BANDAGE"));
 		Assert.Equal(0, InventoryManager.GetInstance.GetItemByType(ItemType.BANDAGE).count);
