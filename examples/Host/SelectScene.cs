@@ -100,6 +100,7 @@ public static partial class Scenes
 		sui.redSprite = B.Many(3, i => B.Sprite("Red", Button("Area" + (i + 1), map, "AREA " + (i + 1), () => sui.Sprite123Control(i)).gameObject, false).gameObject);
 
 		StoreEntries(store, storeManager, storeTabs, shopBtn, sui);
+		back.UIS.Add(rescueIdentity.transform.parent.gameObject);
 		CollectionWindow(collection, collectionTabs, sui);
 		Attendance(ui);
 		Tutorial(ui, sui);

@@ -63,13 +63,13 @@ public class InventoryTests : IDisposable
 			inventory.GetSurvivorDataBySurvivorType(SurvivorType.DOCTOR).currentUpgradePiece = 40;
 			SaveLoadDataManager.userData.Gold = 2300;
 		});
-		// The doctor's parts lead to his rescue stage; its clear rescues him.
-		List<string> c = new List<string> { Begin, "click CollectionBtn", "click btnSurvivors", "wait 1", "click DOCTOR/btnBuy", "wait 1",
-			"click btnRescue", "click StageInfoWindow/StartBtn", "wait 1" };
+		// The doctor's parts lead to his rescue stage (BACK from its stage window closes the rescue window); its clear rescues him.
+		string rescue = "click CollectionBtn\nclick btnSurvivors\nwait 1\nclick DOCTOR/btnBuy\nwait 1\nclick btnRescue";
+		List<string> c = new List<string> { Begin, rescue, "click CancelBtn", "click BackBtn", "show", rescue, "click StageInfoWindow/StartBtn", "wait 1" };
 		WaveTests.ClearParts(c);
 		c.AddRange(new[] { "click btnMap", "wait 2", "click CollectionBtn", "click btnItems", "wait 1", "click HELMET/btnBuy", "click HELMET/btnUse",
 			"click btnSurvivors", "wait 1", "click DOCTOR/btnBuy", "click CheckPaymentWindow/btnOk", "click DOCTOR/btnUse", "quit" });
-		run.Run(c.ToArray());
+		Assert.DoesNotContain("RescueWindow/", run.Run(c.ToArray()));
 		string game = run.Run(Begin, "click MapBtn", "click Stage1", "click StageInfoWindow/StartBtn", "wait 3", "show", "quit");
 		Assert.Contains("Items/Item_HELMET", game);
 		// 100, the helmet's 10, and the upgraded doctor's 10 % of that.
