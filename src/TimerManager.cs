@@ -84,8 +84,9 @@ public class TimerManager : MonoBehaviour
         TimeSpan subOld = lastDate - computeDate;
 
         // Each side converts its moment to a second count before subtracting. For example, a save
-        // at 10:00:00 and a check at 10:00:30 on the same day gives 30.
-        chargeSec = (nowSec + (nowMin * 60) + (nowTime * 3600) + (subNow.Days * 86400) + (nowYear * 31536000)) -
+        // at 10:00:00 and a check at 10:00:30 on the same day gives 30. subNow.Days already spans a
+        // year change, so both sides take the saved year's term.
+        chargeSec = (nowSec + (nowMin * 60) + (nowTime * 3600) + (subNow.Days * 86400) + (lastYear * 31536000)) -
                      (lastSec + (lastMin * 60) + (lastTime * 3600) + (subOld.Days * 86400) + (lastYear * 31536000));
 
 

@@ -82,4 +82,27 @@ public class AttendanceTests
 		// The ad timer's moment is its own: the attendance still opens the first day.
 		Assert.Contains(Days + "1,", ready);
 	}
+
+	[Fact]
+	public void AMomentOfLastDecemberCountsTheSecondsSinceItOnce()
+	{
+		// The last day of last year, 23:00: the wait spans the year change once, not a year more.
+		DateTime moment = new DateTime(DateTime.Now.Year - 1, 12, 31, 23, 0, 0);
+		Save(new HostRun(), "Ads", moment);
+		GameObject ads = new GameObject("Ads");
+		ads.SetActive(false);
+		TimerManager timer = ads.AddComponent<TimerManager>();
+		timer.saveKey = "Ads";
+		timer.rewardSec = 600;
+		timer.adsBtn = new GameObject("AdsBtn");
+		timer.originBtn = new GameObject("OriginBtn");
+		ads.SetActive(true);
+		EngineLoop.Step();
+		double seconds = (DateTime.Now - moment).TotalSeconds;
+		Assert.InRange(timer.chargeSec, seconds - 5, seconds + 5);
+		UnityEngine.Object.Destroy(ads);
+		UnityEngine.Object.Destroy(timer.adsBtn);
+		UnityEngine.Object.Destroy(timer.originBtn);
+		EngineLoop.Step();
+	}
 }
