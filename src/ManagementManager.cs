@@ -49,7 +49,9 @@ public class ManagementManager : MonoBehaviour
 			}
 		}
 
-		for (int i = 0;; i++)
+		// Only i == index can match, so the loop stops there; a copy below its managerIndex that
+		// the loop above missed stays.
+		for (int i = 0; i <= index; i++)
 		{
 			if (i > managerIndex - 1 && index == i)
 			{
