@@ -835,18 +835,29 @@ public class StoreItemInfo : MonoBehaviour {
                         gachaCount = gatchaValue.Count;
                     }
 
-                    // Name labels past the used slots are hidden. Value labels past them stay
-                    // visible.
+                    // Name and value labels past the used slots are hidden.
                     if (gachaCount < gatchaName.Count) {
                         for (int i = gachaCount; i < gatchaName.Count; i++) {
                             gatchaName[i].gameObject.SetActive(false);
                         }
+                    }
+                    for (int i = gachaCount; i < gatchaValue.Count; i++) {
+                        gatchaValue[i].gameObject.SetActive(false);
                     }
 
                     // 레이블 조정전에 먼저 Weapon Data에 들어가있는 무기들의 수 가 추가되도록 확인!
                     int number1 = SaveLoadDataManager.LastStageNumber / 4 - 9;
                     if (number1 > 0) {
                         number1 = 0;
+                    }
+                    // A draw fills no more slots than the pool holds types, so the distinct-type
+                    // reroll below ends; the labels past them are hidden.
+                    for (int i = 12 + number1; i < gachaCount; i++) {
+                        gatchaName[i].gameObject.SetActive(false);
+                        gatchaValue[i].gameObject.SetActive(false);
+                    }
+                    if (gachaCount > 12 + number1) {
+                        gachaCount = 12 + number1;
                     }
 
                     for (int i = 0; i < gachaCount; i++) {
@@ -867,7 +878,7 @@ public class StoreItemInfo : MonoBehaviour {
                             SaveLoadDataManager.GetWeaponData(type).UpgradePiece += number;
                         } else {
                             // A duplicate type repeats the same slot, so every slot gets a
-                            // distinct type. This only ends if the pool holds at least gachaCount
+                            // distinct type. This ends since the pool holds at least gachaCount
                             // types.
                             i--;
                         }
@@ -903,6 +914,9 @@ public class StoreItemInfo : MonoBehaviour {
                             gatchaName[i].gameObject.SetActive(false);
                         }
                     }
+                    for (int i = gachaCount; i < gatchaValue.Count; i++) {
+                        gatchaValue[i].gameObject.SetActive(false);
+                    }
 
                     // 레이블 조정전에 먼저 사용 가능한 Survivor의 수가 추가되도록 확인!
                     int number3 = SaveLoadDataManager.LastStageNumber / 6 - 6;
@@ -911,6 +925,13 @@ public class StoreItemInfo : MonoBehaviour {
                     }
                     if (number3 < -5) {
                         number3 = -5;
+                    }
+                    for (int i = 8 + number3; i < gachaCount; i++) {
+                        gatchaName[i].gameObject.SetActive(false);
+                        gatchaValue[i].gameObject.SetActive(false);
+                    }
+                    if (gachaCount > 8 + number3) {
+                        gachaCount = 8 + number3;
                     }
                     for (int i = 0; i < gachaCount; i++) {
                         type2 = (SurvivorType)UnityEngine.Random.Range(0, 8 + number3);
@@ -937,7 +958,8 @@ public class StoreItemInfo : MonoBehaviour {
                     ItemType type3;
                     int itemNumber;
 
-                    gachaCount = 20;
+                    // AED is never drawn, so the 19 other types fill at most 19 slots.
+                    gachaCount = 19;
 
                     if (gachaCount > gatchaMax.Count) {
                         gachaCount = gatchaMax.Count;
@@ -956,6 +978,9 @@ public class StoreItemInfo : MonoBehaviour {
                         for (int i = gachaCount; i < gatchaName.Count; i++) {
                             gatchaName[i].gameObject.SetActive(false);
                         }
+                    }
+                    for (int i = gachaCount; i < gatchaValue.Count; i++) {
+                        gatchaValue[i].gameObject.SetActive(false);
                     }
 
                     for (int i = 0; i < gachaCount; i++) {
