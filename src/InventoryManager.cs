@@ -329,13 +329,13 @@ public class InventoryManager : Singleton<InventoryManager>
     }
 
     /// <summary>
-    /// Clears the list, then rebuilds one entry per survivor in the database. Each entry takes the
-    /// per-level stats for that survivor's current level.
+    /// Starts a new list (the loaded one may be null), then rebuilds one entry per survivor in the
+    /// database. Each entry takes the per-level stats for that survivor's current level.
     /// </summary>
     private void ResetSurvivorData()
     {
         int index = 0;
-        survivorData.Clear();
+        survivorData = new List<SurvivorData>();
         foreach (SurvivorDatas survivor in SurvivorDataBase.survivorData)
         {
             SurvivorData tempSurvivorData = new SurvivorData();
