@@ -498,9 +498,9 @@ public class GameManager : Singleton<GameManager>
 		{
 			case ConditionType.Accurancy:
 			case ConditionType.None:
-				// Accuracy is compared in whole percent. With no shots the division gives NaN,
-				// which casts to an undefined int.
-				return (int)((HitCount * 1f) / (ShotCount * 1f) * 100) >= (int)(stageCondition.amount * 100);
+				// Accuracy is compared in whole percent. No shot counts as 0%, as QuestProgress
+				// shows it, so nothing is divided by zero.
+				return (ShotCount == 0 ? 0 : (int)((HitCount * 1f) / (ShotCount * 1f) * 100)) >= (int)(stageCondition.amount * 100);
 			case ConditionType.AllHeadShot:
 				// This needs one head hit per counted monster; extra head hits make it fail.
 				return PartsCount(MonsterPartsType.Head) == MonsterCount;
