@@ -523,8 +523,7 @@ public class GameManager : Singleton<GameManager>
 				// limit at clear time.
 				return GameTime.TotalSeconds <= stageCondition.amount + 1; // + 1 이유 : 스테이지 클리어 시 GameTime.TotalSeconds = stageCondition.amount + 0.05 ~ 0.09 로 나옴, 오차라 생각하고 예외 처리
 			case ConditionType.KillCount:
-				// This passes when the kills are at most the amount, not at least.
-				return TotalKillCount <= stageCondition.amount;
+				return TotalKillCount >= stageCondition.amount;
 			default:
 				return false;
 		}

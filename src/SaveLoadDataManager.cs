@@ -284,7 +284,7 @@ public class SaveLoadDataManager : Singleton<SaveLoadDataManager>
             case ConditionType.Time:
                 return "Clear within " + stageCondition.amount + " seconds";
             case ConditionType.KillCount:
-                return "Kill " + stageCondition.amount + " zombies or fewer";
+                return "Kill " + stageCondition.amount + " zombies";
             default:
                 return string.Empty;
         }

@@ -90,7 +90,7 @@ public class WaveTests
 			(ConditionType.RemindHP, 0.5f, true, "80 / 50"),
 			(ConditionType.DieCount, 0f, false, "1 / 0"),
 			(ConditionType.Time, 300f, true, "0 / 300"),
-			(ConditionType.KillCount, 5f, true, "3 / 5"),
+			(ConditionType.KillCount, 5f, false, "3 / 5"),
 		};
 		foreach (var (type, amount, complete, progress) in expected)
 		{
