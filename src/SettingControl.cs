@@ -69,11 +69,12 @@ public class SettingControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the saved language changes here; Localization.language is left as it was.
+    /// Like the other two, the saved language and Localization.language change together.
     /// </summary>
     public void ToggleLang_jap()
     {
         SaveLoadDataManager.SetLang(jap.GetComponent<LanguageSelect>().myLanguage);
+        Localization.language = "Japanese";
     }
 
     #region Gyro

@@ -9,8 +9,9 @@ public class SettingsTests
 		HostRun run = new HostRun().OpenStages(2);
 		string first = run.Run("wait 4", "click StartBtn", "frames 3", "wait 1", "click SettingBtn",
 			"click GyroToggle", "click FlashToggle", "click AutoBulletToggle", "click TouchToggle",
-			"slide SensitiveSlider 0.8", "slide TouchSensitiveSlider 0.6", "click Toggle_Korean", "show", "quit");
-		Assert.Contains("language: Korean", first);
+			"slide SensitiveSlider 0.8", "slide TouchSensitiveSlider 0.6", "click Toggle_Japanese", "show", "click Toggle_Korean", "show", "quit");
+		Assert.Contains("language: Japanese", first);
+		Assert.Contains("language: Korean", first.Substring(first.IndexOf("language: Japanese")));
 		string output = run.Run("wait 4", "click StartBtn", "frames 3", "wait 1", "click SettingBtn", "show", "quit");
 		Assert.Contains("SettingWindow/GyroToggle: off", output);
 		Assert.Contains("SettingWindow/FlashToggle: off", output);
