@@ -194,7 +194,11 @@ public class SelectUIManager : Singleton<SelectUIManager>
         NGUITools.SetActive(collectionWindows, (selectType == SelectType.Collection));
 
 
-        selectSceneManager.BlurOn();
+        // None returns to the lobby view, which is not blurred.
+        if (selectType == SelectType.None)
+            selectSceneManager.BlurOff();
+        else
+            selectSceneManager.BlurOn();
     }
 
 

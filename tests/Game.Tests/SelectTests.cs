@@ -58,6 +58,17 @@ public class SelectTests : IDisposable
 	}
 
 	[Fact]
+	public void CancelLeavesTheStageWindowForAnUnblurredView()
+	{
+		SelectUIManager sui = OpenSelect(2);
+		UnityStandardAssets.ImageEffects.BlurOptimized blur = UnityEngine.Object.FindObjectOfType<SelectSceneManager>().BlurOptimized;
+		sui.Button_Stage(2);
+		Assert.True(blur.enabled);
+		sui.Button_Cancel();
+		Assert.False(blur.enabled);
+	}
+
+	[Fact]
 	public void QuestConditionsAreColouredByTheSavedClears()
 	{
 		SelectUIManager sui = OpenSelect(2);
