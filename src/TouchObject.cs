@@ -60,7 +60,7 @@ public class TouchObject : MonoBehaviour {
 		}
 		rigid.constraints = RigidbodyConstraints.FreezeAll;
 
-		// Stored before any reparenting; PlayScreenView later writes these back as local values
+		// Stored before any reparenting; PlayScreenView later writes these back as world values
 		// under the original parent.
 		originWorldPosition = thisTrans.position;
 		originWorldRotation = thisTrans.eulerAngles;
@@ -258,8 +258,8 @@ public class TouchObject : MonoBehaviour {
 		// code has ended.
 		while (WaveManager.GetInstance.isScrolling || ScriptManager.GetInstance.isScriptPlaying)
 		{
-			// Find returns null if no script has this code, so this line would then throw.
-			if(ScriptManager.GetInstance.scriptList.Find(x => x.scriptCode == "AP15BG01A").isEnd) {
+			// A scene whose list has no script with this code waits for the scroll and the script.
+			if(ScriptManager.GetInstance.scriptList.Exists(x => x.scriptCode == "AP15BG01A" && x.isEnd)) {
 				break;
 			}
 			yield return null;
@@ -269,12 +269,12 @@ public class TouchObject : MonoBehaviour {
 		thisTrans.parent = tempParent;
 		startTime = Time.time; 
 		while (Time.time - startTime < toScreenMoveDuration) {
-			tempTrans.localPosition = Vector3.Lerp(tempTrans.localPosition, originWorldPosition, (Time.time - startTime) / toScreenMoveDuration);
-			tempTrans.localRotation = Quaternion.Lerp(tempTrans.localRotation, Quaternion.Euler(originWorldRotation), (Time.time - startTime) / toScreenMoveDuration);
+			tempTrans.position = Vector3.Lerp(tempTrans.position, originWorldPosition, (Time.time - startTime) / toScreenMoveDuration);
+			tempTrans.rotation = Quaternion.Lerp(tempTrans.rotation, Quaternion.Euler(originWorldRotation), (Time.time - startTime) / toScreenMoveDuration);
 			yield return null;
 		}
-		thisTrans.localPosition = originWorldPosition;
-		thisTrans.localRotation = Quaternion.Euler(originWorldRotation);
+		thisTrans.position = originWorldPosition;
+		thisTrans.rotation = Quaternion.Euler(originWorldRotation);
 		isPlayAnimation = false;
 	}
 

@@ -31,6 +31,25 @@ public class StageObjectTests : IDisposable
 	}
 
 	[Fact]
+	public void AFoundObjectGoesBackToItsPlaceOnATurnedShelf()
+	{
+		MonsterTests.Game(3);
+		Transform shelf = new GameObject("Shelf").transform;
+		shelf.position = new Vector3(1f, 0.5f, 2f);
+		shelf.rotation = Quaternion.Euler(0f, 90f, 0f);
+		TouchObject gun = WaveManager.GetInstance.waves[1].transform.Find("Gun").GetComponent<TouchObject>();
+		gun.transform.parent = shelf;
+		Vector3 place = gun.transform.position;
+		// A stage without the line that the found-object view looks for.
+		ScriptManager.GetInstance.scriptList.RemoveAll(x => x.scriptCode == "AP15BG01A");
+		EngineLoop.Step();
+		gun.TouchedObject(null);
+		EngineLoop.Run(600);
+		Assert.Same(shelf, gun.transform.parent);
+		Assert.True(Vector3.Distance(place, gun.transform.position) < 0.01f, "at " + gun.transform.position + ", not " + place);
+	}
+
+	[Fact]
 	public void TheBlastHurtsTheMonstersInItsRadiusOnceAndEndsTheCar()
 	{
 		MonsterTests.Game(3);
