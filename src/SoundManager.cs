@@ -322,10 +322,10 @@ public class SoundManager : DontDestroySingleton<SoundManager>
         _AudioSource.rolloffMode = AudioRolloffMode.Linear;
         _AudioSource.maxDistance = 20;
         _AudioSource.spread = 0;
-        // PlayOneShot ignores the loop flag, so this sets loop for later Play calls on the same
-        // source but does not loop the clip itself.
+        // The clip is played as the source's own clip, since PlayOneShot ignores the loop flag.
         _AudioSource.loop = true;
-        _AudioSource.PlayOneShot(_clip);
+        _AudioSource.clip = _clip;
+        _AudioSource.Play();
     }
 
     /// <summary>
