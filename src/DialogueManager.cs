@@ -49,8 +49,9 @@ public class DialogueManager : Singleton<DialogueManager>
 
         if (code == DialogueCode.DialogueStop)
         {
-            // DialogueStop needs a current dialogue to exist.
-            currentDialogue.isPlaying = false;
+            // A stop before any set has played has nothing to stop.
+            if (currentDialogue != null)
+                currentDialogue.isPlaying = false;
             yield break;
         }
             

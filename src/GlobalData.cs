@@ -68,7 +68,7 @@ public class GlobalData {
 
 	public const string LAYERNAME_DEFAULT = "Default";
     public const string LAYERNAME_TRANSPARENTFX = "TransparentFX";
-    public const string LAYERNAME_IGNORERAYCAST = "IgnoreRaycast";
+    public const string LAYERNAME_IGNORERAYCAST = "Ignore Raycast";
     public const string LAYERNAME_WATER = "Water";
     public const string LAYERNAME_UI = "UI";
 

@@ -33,7 +33,8 @@ public class LobbyTouchManager : MonoBehaviour
 	{
 		// Touch is checked before the mouse, so on a device with touches the mouse position is
 		// ignored.
-		if (Input.touchCount > 0 || Input.GetMouseButtonDown(0))
+		// While a choice runs, another tap does not change its state.
+		if (choiceCount == 0 && (Input.touchCount > 0 || Input.GetMouseButtonDown(0)))
 		{
 			RaycastHit hit;
 			Ray ray;
@@ -72,8 +73,8 @@ public class LobbyTouchManager : MonoBehaviour
 						state = btnState.LeaderBoard;
 						break;
 				}
-				// Started every frame while a touch is held; choiceCount makes all but the first
-				// run exit at once.
+				// Started while a touch is held and no choice runs; the choice sets choiceCount at
+				// once, so the next frames leave it alone.
 				StartCoroutine(SceneChange());
 			}
 		}
