@@ -652,7 +652,7 @@ public class MonsterAIControl : MonoBehaviour
 		}
 
 		// The walk blend moves by 0.1 per frame toward 1 or 0, so a full change takes ten frames.
-		if(monsterState == MonsterState.CHASE || (monsterState == MonsterState.IDLE && monsterTranslator.IsHavePatrolPositions))
+		if(monsterState == MonsterState.CHASE || (monsterState == MonsterState.PATROL && monsterTranslator.IsHavePatrolPositions))
 		{
 			monsterAnimator.MonsterAnimate_Walk(amount += 0.1f, isGrounded);
 		}

@@ -113,8 +113,8 @@ public class MonsterAITranslator : MonoBehaviour
 
 
 
-        // In CHASE lookTarget is a direction; in PATROL it is the player manager's world position,
-        // which is then used as a direction too.
+        // lookTarget is a direction: in CHASE toward the target, in PATROL toward the player
+        // manager.
         if (monsterState == MonsterState.CHASE)
         {
             if (targetTrans != null)
@@ -124,7 +124,7 @@ public class MonsterAITranslator : MonoBehaviour
         }
         else if (monsterState == MonsterState.PATROL && IsHavePatrolPositions)
         {
-            lookTarget = Singleton<PlayerManager>.GetInstance.transform.position;
+            lookTarget = (Singleton<PlayerManager>.GetInstance.transform.position - monsterTrans.position).normalized;
         }
 
         // The 10 degree dead zone stops tiny lerp corrections; the magnitude check keeps
@@ -220,14 +220,13 @@ public class MonsterAITranslator : MonoBehaviour
     }
 
     /// <summary>
-    /// True when no patrol array was given at all, as well as when it holds entries; false only for
-    /// an empty array.
+    /// True only when a patrol array was given and it holds entries.
     /// </summary>
     public bool IsHavePatrolPositions
     {
         get
         {
-            return patrolTargets == null || patrolTargets.Length > 0;
+            return patrolTargets != null && patrolTargets.Length > 0;
         }
     }
 

@@ -149,10 +149,10 @@ public class MonsterAIVigilance : MonoBehaviour
                     }
                     else
                     {
-                        // A WorldCollision hit still reports In, the health bar is just hidden.
+                        // A WorldCollision hit blocks the sight: Out, and the health bar is hidden.
                         NGUITools.SetActive(progressHUD.tempHudChild, false);
 
-                        vigilance = Vigilance.In;
+                        vigilance = Vigilance.Out;
                     }
 
                     if (distance > monster.eysSightDistance)

@@ -82,6 +82,41 @@ public class MonsterTests : IDisposable
 	}
 
 	[Fact]
+	public void AMonsterSeesThePlayerPastNoWallAndWalksAndTurnsOnlyOnAPatrol()
+	{
+		Game(3);
+		MonsterAIControl monster = Monster(MONSTERTYPE.BIG_BLACK);
+		// Eight ahead of the player, facing him: seen; a wall between hides him.
+		monster.transform.position = new Vector3(0f, 0f, 8f);
+		monster.transform.rotation = Quaternion.LookRotation(-Vector3.forward);
+		Assert.Equal(Vigilance.In, monster.monsterVigilance.CheckVigilance());
+		GameObject wall = new GameObject("Wall");
+		wall.layer = LayerMask.NameToLayer("WorldCollision");
+		wall.transform.position = new Vector3(0f, 1f, 4f);
+		wall.AddComponent<BoxCollider>().size = new Vector3(4f, 4f, 0.2f);
+		Assert.Equal(Vigilance.Out, monster.monsterVigilance.CheckVigilance());
+
+		// Behind the player, out of sight: one given no patrol stands as it is; given a patrol it
+		// walks (its walk blend) and turns toward the player.
+		FieldInfo walk = typeof(MonsterAIControl).GetField("amount", BindingFlags.NonPublic | BindingFlags.Instance);
+		GameObject other = ObjectPoolManager.CallMonster(MONSTERTYPE.BIG_BLACK);
+		other.transform.parent = null;
+		other.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
+		other.transform.position = new Vector3(0f, 0f, -20f);
+		other.transform.rotation = Quaternion.LookRotation(-Vector3.forward);
+		other.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
+		EngineLoop.Run(60);
+		Assert.Equal(MonsterState.PATROL, other.GetComponent<MonsterAIControl>().monsterState);
+		Assert.Equal(0f, walk.GetValue(other.GetComponent<MonsterAIControl>()));
+		Assert.True(other.transform.forward.z < -0.99f);
+		other.GetComponent<MonsterAITranslator>().SetPatrolTargets(new[] { wall.transform });
+		EngineLoop.Run(60);
+		Assert.Equal(MonsterState.PATROL, other.GetComponent<MonsterAIControl>().monsterState);
+		Assert.Equal(1f, walk.GetValue(other.GetComponent<MonsterAIControl>()));
+		Assert.True(other.transform.forward.z > 0f);
+	}
+
+	[Fact]
 	public void AHeadShotKillsWhatABodyShotOfTheSameDamageDoesNot()
 	{
 		Game(3);
