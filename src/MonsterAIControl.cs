@@ -1106,9 +1106,8 @@ public class MonsterAIControl : MonoBehaviour
 		{
 			//#1 몸에 피격 행동
 			case MonsterBehaviorType.TakeDamage:
-				// Compares against the database maxHealth, not the level-scaled incHP, so this
-				// triggers only if the two agree or current health falls below the database value.
-				if (currentHealth < monsterData.maxHealth)
+				// Compares against the level-scaled maximum, so any damage triggers it.
+				if (currentHealth < MaxHealth())
 				{
 					isBehaviorTypeCorrect = true;
 				}

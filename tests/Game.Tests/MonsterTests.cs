@@ -79,6 +79,12 @@ public class MonsterTests : IDisposable
 		Assert.Equal(MonsterLevel.Level_2, monster.monsterLevel);
 		Assert.Equal(210f, monster.currentHealth);
 		Assert.Equal(210f, monster.MaxHealth());
+		// One that waits to be hurt wakes at its first hit, above the database's 150 too.
+		monster.monBehaviorType = MonsterBehaviorType.TakeDamage;
+		monster.isBehaviorTypeCorrect = false;
+		monster.monsterParts[1].destroyParts.Damaged(10f, 0f, monster.monsterParts[1].destroyParts.transform.position);
+		EngineLoop.Step();
+		Assert.True(monster.isBehaviorTypeCorrect);
 	}
 
 	[Fact]
