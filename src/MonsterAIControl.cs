@@ -276,8 +276,11 @@ public class MonsterAIControl : MonoBehaviour
 		if(monsterStartType == MonsterStartType.AttachPlayer_Body || monsterStartType == MonsterStartType.AttachPlayer_Camera)
 		{
 			// The added collider is destroyed again in Die and MonsterDispose; other start types
-			// never get one.
-			CapsuleCollider col = gameObject.AddComponent<CapsuleCollider>();
+			// never get one. SetDefault runs from both OnEnable and SpawnMonster, so the second run
+			// keeps the collider the first one added.
+			CapsuleCollider col = gameObject.GetComponent<CapsuleCollider>();
+			if(col == null)
+				col = gameObject.AddComponent<CapsuleCollider>();
 			col.center = new Vector3(0f, 0.75f, 0f);
 			col.radius = 0.25f;
 			col.height = 1.5f;
@@ -952,7 +955,7 @@ public class MonsterAIControl : MonoBehaviour
 
 		transform.parent = null;
 
-		if(monsterStartType == MonsterStartType.AttachPlayer_Body)
+		if(monsterStartType == MonsterStartType.AttachPlayer_Body || monsterStartType == MonsterStartType.AttachPlayer_Camera)
 		{
 			Destroy(gameObject.GetComponent<CapsuleCollider>());
 			monsterRigid.constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
@@ -972,7 +975,7 @@ public class MonsterAIControl : MonoBehaviour
 
 		transform.parent = null;
 
-		if(monsterStartType == MonsterStartType.AttachPlayer_Body)
+		if(monsterStartType == MonsterStartType.AttachPlayer_Body || monsterStartType == MonsterStartType.AttachPlayer_Camera)
 		{
 			Destroy(gameObject.GetComponent<CapsuleCollider>());
 			monsterRigid.constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;

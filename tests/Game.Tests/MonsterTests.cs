@@ -162,5 +162,14 @@ public class MonsterTests : IDisposable
 		Assert.Equal(gold + drop.amount, SaveLoadDataManager.userData.Gold);
 		EngineLoop.Step();
 		Assert.Equal("Get Dollar", UIManager.GetInstance.getItemLabel.text);
+
+		// Spawned again on the camera it gets one collider of its own, which goes with its death.
+		MonsterAIControl again = ObjectPoolManager.CallMonster(MONSTERTYPE.SKULL_BLUE).GetComponent<MonsterAIControl>();
+		again.SpawnMonster(MonsterStartType.AttachPlayer_Camera, MonsterLevel.Level_1, new Transform[0], null);
+		EngineLoop.Run(3);
+		Assert.Single(again.GetComponents<CapsuleCollider>());
+		again.monsterParts[0].destroyParts.Damaged(1000f, 0f, Vector3.zero);
+		EngineLoop.Run(200);
+		Assert.Empty(again.GetComponents<CapsuleCollider>());
 	}
 }
