@@ -1231,7 +1231,8 @@ public class MonsterAIControl : MonoBehaviour
     }
     IEnumerator ZombieAttackSound()
     {
-    	// Only guards the case where both arrays are empty; one empty array can still be indexed.
+    	// Only guards the case where both arrays are empty; an empty bite array falls back to the
+    	// attack sounds below, an empty attack array can still be indexed.
     	if(biteSnd.Length < 1 && attackSnd.Length < 1)
     	{
     		yield break;
@@ -1249,9 +1250,9 @@ public class MonsterAIControl : MonoBehaviour
 
         int rnd;
 
-        // Bite sounds are used for the higher attack variants or whenever an arm or leg is
-        // missing.
-        if(monsterAnimator.attackTypeIndex > 2 || !monsterAnimator.monAnim.GetBool("HaveArm") || !monsterAnimator.monAnim.GetBool("HaveLeg"))
+        // Bite sounds, when there are any, are used for the higher attack variants or whenever an
+        // arm or leg is missing.
+        if(biteSnd.Length > 0 && (monsterAnimator.attackTypeIndex > 2 || !monsterAnimator.monAnim.GetBool("HaveArm") || !monsterAnimator.monAnim.GetBool("HaveLeg")))
         {
             rnd = Random.Range(0, biteSnd.Length);
 
