@@ -13,14 +13,13 @@ public class ParticleManager : Singleton<ParticleManager> {
 	[Header("[ Decal Effect ]")]
 	public ParticleEmitter decalDirtParticle;		// Ground
 	/// <summary>
-	/// The child emitter arrays are never filled here, so PlayDecalEffect needs them set before it
-	/// is called or their Length check fails.
+	/// The child emitters of each effect, set in the inspector; PlayDecalEffect emits them with it.
 	/// </summary>
-	ParticleEmitter[] childDecalDirtParticle;
+	public ParticleEmitter[] childDecalDirtParticle;
 	public ParticleEmitter decalMetalParticle;      // Metal, MonsterArmor
-	ParticleEmitter[] childDecalMetalParticle;
+	public ParticleEmitter[] childDecalMetalParticle;
 	public ParticleEmitter decalWoodParticle;		// Wood
-	ParticleEmitter[] childDecalWoodParticle;
+	public ParticleEmitter[] childDecalWoodParticle;
 
 	[Header("[ Blood Decal ]")]
 	public Texture2D[] bloodDecals;
