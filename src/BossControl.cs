@@ -185,6 +185,9 @@ public class BossControl : MonoBehaviour {
 
 	public void LoseHeath(float amount, bool hit)
 	{
+		// Bone colliders are on again after death; their hits change nothing and play no line.
+		if (isDead) return;
+
 		// Clamped to [0, maxHP]; a negative amount heals but never past maxHP.
 		currentHP = Mathf.Clamp (currentHP - amount, 0f, maxHP);
 

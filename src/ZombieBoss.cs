@@ -53,12 +53,12 @@ public class ZombieBoss : MonoBehaviour {
         else {
             hitCount++;
 
-            // Equality, not >=, works because Die runs only once; hits after the fifth still count
-            // up but trigger nothing new.
+            // Equality, not >=, works because Die runs only once; hits after the fifth, or after a
+            // head kill, still count up but trigger nothing new.
             if (hitCount == 5) {
                 StartCoroutine(Die());
             }
-            else {
+            else if (!isDead) {
                 HitAction(hitPoint);
             }
         }
