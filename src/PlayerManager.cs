@@ -518,9 +518,8 @@ public class PlayerManager : Singleton<PlayerManager>
 	}
 
 	/// <summary>
-	/// Same pool scheme, and it also records which monster each arrow tracks. The overwrite slot is
-	/// index 0 of dirArrowMonTrans, so it matches the reused arrow only when that arrow is
-	/// dirArrowArray[0].
+	/// Same pool scheme, and it also records which monster each arrow tracks, in the reused arrow's
+	/// own slot of dirArrowMonTrans.
 	/// </summary>
 	public void DecisionDirectionArrow(Transform monTrans)
 	{
@@ -548,7 +547,7 @@ public class PlayerManager : Singleton<PlayerManager>
 		if(tempDirArrow == null)
 		{
 			tempDirArrow = dirArrowTempArray[0];
-			dirArrowMonTrans[0] = monTrans;
+			dirArrowMonTrans[System.Array.IndexOf(dirArrowArray, tempDirArrow)] = monTrans;
 
 			for(int k = 0; k < dirArrowTempArray.Length - 1; k++)
 			{

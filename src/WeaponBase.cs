@@ -227,9 +227,9 @@ public class WeaponBase : MonoBehaviour
 
         // The magazine limit follows the magazine buff, e.g. 30 with bufMagazine 1.5 allows 45.
         currentMagazineBullet = Mathf.Clamp(currentMagazineBullet, 0, (int)(magazineBullet * BuffMamager.GetInstance.bufMagazine));
+        currentMagazineBullet = Mathf.Clamp(currentMagazineBullet, 0, maxBullet);
         currentTotalBullet = currentMagazineBullet + remainMagazineBullet;
 
-        currentMagazineBullet = Mathf.Clamp(currentMagazineBullet, 0, maxBullet);
         SaveLoadDataManager.GetWeaponData(weaponType).Bullets = currentTotalBullet;
         SaveLoadDataManager.GetWeaponData(weaponType).Gun_durability = gundurability;
         DontDestroySingleton<SoundManager>.GetInstance.Play3DAudio(audioSource, shotSnd);
