@@ -276,8 +276,11 @@ public class MonsterAIControl : MonoBehaviour
 		if(monsterStartType == MonsterStartType.AttachPlayer_Body || monsterStartType == MonsterStartType.AttachPlayer_Camera)
 		{
 			// The added collider is destroyed again in Die and MonsterDispose; other start types
-			// never get one.
-			CapsuleCollider col = gameObject.AddComponent<CapsuleCollider>();
+			// never get one. SetDefault runs from both OnEnable and SpawnMonster, so the second run
+			// keeps the collider the first one added.
+			CapsuleCollider col = gameObject.GetComponent<CapsuleCollider>();
+			if(col == null)
+				col = gameObject.AddComponent<CapsuleCollider>();
 			col.center = new Vector3(0f, 0.75f, 0f);
 			col.radius = 0.25f;
 			col.height = 1.5f;
@@ -652,7 +655,7 @@ public class MonsterAIControl : MonoBehaviour
 		}
 
 		// The walk blend moves by 0.1 per frame toward 1 or 0, so a full change takes ten frames.
-		if(monsterState == MonsterState.CHASE || (monsterState == MonsterState.IDLE && monsterTranslator.IsHavePatrolPositions))
+		if(monsterState == MonsterState.CHASE || (monsterState == MonsterState.PATROL && monsterTranslator.IsHavePatrolPositions))
 		{
 			monsterAnimator.MonsterAnimate_Walk(amount += 0.1f, isGrounded);
 		}
@@ -952,7 +955,7 @@ public class MonsterAIControl : MonoBehaviour
 
 		transform.parent = null;
 
-		if(monsterStartType == MonsterStartType.AttachPlayer_Body)
+		if(monsterStartType == MonsterStartType.AttachPlayer_Body || monsterStartType == MonsterStartType.AttachPlayer_Camera)
 		{
 			Destroy(gameObject.GetComponent<CapsuleCollider>());
 			monsterRigid.constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
@@ -972,7 +975,7 @@ public class MonsterAIControl : MonoBehaviour
 
 		transform.parent = null;
 
-		if(monsterStartType == MonsterStartType.AttachPlayer_Body)
+		if(monsterStartType == MonsterStartType.AttachPlayer_Body || monsterStartType == MonsterStartType.AttachPlayer_Camera)
 		{
 			Destroy(gameObject.GetComponent<CapsuleCollider>());
 			monsterRigid.constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
@@ -1106,9 +1109,8 @@ public class MonsterAIControl : MonoBehaviour
 		{
 			//#1 몸에 피격 행동
 			case MonsterBehaviorType.TakeDamage:
-				// Compares against the database maxHealth, not the level-scaled incHP, so this
-				// triggers only if the two agree or current health falls below the database value.
-				if (currentHealth < monsterData.maxHealth)
+				// Compares against the level-scaled maximum, so any damage triggers it.
+				if (currentHealth < MaxHealth())
 				{
 					isBehaviorTypeCorrect = true;
 				}
@@ -1229,7 +1231,8 @@ public class MonsterAIControl : MonoBehaviour
     }
     IEnumerator ZombieAttackSound()
     {
-    	// Only guards the case where both arrays are empty; one empty array can still be indexed.
+    	// Only guards the case where both arrays are empty; an empty bite array falls back to the
+    	// attack sounds below, an empty attack array can still be indexed.
     	if(biteSnd.Length < 1 && attackSnd.Length < 1)
     	{
     		yield break;
@@ -1247,9 +1250,9 @@ public class MonsterAIControl : MonoBehaviour
 
         int rnd;
 
-        // Bite sounds are used for the higher attack variants or whenever an arm or leg is
-        // missing.
-        if(monsterAnimator.attackTypeIndex > 2 || !monsterAnimator.monAnim.GetBool("HaveArm") || !monsterAnimator.monAnim.GetBool("HaveLeg"))
+        // Bite sounds, when there are any, are used for the higher attack variants or whenever an
+        // arm or leg is missing.
+        if(biteSnd.Length > 0 && (monsterAnimator.attackTypeIndex > 2 || !monsterAnimator.monAnim.GetBool("HaveArm") || !monsterAnimator.monAnim.GetBool("HaveLeg")))
         {
             rnd = Random.Range(0, biteSnd.Length);
 

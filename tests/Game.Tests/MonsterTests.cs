@@ -79,6 +79,47 @@ public class MonsterTests : IDisposable
 		Assert.Equal(MonsterLevel.Level_2, monster.monsterLevel);
 		Assert.Equal(210f, monster.currentHealth);
 		Assert.Equal(210f, monster.MaxHealth());
+		// One that waits to be hurt wakes at its first hit, above the database's 150 too.
+		monster.monBehaviorType = MonsterBehaviorType.TakeDamage;
+		monster.isBehaviorTypeCorrect = false;
+		monster.monsterParts[1].destroyParts.Damaged(10f, 0f, monster.monsterParts[1].destroyParts.transform.position);
+		EngineLoop.Step();
+		Assert.True(monster.isBehaviorTypeCorrect);
+	}
+
+	[Fact]
+	public void AMonsterSeesThePlayerPastNoWallAndWalksAndTurnsOnlyOnAPatrol()
+	{
+		Game(3);
+		MonsterAIControl monster = Monster(MONSTERTYPE.BIG_BLACK);
+		// Eight ahead of the player, facing him: seen; a wall between hides him.
+		monster.transform.position = new Vector3(0f, 0f, 8f);
+		monster.transform.rotation = Quaternion.LookRotation(-Vector3.forward);
+		Assert.Equal(Vigilance.In, monster.monsterVigilance.CheckVigilance());
+		GameObject wall = new GameObject("Wall");
+		wall.layer = LayerMask.NameToLayer("WorldCollision");
+		wall.transform.position = new Vector3(0f, 1f, 4f);
+		wall.AddComponent<BoxCollider>().size = new Vector3(4f, 4f, 0.2f);
+		Assert.Equal(Vigilance.Out, monster.monsterVigilance.CheckVigilance());
+
+		// Behind the player, out of sight: one given no patrol stands as it is; given a patrol it
+		// walks (its walk blend) and turns toward the player.
+		FieldInfo walk = typeof(MonsterAIControl).GetField("amount", BindingFlags.NonPublic | BindingFlags.Instance);
+		GameObject other = ObjectPoolManager.CallMonster(MONSTERTYPE.BIG_BLACK);
+		other.transform.parent = null;
+		other.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
+		other.transform.position = new Vector3(0f, 0f, -20f);
+		other.transform.rotation = Quaternion.LookRotation(-Vector3.forward);
+		other.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
+		EngineLoop.Run(60);
+		Assert.Equal(MonsterState.PATROL, other.GetComponent<MonsterAIControl>().monsterState);
+		Assert.Equal(0f, walk.GetValue(other.GetComponent<MonsterAIControl>()));
+		Assert.True(other.transform.forward.z < -0.99f);
+		other.GetComponent<MonsterAITranslator>().SetPatrolTargets(new[] { wall.transform });
+		EngineLoop.Run(60);
+		Assert.Equal(MonsterState.PATROL, other.GetComponent<MonsterAIControl>().monsterState);
+		Assert.Equal(1f, walk.GetValue(other.GetComponent<MonsterAIControl>()));
+		Assert.True(other.transform.forward.z > 0f);
 	}
 
 	[Fact]
@@ -121,5 +162,14 @@ public class MonsterTests : IDisposable
 		Assert.Equal(gold + drop.amount, SaveLoadDataManager.userData.Gold);
 		EngineLoop.Step();
 		Assert.Equal("Get Dollar", UIManager.GetInstance.getItemLabel.text);
+
+		// Spawned again on the camera it gets one collider of its own, which goes with its death.
+		MonsterAIControl again = ObjectPoolManager.CallMonster(MONSTERTYPE.SKULL_BLUE).GetComponent<MonsterAIControl>();
+		again.SpawnMonster(MonsterStartType.AttachPlayer_Camera, MonsterLevel.Level_1, new Transform[0], null);
+		EngineLoop.Run(3);
+		Assert.Single(again.GetComponents<CapsuleCollider>());
+		again.monsterParts[0].destroyParts.Damaged(1000f, 0f, Vector3.zero);
+		EngineLoop.Run(200);
+		Assert.Empty(again.GetComponents<CapsuleCollider>());
 	}
 }
