@@ -818,9 +818,17 @@ public class StoreItemInfo : MonoBehaviour {
                     WeaponType type;
                     int number;
 
-                    // A draw fills at most 12 slots. It is also limited by the shortest of the
-                    // min, max, name and value lists, so no index below goes out of range.
-                    int gachaCount = 12;
+                    // 레이블 조정전에 먼저 Weapon Data에 들어가있는 무기들의 수 가 추가되도록 확인!
+                    int number1 = SaveLoadDataManager.LastStageNumber / 4 - 9;
+                    if (number1 > 0) {
+                        number1 = 0;
+                    }
+
+                    // A draw fills at most one slot for each type in the pool (12 once every weapon
+                    // is in it), so the distinct-type reroll below ends. It is also limited by the
+                    // shortest of the min, max, name and value lists, so no index below goes out
+                    // of range.
+                    int gachaCount = 12 + number1;
 
                     if (gachaCount > gatchaMax.Count) {
                         gachaCount = gatchaMax.Count;
@@ -843,21 +851,6 @@ public class StoreItemInfo : MonoBehaviour {
                     }
                     for (int i = gachaCount; i < gatchaValue.Count; i++) {
                         gatchaValue[i].gameObject.SetActive(false);
-                    }
-
-                    // 레이블 조정전에 먼저 Weapon Data에 들어가있는 무기들의 수 가 추가되도록 확인!
-                    int number1 = SaveLoadDataManager.LastStageNumber / 4 - 9;
-                    if (number1 > 0) {
-                        number1 = 0;
-                    }
-                    // A draw fills no more slots than the pool holds types, so the distinct-type
-                    // reroll below ends; the labels past them are hidden.
-                    for (int i = 12 + number1; i < gachaCount; i++) {
-                        gatchaName[i].gameObject.SetActive(false);
-                        gatchaValue[i].gameObject.SetActive(false);
-                    }
-                    if (gachaCount > 12 + number1) {
-                        gachaCount = 12 + number1;
                     }
 
                     for (int i = 0; i < gachaCount; i++) {
@@ -894,7 +887,17 @@ public class StoreItemInfo : MonoBehaviour {
                     SurvivorType type2;
                     int number2;
 
-                    gachaCount = 8;
+                    // 레이블 조정전에 먼저 사용 가능한 Survivor의 수가 추가되도록 확인!
+                    int number3 = SaveLoadDataManager.LastStageNumber / 6 - 6;
+                    if (number3 > 0) {
+                        number3 = 0;
+                    }
+                    if (number3 < -5) {
+                        number3 = -5;
+                    }
+
+                    // At most one slot for each type in the pool, as for weapons.
+                    gachaCount = 8 + number3;
 
                     if (gachaCount > gatchaMax.Count) {
                         gachaCount = gatchaMax.Count;
@@ -918,21 +921,6 @@ public class StoreItemInfo : MonoBehaviour {
                         gatchaValue[i].gameObject.SetActive(false);
                     }
 
-                    // 레이블 조정전에 먼저 사용 가능한 Survivor의 수가 추가되도록 확인!
-                    int number3 = SaveLoadDataManager.LastStageNumber / 6 - 6;
-                    if (number3 > 0) {
-                        number3 = 0;
-                    }
-                    if (number3 < -5) {
-                        number3 = -5;
-                    }
-                    for (int i = 8 + number3; i < gachaCount; i++) {
-                        gatchaName[i].gameObject.SetActive(false);
-                        gatchaValue[i].gameObject.SetActive(false);
-                    }
-                    if (gachaCount > 8 + number3) {
-                        gachaCount = 8 + number3;
-                    }
                     for (int i = 0; i < gachaCount; i++) {
                         type2 = (SurvivorType)UnityEngine.Random.Range(0, 8 + number3);
                         number2 = UnityEngine.Random.Range(gatchaMin[i], gatchaMax[i] + 1);
