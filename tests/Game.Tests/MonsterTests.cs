@@ -83,7 +83,8 @@ public class MonsterTests : IDisposable
 		monster.monBehaviorType = MonsterBehaviorType.TakeDamage;
 		monster.isBehaviorTypeCorrect = false;
 		monster.monsterParts[1].destroyParts.Damaged(10f, 0f, monster.monsterParts[1].destroyParts.transform.position);
-		EngineLoop.Step();
+		// Two frames hold at least one physics step (FixedUpdate checks the behaviour); one may hold none.
+		EngineLoop.Run(2);
 		Assert.True(monster.isBehaviorTypeCorrect);
 	}
 
